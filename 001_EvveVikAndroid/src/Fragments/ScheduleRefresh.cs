@@ -1,0 +1,7 @@
+namespace EvveVik.Android.Fragments
+{
+    public interface ScheduleRefresh
+    {
+        void Refresh(bool val);
+    }
+}
