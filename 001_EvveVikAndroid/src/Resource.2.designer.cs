@@ -2800,6 +2800,1314 @@ namespace EvveVik.Android {
 			public const int Year = 2131230775;
 			
 			public const int yText = 2131232116;
+			
+			public const int BackLayout = 2131232117;
+			
+			public const int BottomNavigation = 2131232118;
+			
+			public const int CalendarDisplay = 2131232119;
+			
+			public const int CalendarHeaderPickedDate = 2131232120;
+			
+			public const int CalendarNextMonth = 2131232121;
+			
+			public const int CalendarPrevMonth = 2131232122;
+			
+			public const int CalendarView = 2131232123;
+			
+			public const int Close_Button = 2131232124;
+			
+			public const int Gradelevelsadapter_Linez = 2131232125;
+			
+			public const int LinearLayout_LastItem = 2131232126;
+			
+			public const int NoCardData = 2131232127;
+			
+			public const int NodataLayout = 2131232128;
+			
+			public const int Progress = 2131232129;
+			
+			public const int RelChild = 2131232130;
+			
+			public const int ScreenTitle = 2131232131;
+			
+			public const int SelectedCount = 2131232132;
+			
+			public const int ShimmerLayout = 2131232133;
+			
+			public const int TV_NectBtn = 2131232134;
+			
+			public const int Text = 2131232135;
+			
+			public const int TxtChildCount = 2131232136;
+			
+			public const int TxtChildTitle = 2131232137;
+			
+			public const int _mainProgressBar = 2131232138;
+			
+			public const int ab_absentCount = 2131232139;
+			
+			public const int ab_dismissalCount = 2131232140;
+			
+			public const int ab_otherCount = 2131232141;
+			
+			public const int ab_tardyCount = 2131232142;
+			
+			public const int absences_count = 2131232143;
+			
+			public const int absent = 2131232144;
+			
+			public const int absentCount = 2131232145;
+			
+			public const int absentHeader = 2131232146;
+			
+			public const int absentView = 2131232147;
+			
+			public const int addtofavtoggle = 2131232148;
+			
+			public const int attendance_no_rights_tv = 2131232149;
+			
+			public const int attendance_recycler_view = 2131232150;
+			
+			public const int back = 2131232151;
+			
+			public const int backButtonLayoutAP = 2131232152;
+			
+			public const int back_arrow = 2131232153;
+			
+			public const int bottomPart = 2131232154;
+			
+			public const int bottom_space = 2131232155;
+			
+			public const int btnAddAction = 2131232156;
+			
+			public const int btnAddInfraction = 2131232157;
+			
+			public const int btnAddPlace = 2131232158;
+			
+			public const int btnAddStaff = 2131232159;
+			
+			public const int btnClear = 2131232160;
+			
+			public const int btnCompare = 2131232161;
+			
+			public const int btnOK = 2131232162;
+			
+			public const int btnStudentDetails = 2131232163;
+			
+			public const int btnTryAgain = 2131232164;
+			
+			public const int btn_next = 2131232165;
+			
+			public const int btn_popup_cancel = 2131232166;
+			
+			public const int btn_popup_ok = 2131232167;
+			
+			public const int btn_retry = 2131232168;
+			
+			public const int btn_verify = 2131232169;
+			
+			public const int btnretry = 2131232170;
+			
+			public const int calendarDisplay = 2131232171;
+			
+			public const int calendar_holder = 2131232172;
+			
+			public const int calldialer = 2131232173;
+			
+			public const int cb_grade = 2131232174;
+			
+			public const int chartProgressBar = 2131232175;
+			
+			public const int chartStudentTallyWrapper = 2131232176;
+			
+			public const int chartWrapper = 2131232177;
+			
+			public const int chbox_NotifysetingsName = 2131232178;
+			
+			public const int checkBoxImageView = 2131232179;
+			
+			public const int chk_ApplpockPopup = 2131232180;
+			
+			public const int close_again = 2131232181;
+			
+			public const int contact_call = 2131232182;
+			
+			public const int contact_cancel = 2131232183;
+			
+			public const int contact_heading = 2131232184;
+			
+			public const int contact_name = 2131232185;
+			
+			public const int contact_relation = 2131232186;
+			
+			public const int course_term_grade_id = 2131232187;
+			
+			public const int darkProgress = 2131232188;
+			
+			public const int dateDisplay = 2131232189;
+			
+			public const int datePicker = 2131232190;
+			
+			public const int date_area = 2131232191;
+			
+			public const int day = 2131232192;
+			
+			public const int deleteIcon = 2131232193;
+			
+			public const int deleteLayout = 2131232194;
+			
+			public const int desc_text = 2131232195;
+			
+			public const int dialog_file_ok = 2131232196;
+			
+			public const int dismiss = 2131232197;
+			
+			public const int dismissCount = 2131232198;
+			
+			public const int dismissHeader = 2131232199;
+			
+			public const int dismissals_count = 2131232200;
+			
+			public const int districtLayout = 2131232201;
+			
+			public const int divider_view = 2131232202;
+			
+			public const int edComment = 2131232203;
+			
+			public const int edit = 2131232204;
+			
+			public const int edit_emailname = 2131232205;
+			
+			public const int edit_mesage = 2131232206;
+			
+			public const int edit_message = 2131232207;
+			
+			public const int edit_subject = 2131232208;
+			
+			public const int edit_textvoice = 2131232209;
+			
+			public const int edtAddBtn = 2131232210;
+			
+			public const int edtFilterValue = 2131232211;
+			
+			public const int edt_code = 2131232212;
+			
+			public const int edt_comment = 2131232213;
+			
+			public const int el_studentContactList = 2131232214;
+			
+			public const int emailbox = 2131232215;
+			
+			public const int emailtick = 2131232216;
+			
+			public const int emergency_popup = 2131232217;
+			
+			public const int errorLayout = 2131232218;
+			
+			public const int etComment = 2131232219;
+			
+			public const int et_popup_pass = 2131232220;
+			
+			public const int exclamation = 2131232221;
+			
+			public const int expand_list = 2131232222;
+			
+			public const int expandableListView = 2131232223;
+			
+			public const int extra_cnt = 2131232224;
+			
+			public const int extra_ll = 2131232225;
+			
+			public const int fieldList = 2131232226;
+			
+			public const int file_delete = 2131232227;
+			
+			public const int file_name = 2131232228;
+			
+			public const int filterRecyclerView = 2131232229;
+			
+			public const int fingerprint_status = 2131232230;
+			
+			public const int firstgradeid = 2131232231;
+			
+			public const int firstmp = 2131232232;
+			
+			public const int frameLayout = 2131232233;
+			
+			public const int fromTime = 2131232234;
+			
+			public const int fv_fragmentContainer = 2131232235;
+			
+			public const int gradeItemArea1 = 2131232236;
+			
+			public const int gradeItemArea2 = 2131232237;
+			
+			public const int gradeSelection = 2131232238;
+			
+			public const int grade_list_icon = 2131232239;
+			
+			public const int grades_Active = 2131232240;
+			
+			public const int grades_Cancel = 2131232241;
+			
+			public const int grades_Next = 2131232242;
+			
+			public const int grades_Option = 2131232243;
+			
+			public const int grades_recycler_view = 2131232244;
+			
+			public const int header = 2131232245;
+			
+			public const int headerBackButton = 2131232246;
+			
+			public const int headerTitle = 2131232247;
+			
+			public const int history_date = 2131232248;
+			
+			public const int ic_demo = 2131232249;
+			
+			public const int ic_message = 2131232250;
+			
+			public const int icon_attendance = 2131232251;
+			
+			public const int im_icon_1 = 2131232252;
+			
+			public const int im_icon_2 = 2131232253;
+			
+			public const int imageView_incidentCount = 2131232254;
+			
+			public const int image_close = 2131232255;
+			
+			public const int imgArrow = 2131232256;
+			
+			public const int imgBack = 2131232257;
+			
+			public const int imgBtn_back = 2131232258;
+			
+			public const int imgCancel = 2131232259;
+			
+			public const int imgGradeSelection = 2131232260;
+			
+			public const int imgRadioButton = 2131232261;
+			
+			public const int imgSettings = 2131232262;
+			
+			public const int imgStudent = 2131232263;
+			
+			public const int img_ADLogo = 2131232264;
+			
+			public const int img_Fingerprint = 2131232265;
+			
+			public const int img_ckbox = 2131232266;
+			
+			public const int img_cloud = 2131232267;
+			
+			public const int img_delete = 2131232268;
+			
+			public const int img_gradeSelection = 2131232269;
+			
+			public const int img_menudot = 2131232270;
+			
+			public const int img_phone = 2131232271;
+			
+			public const int img_popclose = 2131232272;
+			
+			public const int img_reload = 2131232273;
+			
+			public const int img_selection = 2131232274;
+			
+			public const int img_sms = 2131232275;
+			
+			public const int img_studentview = 2131232276;
+			
+			public const int imgrememberCheckbox = 2131232277;
+			
+			public const int incidentDate = 2131232278;
+			
+			public const int incidentNoData = 2131232279;
+			
+			public const int incident_date = 2131232280;
+			
+			public const int incident_name = 2131232281;
+			
+			public const int incident_no_rights_tv = 2131232282;
+			
+			public const int incident_rv = 2131232283;
+			
+			public const int incidentsRecyclerView = 2131232284;
+			
+			public const int incidents_rv = 2131232285;
+			
+			public const int infractionRecyclerView = 2131232286;
+			
+			public const int item_position = 2131232287;
+			
+			public const int ivBack = 2131232288;
+			
+			public const int ivLeftArrow = 2131232289;
+			
+			public const int ivParentProfile = 2131232290;
+			
+			public const int ivRightArrow = 2131232291;
+			
+			public const int ivScheduleList = 2131232292;
+			
+			public const int iv_exclamation = 2131232293;
+			
+			public const int layoutAddTagBackButton = 2131232294;
+			
+			public const int layoutLoadListError = 2131232295;
+			
+			public const int layoutMain = 2131232296;
+			
+			public const int layout_grade = 2131232297;
+			
+			public const int layout_includeGrade = 2131232298;
+			
+			public const int layout_includeStudents = 2131232299;
+			
+			public const int layout_individualstaff = 2131232300;
+			
+			public const int layout_individualstud = 2131232301;
+			
+			public const int layout_main = 2131232302;
+			
+			public const int layout_staff = 2131232303;
+			
+			public const int layout_stud = 2131232304;
+			
+			public const int layout_voicecall = 2131232305;
+			
+			public const int lb_selectedSchool_gradelevel = 2131232306;
+			
+			public const int lblCount = 2131232307;
+			
+			public const int lblCourseName = 2131232308;
+			
+			public const int lblDesc = 2131232309;
+			
+			public const int lblFilterValue = 2131232310;
+			
+			public const int lblGradesPostvalue = 2131232311;
+			
+			public const int lblGradesValue = 2131232312;
+			
+			public const int lblGrp = 2131232313;
+			
+			public const int lblId = 2131232314;
+			
+			public const int lblLineMain = 2131232315;
+			
+			public const int lblName = 2131232316;
+			
+			public const int lblProfileIcon = 2131232317;
+			
+			public const int lblStudentName = 2131232318;
+			
+			public const int lblSubTitle = 2131232319;
+			
+			public const int lblTitle = 2131232320;
+			
+			public const int linBack = 2131232321;
+			
+			public const int linLayoutAll = 2131232322;
+			
+			public const int line_Password = 2131232323;
+			
+			public const int line_userId = 2131232324;
+			
+			public const int linear2 = 2131232325;
+			
+			public const int linearProgressBar = 2131232326;
+			
+			public const int list = 2131232327;
+			
+			public const int listActionLayout = 2131232328;
+			
+			public const int listActions = 2131232329;
+			
+			public const int listDivider = 2131232330;
+			
+			public const int listview = 2131232331;
+			
+			public const int llContent = 2131232332;
+			
+			public const int llGradesAverage = 2131232333;
+			
+			public const int llGroupBy = 2131232334;
+			
+			public const int llHeaderBack = 2131232335;
+			
+			public const int llIncidenMain = 2131232336;
+			
+			public const int llIncidents = 2131232337;
+			
+			public const int llMainWorkdayView = 2131232338;
+			
+			public const int llNoAccessMessage = 2131232339;
+			
+			public const int llNoAttendences = 2131232340;
+			
+			public const int llNoComments = 2131232341;
+			
+			public const int llNoDataFound = 2131232342;
+			
+			public const int llNodata = 2131232343;
+			
+			public const int llReTry = 2131232344;
+			
+			public const int llRotation = 2131232345;
+			
+			public const int llSettingsDashboard = 2131232346;
+			
+			public const int llSettingsGradelevel = 2131232347;
+			
+			public const int llSettingsLogin = 2131232348;
+			
+			public const int llSettingsNameFormat = 2131232349;
+			
+			public const int llThenBy = 2131232350;
+			
+			public const int llTryAgain = 2131232351;
+			
+			public const int ll_BackButton = 2131232352;
+			
+			public const int ll_Contact = 2131232353;
+			
+			public const int ll_ContactData = 2131232354;
+			
+			public const int ll_absentCount = 2131232355;
+			
+			public const int ll_attendanceGrade = 2131232356;
+			
+			public const int ll_back = 2131232357;
+			
+			public const int ll_backButton = 2131232358;
+			
+			public const int ll_background = 2131232359;
+			
+			public const int ll_commonText = 2131232360;
+			
+			public const int ll_dismissalCount = 2131232361;
+			
+			public const int ll_entrypart = 2131232362;
+			
+			public const int ll_exclamationLayout = 2131232363;
+			
+			public const int ll_footer = 2131232364;
+			
+			public const int ll_front_image = 2131232365;
+			
+			public const int ll_incident = 2131232366;
+			
+			public const int ll_incident_count = 2131232367;
+			
+			public const int ll_item1 = 2131232368;
+			
+			public const int ll_login_Loader = 2131232369;
+			
+			public const int ll_logout = 2131232370;
+			
+			public const int ll_mainContant = 2131232371;
+			
+			public const int ll_noDataView = 2131232372;
+			
+			public const int ll_noIncident = 2131232373;
+			
+			public const int ll_noRightsView = 2131232374;
+			
+			public const int ll_no_data = 2131232375;
+			
+			public const int ll_nodataview = 2131232376;
+			
+			public const int ll_options_popup = 2131232377;
+			
+			public const int ll_otherCount = 2131232378;
+			
+			public const int ll_progress = 2131232379;
+			
+			public const int ll_recordings = 2131232380;
+			
+			public const int ll_relAfterSummaery = 2131232381;
+			
+			public const int ll_remember = 2131232382;
+			
+			public const int ll_retry = 2131232383;
+			
+			public const int ll_schoolname = 2131232384;
+			
+			public const int ll_tardyCount = 2131232385;
+			
+			public const int llay_progressBar = 2131232386;
+			
+			public const int llcomment = 2131232387;
+			
+			public const int llmain = 2131232388;
+			
+			public const int llpermissions = 2131232389;
+			
+			public const int llremovearea = 2131232390;
+			
+			public const int llresult = 2131232391;
+			
+			public const int llstudentTally = 2131232392;
+			
+			public const int llstudentimgarea = 2131232393;
+			
+			public const int loadProgress = 2131232394;
+			
+			public const int loadingLayout = 2131232395;
+			
+			public const int lthd = 2131232396;
+			
+			public const int mRecyclerView = 2131232397;
+			
+			public const int mainLayout = 2131232398;
+			
+			public const int menu_notification = 2131232399;
+			
+			public const int menu_searchstudent = 2131232400;
+			
+			public const int menu_student = 2131232401;
+			
+			public const int month_year = 2131232402;
+			
+			public const int msgbox = 2131232403;
+			
+			public const int msgtick = 2131232404;
+			
+			public const int my_view = 2131232405;
+			
+			public const int nameTxt = 2131232406;
+			
+			public const int nav_incidents = 2131232407;
+			
+			public const int nav_students = 2131232408;
+			
+			public const int new_file_attach = 2131232409;
+			
+			public const int noDataLayout = 2131232410;
+			
+			public const int noOfMsg = 2131232411;
+			
+			public const int noOfPage = 2131232412;
+			
+			public const int noPlaceLayout = 2131232413;
+			
+			public const int noSTaffLayout = 2131232414;
+			
+			public const int noStaffLayout = 2131232415;
+			
+			public const int noTabVisibility = 2131232416;
+			
+			public const int no_data_emergency_popup = 2131232417;
+			
+			public const int no_recordsFound = 2131232418;
+			
+			public const int nodata_layout = 2131232419;
+			
+			public const int notiDate = 2131232420;
+			
+			public const int notiLoader = 2131232421;
+			
+			public const int notiName = 2131232422;
+			
+			public const int notiNoData = 2131232423;
+			
+			public const int notiTitle = 2131232424;
+			
+			public const int notifyDeleteInfo = 2131232425;
+			
+			public const int notifySelectSchoolAdapterSelected_TextView = 2131232426;
+			
+			public const int notifySelectSchoolAdapter_TextView = 2131232427;
+			
+			public const int notifySettingsRv = 2131232428;
+			
+			public const int notify_attach = 2131232429;
+			
+			public const int notify_setting_category_name = 2131232430;
+			
+			public const int notify_textview = 2131232431;
+			
+			public const int notifyadapter_Header_headertitletvZ = 2131232432;
+			
+			public const int notifyadapter_filter_Go = 2131232433;
+			
+			public const int notifyadapter_filter_StaffName = 2131232434;
+			
+			public const int notifyselectSendto_NameTv = 2131232435;
+			
+			public const int notifysetting_switch = 2131232436;
+			
+			public const int notifytitleentry = 2131232437;
+			
+			public const int other = 2131232438;
+			
+			public const int otherCount = 2131232439;
+			
+			public const int otherHeader = 2131232440;
+			
+			public const int others_count = 2131232441;
+			
+			public const int outstanding_ll = 2131232442;
+			
+			public const int outstanding_tv = 2131232443;
+			
+			public const int parent_img_ll = 2131232444;
+			
+			public const int passwordEditText = 2131232445;
+			
+			public const int pbLoader = 2131232446;
+			
+			public const int pb_popup = 2131232447;
+			
+			public const int pb_schoolselection = 2131232448;
+			
+			public const int penaltytextview = 2131232449;
+			
+			public const int periodNumber = 2131232450;
+			
+			public const int periodNumberLayout = 2131232451;
+			
+			public const int permissionLayout = 2131232452;
+			
+			public const int pg_progress = 2131232453;
+			
+			public const int placeRecyclerview = 2131232454;
+			
+			public const int popup_msg = 2131232455;
+			
+			public const int professorName = 2131232456;
+			
+			public const int profileImageView = 2131232457;
+			
+			public const int profile_APId = 2131232458;
+			
+			public const int profile_Img = 2131232459;
+			
+			public const int profile_Name = 2131232460;
+			
+			public const int profile_icon = 2131232461;
+			
+			public const int progress = 2131232462;
+			
+			public const int progressAbsent = 2131232463;
+			
+			public const int progressBarBlack = 2131232464;
+			
+			public const int progressBarLayout = 2131232465;
+			
+			public const int progressDismissal = 2131232466;
+			
+			public const int progressOther = 2131232467;
+			
+			public const int progressTardy = 2131232468;
+			
+			public const int progress_bar_layout = 2131232469;
+			
+			public const int progress_layout = 2131232470;
+			
+			public const int progresslay = 2131232471;
+			
+			public const int progresslayblack = 2131232472;
+			
+			public const int progrss_bar = 2131232473;
+			
+			public const int radio_btn_schoolselection = 2131232474;
+			
+			public const int rb_all = 2131232475;
+			
+			public const int rb_app_pwd = 2131232476;
+			
+			public const int rb_fingerprint = 2131232477;
+			
+			public const int rb_householdonly = 2131232478;
+			
+			public const int rb_nohousehold = 2131232479;
+			
+			public const int rb_primary = 2131232480;
+			
+			public const int rb_relation = 2131232481;
+			
+			public const int rb_selectedDate = 2131232482;
+			
+			public const int rc_contacts = 2131232483;
+			
+			public const int rc_stafflist = 2131232484;
+			
+			public const int rcv_AttendanceDetail = 2131232485;
+			
+			public const int rdSelect = 2131232486;
+			
+			public const int recyclerIncident = 2131232487;
+			
+			public const int recyclerPenalty = 2131232488;
+			
+			public const int recyclerUnacknowledged = 2131232489;
+			
+			public const int recyclerView1 = 2131232490;
+			
+			public const int recyclerViewAction = 2131232491;
+			
+			public const int recyclerViewAdjust = 2131232492;
+			
+			public const int recyclerViewCredit = 2131232493;
+			
+			public const int recyclerViewFileList = 2131232494;
+			
+			public const int recyclerViewInfraction = 2131232495;
+			
+			public const int recyclerViewPlaces = 2131232496;
+			
+			public const int recyclerViewSchools = 2131232497;
+			
+			public const int recyclerViewSimple = 2131232498;
+			
+			public const int recyclerViewStaffs = 2131232499;
+			
+			public const int recyclerView_Attendance = 2131232500;
+			
+			public const int recyclerView_Comment = 2131232501;
+			
+			public const int recycler_add_parentview = 2131232502;
+			
+			public const int recycler_header_text = 2131232503;
+			
+			public const int recycler_view = 2131232504;
+			
+			public const int recylerViewAttendance = 2131232505;
+			
+			public const int recylerViewComment = 2131232506;
+			
+			public const int recylerViewCourse = 2131232507;
+			
+			public const int recylerview_Grades = 2131232508;
+			
+			public const int rel_first_code = 2131232509;
+			
+			public const int rel_second_code = 2131232510;
+			
+			public const int rel_summaryPopup = 2131232511;
+			
+			public const int rellistheader = 2131232512;
+			
+			public const int reloaadImage = 2131232513;
+			
+			public const int retry_btn = 2131232514;
+			
+			public const int retry_layout = 2131232515;
+			
+			public const int rightarrow = 2131232516;
+			
+			public const int rlBack = 2131232517;
+			
+			public const int rlMain = 2131232518;
+			
+			public const int rl_AboutUs = 2131232519;
+			
+			public const int rl_Privacy = 2131232520;
+			
+			public const int rl_app_pwd = 2131232521;
+			
+			public const int rl_delete = 2131232522;
+			
+			public const int rl_entry = 2131232523;
+			
+			public const int rl_fingerprint = 2131232524;
+			
+			public const int rl_mp_background = 2131232525;
+			
+			public const int rl_settings = 2131232526;
+			
+			public const int rl_swipeToSend = 2131232527;
+			
+			public const int roomNumber = 2131232528;
+			
+			public const int rvData = 2131232529;
+			
+			public const int rvIncident = 2131232530;
+			
+			public const int rvListTypes = 2131232531;
+			
+			public const int rvStuList = 2131232532;
+			
+			public const int rvStudentTally = 2131232533;
+			
+			public const int rv_emergencyContact = 2131232534;
+			
+			public const int schoolName = 2131232535;
+			
+			public const int schoolName2 = 2131232536;
+			
+			public const int schoolSelect_arrow = 2131232537;
+			
+			public const int school_name = 2131232538;
+			
+			public const int school_recyclerView = 2131232539;
+			
+			public const int school_selection_container = 2131232540;
+			
+			public const int schools_Active = 2131232541;
+			
+			public const int schools_Option = 2131232542;
+			
+			public const int searchBtn = 2131232543;
+			
+			public const int searchResultCount = 2131232544;
+			
+			public const int search_TabLayout = 2131232545;
+			
+			public const int search_ViewPager = 2131232546;
+			
+			public const int search_recycler_view = 2131232547;
+			
+			public const int secondgradeid = 2131232548;
+			
+			public const int secondmp = 2131232549;
+			
+			public const int selectedItemId = 2131232550;
+			
+			public const int selectedItemTitle = 2131232551;
+			
+			public const int selectedValue = 2131232552;
+			
+			public const int selectionRadioButton = 2131232553;
+			
+			public const int sendnotifysuccess = 2131232554;
+			
+			public const int serves_tv = 2131232555;
+			
+			public const int shimmer_grade_loader = 2131232556;
+			
+			public const int shimmer_z1 = 2131232557;
+			
+			public const int shimmer_z2 = 2131232558;
+			
+			public const int shimmer_z3 = 2131232559;
+			
+			public const int staffRecyclerview = 2131232560;
+			
+			public const int staff_Option = 2131232561;
+			
+			public const int staffs_Active = 2131232562;
+			
+			public const int statustextview = 2131232563;
+			
+			public const int stting = 2131232564;
+			
+			public const int studentImg = 2131232565;
+			
+			public const int studentSearchApId = 2131232566;
+			
+			public const int studentSearchName = 2131232567;
+			
+			public const int student_progress_swipe_container = 2131232568;
+			
+			public const int studentpic = 2131232569;
+			
+			public const int studentpic_text = 2131232570;
+			
+			public const int students_layout = 2131232571;
+			
+			public const int sw_entry = 2131232572;
+			
+			public const int swipeRefresh = 2131232573;
+			
+			public const int swipeToRefresh = 2131232574;
+			
+			public const int swipeToSend = 2131232575;
+			
+			public const int switch_contacts = 2131232576;
+			
+			public const int switch_students = 2131232577;
+			
+			public const int tSt_femaleCount = 2131232578;
+			
+			public const int tSt_femalePercentage = 2131232579;
+			
+			public const int tSt_maleCount = 2131232580;
+			
+			public const int tSt_malePercentage = 2131232581;
+			
+			public const int tSt_otherCount = 2131232582;
+			
+			public const int tSt_otherPercentage = 2131232583;
+			
+			public const int tSt_studentCount = 2131232584;
+			
+			public const int tabCompareColumn = 2131232585;
+			
+			public const int tab_assessments = 2131232586;
+			
+			public const int tab_selected = 2131232587;
+			
+			public const int tabs_view_pager = 2131232588;
+			
+			public const int taptoretry_lay = 2131232589;
+			
+			public const int tardies_count = 2131232590;
+			
+			public const int tardy = 2131232591;
+			
+			public const int tardyCount = 2131232592;
+			
+			public const int tardyHeader = 2131232593;
+			
+			public const int term_grade_id_name = 2131232594;
+			
+			public const int textCount = 2131232595;
+			
+			public const int textLine = 2131232596;
+			
+			public const int textNext = 2131232597;
+			
+			public const int textTotal = 2131232598;
+			
+			public const int textTotalSize = 2131232599;
+			
+			public const int textViewHeader = 2131232600;
+			
+			public const int textViewName = 2131232601;
+			
+			public const int textViewSelection = 2131232602;
+			
+			public const int textView_incidentName = 2131232603;
+			
+			public const int textView_infraction = 2131232604;
+			
+			public const int textView_name = 2131232605;
+			
+			public const int text_description = 2131232606;
+			
+			public const int text_field_1 = 2131232607;
+			
+			public const int text_number = 2131232608;
+			
+			public const int text_recording = 2131232609;
+			
+			public const int text_reend = 2131232610;
+			
+			public const int text_textvoice = 2131232611;
+			
+			public const int text_title = 2131232612;
+			
+			public const int toTime = 2131232613;
+			
+			public const int toolbarTitle = 2131232614;
+			
+			public const int toolbar_back = 2131232615;
+			
+			public const int tvButtonNote = 2131232616;
+			
+			public const int tvClose = 2131232617;
+			
+			public const int tvCourse = 2131232618;
+			
+			public const int tvDateHeader = 2131232619;
+			
+			public const int tvDays = 2131232620;
+			
+			public const int tvError = 2131232621;
+			
+			public const int tvFingerCancel = 2131232622;
+			
+			public const int tvGradesReport = 2131232623;
+			
+			public const int tvInProgress = 2131232624;
+			
+			public const int tvListType = 2131232625;
+			
+			public const int tvNavigationTitle = 2131232626;
+			
+			public const int tvNoData = 2131232627;
+			
+			public const int tvParentName = 2131232628;
+			
+			public const int tvRetry = 2131232629;
+			
+			public const int tvSection = 2131232630;
+			
+			public const int tvSelectedRotation = 2131232631;
+			
+			public const int tvTeacher = 2131232632;
+			
+			public const int tvTitle = 2131232633;
+			
+			public const int tvTodayDate = 2131232634;
+			
+			public const int tvTopic = 2131232635;
+			
+			public const int tvTotalWorkdays = 2131232636;
+			
+			public const int tvTxt = 2131232637;
+			
+			public const int tv_Backtohome = 2131232638;
+			
+			public const int tv_DateRange_val = 2131232639;
+			
+			public const int tv_Next = 2131232640;
+			
+			public const int tv_alertPopup_Prompt = 2131232641;
+			
+			public const int tv_apid = 2131232642;
+			
+			public const int tv_btn_cancel = 2131232643;
+			
+			public const int tv_entry_with = 2131232644;
+			
+			public const int tv_error_message = 2131232645;
+			
+			public const int tv_grade_name = 2131232646;
+			
+			public const int tv_id = 2131232647;
+			
+			public const int tv_incidentsCount = 2131232648;
+			
+			public const int tv_info = 2131232649;
+			
+			public const int tv_lbl_title = 2131232650;
+			
+			public const int tv_modified = 2131232651;
+			
+			public const int tv_mp_name = 2131232652;
+			
+			public const int tv_notifysetting_item = 2131232653;
+			
+			public const int tv_page_title = 2131232654;
+			
+			public const int tv_permission_descr = 2131232655;
+			
+			public const int tv_permission_heading = 2131232656;
+			
+			public const int tv_popup_heading = 2131232657;
+			
+			public const int tv_recordingname = 2131232658;
+			
+			public const int tv_restart1 = 2131232659;
+			
+			public const int tv_schoolselection_color = 2131232660;
+			
+			public const int tv_schoolselection_school_name = 2131232661;
+			
+			public const int tv_show = 2131232662;
+			
+			public const int tv_showPassword = 2131232663;
+			
+			public const int tv_student_info = 2131232664;
+			
+			public const int tv_studentcontact_emaillayoutseperator = 2131232665;
+			
+			public const int tv_ttv_hint_message = 2131232666;
+			
+			public const int tv_used = 2131232667;
+			
+			public const int tv_value = 2131232668;
+			
+			public const int tvbar_title = 2131232669;
+			
+			public const int tvname = 2131232670;
+			
+			public const int txtAdd = 2131232671;
+			
+			public const int txtAddNewIncident = 2131232672;
+			
+			public const int txtAlert = 2131232673;
+			
+			public const int txtApiErr = 2131232674;
+			
+			public const int txtCalenderDailyDetails = 2131232675;
+			
+			public const int txtCheck = 2131232676;
+			
+			public const int txtClose = 2131232677;
+			
+			public const int txtContactDescription = 2131232678;
+			
+			public const int txtContactTitle = 2131232679;
+			
+			public const int txtCopyright = 2131232680;
+			
+			public const int txtCourseTitle = 2131232681;
+			
+			public const int txtDay = 2131232682;
+			
+			public const int txtDefaultDate = 2131232683;
+			
+			public const int txtDistrictStaffHeaderTitle = 2131232684;
+			
+			public const int txtFieldName = 2131232685;
+			
+			public const int txtGradeLevelName = 2131232686;
+			
+			public const int txtGroupByTitle = 2131232687;
+			
+			public const int txtGroupByValue = 2131232688;
+			
+			public const int txtHeader = 2131232689;
+			
+			public const int txtHeaderBack = 2131232690;
+			
+			public const int txtHeaderBackSave = 2131232691;
+			
+			public const int txtIncidentCount = 2131232692;
+			
+			public const int txtIncidentName = 2131232693;
+			
+			public const int txtLabel = 2131232694;
+			
+			public const int txtLocation = 2131232695;
+			
+			public const int txtMPName = 2131232696;
+			
+			public const int txtMPValue = 2131232697;
+			
+			public const int txtMonthYear = 2131232698;
+			
+			public const int txtNext = 2131232699;
+			
+			public const int txtNo = 2131232700;
+			
+			public const int txtNodata = 2131232701;
+			
+			public const int txtOk = 2131232702;
+			
+			public const int txtPrevious = 2131232703;
+			
+			public const int txtSchoolScreenTitle = 2131232704;
+			
+			public const int txtScreenTitle = 2131232705;
+			
+			public const int txtSelect = 2131232706;
+			
+			public const int txtStudentTally = 2131232707;
+			
+			public const int txtSubjectName = 2131232708;
+			
+			public const int txtSubmited = 2131232709;
+			
+			public const int txtTeacherName = 2131232710;
+			
+			public const int txtThenByValue = 2131232711;
+			
+			public const int txtVersion = 2131232712;
+			
+			public const int txtYes = 2131232713;
+			
+			public const int txt_Notifysetings = 2131232714;
+			
+			public const int txt_StudentCount = 2131232715;
+			
+			public const int txt_SwipeToSend = 2131232716;
+			
+			public const int txt_Username = 2131232717;
+			
+			public const int txt_attComments = 2131232718;
+			
+			public const int txt_attendance_date = 2131232719;
+			
+			public const int txt_attendance_day = 2131232720;
+			
+			public const int txt_bottom_space = 2131232721;
+			
+			public const int txt_cancle = 2131232722;
+			
+			public const int txt_fieldname = 2131232723;
+			
+			public const int txt_goto = 2131232724;
+			
+			public const int txt_grade = 2131232725;
+			
+			public const int txt_gradeItemField = 2131232726;
+			
+			public const int txt_grade_allselected = 2131232727;
+			
+			public const int txt_grade_linear = 2131232728;
+			
+			public const int txt_header_result = 2131232729;
+			
+			public const int txt_incident_count = 2131232730;
+			
+			public const int txt_individualstud = 2131232731;
+			
+			public const int txt_month_Name = 2131232732;
+			
+			public const int txt_month_year = 2131232733;
+			
+			public const int txt_mp = 2131232734;
+			
+			public const int txt_noData = 2131232735;
+			
+			public const int txt_profile_name = 2131232736;
+			
+			public const int txt_retry = 2131232737;
+			
+			public const int txt_staff = 2131232738;
+			
+			public const int txt_stud = 2131232739;
+			
+			public const int txt_student_name = 2131232740;
+			
+			public const int txt_time_first = 2131232741;
+			
+			public const int txt_time_second = 2131232742;
+			
+			public const int txt_title_first = 2131232743;
+			
+			public const int txt_title_second = 2131232744;
+			
+			public const int txt_useremailid = 2131232745;
+			
+			public const int txt_value = 2131232746;
+			
+			public const int txt_yourcourse = 2131232747;
+			
+			public const int txtheaderStudent = 2131232748;
+			
+			public const int userEditText = 2131232749;
+			
+			public const int valueTxt = 2131232750;
+			
+			public const int value_field_1 = 2131232751;
+			
+			public const int verticalDivisor = 2131232752;
+			
+			public const int viewDivider = 2131232753;
+			
+			public const int view_bottom = 2131232754;
+			
+			public const int view_divider = 2131232755;
+			
+			public const int view_divider2 = 2131232756;
+			
+			public const int view_divider_permisson_generation = 2131232757;
+			
+			public const int view_et_pass_line = 2131232758;
+			
+			public const int view_line_footer = 2131232759;
+			
+			public const int view_pager = 2131232760;
+			
+			public const int viewadapterdivider = 2131232761;
+			
+			public const int viewpager_container = 2131232762;
+			
+			public const int voicetick = 2131232763;
+			
+			public const int vpCompareColumn = 2131232764;
+			
+			public const int vw_code_first = 2131232765;
+			
+			public const int vw_code_second = 2131232766;
+			
+			public const int vw_date_range_esrt_attendance = 2131232767;
+			
+			public const int warning_note = 2131232768;
+			
+			public const int wrongCountText = 2131232769;
+			
+			public const int year_tv = 2131232770;
 		}
 	}
 }

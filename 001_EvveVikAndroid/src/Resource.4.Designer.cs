@@ -1140,6 +1140,638 @@ namespace EvveVik.Android {
 			
 			public const int whoshouldreceivethisnotification = 2131690037;
 			
+			public const int About_Us = 2131690038;
+			
+			public const int AllContacts = 2131690039;
+			
+			public const int App_Version = 2131690040;
+			
+			public const int ByRelationship = 2131690041;
+			
+			public const int CONTACT_RELATIONS = 2131690042;
+			
+			public const int Copyright = 2131690043;
+			
+			public const int ERROR_RETRY_MESSAGE = 2131690044;
+			
+			public const int ErrorRelation = 2131690045;
+			
+			public const int Error_loading = 2131690046;
+			
+			public const int EvveVik = 2131690047;
+			
+			public const int Householdonly = 2131690048;
+			
+			public const int ImprovedGPA = 2131690049;
+			
+			public const int NoRelationship = 2131690050;
+			
+			public const int NonHouseholdOnly = 2131690051;
+			
+			public const int NotifyAllSchools = 2131690052;
+			
+			public const int NotifyHistoryDrafts = 2131690053;
+			
+			public const int NotifyHistoryFav = 2131690054;
+			
+			public const int NotifyHistoryScheduled = 2131690055;
+			
+			public const int NotifySchoolSelect = 2131690056;
+			
+			public const int Privacy_Policy = 2131690057;
+			
+			public const int ScreenSchools = 2131690058;
+			
+			public const int Sign_Hide = 2131690059;
+			
+			public const int Sign_Show = 2131690060;
+			
+			public const int YoursGrade = 2131690061;
+			
+			public const int absence_details_for = 2131690062;
+			
+			public const int absence_status_error = 2131690063;
+			
+			public const int absent = 2131690064;
+			
+			public const int academic_rotation = 2131690065;
+			
+			public const int access = 2131690066;
+			
+			public const int active_status = 2131690067;
+			
+			public const int alert_student_email = 2131690068;
+			
+			public const int allStaff = 2131690069;
+			
+			public const int allStudents_AllStaff = 2131690070;
+			
+			public const int all_ViewEntryWithdrawalStat = 2131690071;
+			
+			public const int ap_validation_noRecordsFound = 2131690072;
+			
+			public const int app_Version = 2131690073;
+			
+			public const int app_login = 2131690074;
+			
+			public const int app_login_fingerprint_enable = 2131690075;
+			
+			public const int assCountry_AllStudents = 2131690076;
+			
+			public const int atleast_one_error = 2131690077;
+			
+			public const int attendance = 2131690078;
+			
+			public const int attendanceSummeryDescription = 2131690079;
+			
+			public const int attendance_date_range = 2131690080;
+			
+			public const int attendance_grade_level_title = 2131690081;
+			
+			public const int button_ok = 2131690082;
+			
+			public const int bySchools = 2131690083;
+			
+			public const int byStaff = 2131690084;
+			
+			public const int byStudents = 2131690085;
+			
+			public const int caller_id_error = 2131690086;
+			
+			public const int caller_id_unavailable = 2131690087;
+			
+			public const int caution = 2131690088;
+			
+			public const int change_attendance_setting_error = 2131690089;
+			
+			public const int checkSelection = 2131690090;
+			
+			public const int class_FingerPrintSetupCompleted = 2131690091;
+			
+			public const int class_cancel = 2131690092;
+			
+			public const int class_settings = 2131690093;
+			
+			public const int class_setupFingerprint = 2131690094;
+			
+			public const int class_setupFingerprintMessage = 2131690095;
+			
+			public const int class_thankyou = 2131690096;
+			
+			public const int classes_and_students_text = 2131690097;
+			
+			public const int close_title = 2131690098;
+			
+			public const int common_gradedetails = 2131690099;
+			
+			public const int contactAdmins = 2131690100;
+			
+			public const int contact_field_title = 2131690101;
+			
+			public const int contact_relation_ship = 2131690102;
+			
+			public const int course_order = 2131690103;
+			
+			public const int daccess = 2131690104;
+			
+			public const int daily_incidents = 2131690105;
+			
+			public const int dailyattendance_title = 2131690106;
+			
+			public const int demo_tab_contacts = 2131690107;
+			
+			public const int demo_tab_student = 2131690108;
+			
+			public const int demographic_fields_name = 2131690109;
+			
+			public const int demographics = 2131690110;
+			
+			public const int demographics_header = 2131690111;
+			
+			public const int dialog_title_noaccess = 2131690112;
+			
+			public const int dialog_title_nocurschl = 2131690113;
+			
+			public const int discipline = 2131690114;
+			
+			public const int disciplineSummariyStatsOfIncident = 2131690115;
+			
+			public const int discipline_details_text = 2131690116;
+			
+			public const int dismissal = 2131690117;
+			
+			public const int district_nonotifyschool = 2131690118;
+			
+			public const int district_office_title = 2131690119;
+			
+			public const int district_staff_header_title = 2131690120;
+			
+			public const int dnoAccess = 2131690121;
+			
+			public const int dnotPermitted = 2131690122;
+			
+			public const int dnotPermitted1 = 2131690123;
+			
+			public const int dnotTriggered = 2131690124;
+			
+			public const int doNotHaveAccess = 2131690125;
+			
+			public const int dtrigger = 2131690126;
+			
+			public const int dyourSchool = 2131690127;
+			
+			public const int enable_fingerar_id = 2131690128;
+			
+			public const int enroll = 2131690129;
+			
+			public const int enter_email_msg_alert = 2131690130;
+			
+			public const int enter_message_alert = 2131690131;
+			
+			public const int enter_password = 2131690132;
+			
+			public const int enter_subject_alert = 2131690133;
+			
+			public const int enter_textvoice_alert = 2131690134;
+			
+			public const int error_occurred_while_loading = 2131690135;
+			
+			public const int error_response = 2131690136;
+			
+			public const int error_something_went_wrong = 2131690137;
+			
+			public const int fav_description = 2131690138;
+			
+			public const int fields = 2131690139;
+			
+			public const int filters_warning_title = 2131690140;
+			
+			public const int genericErrorRetry = 2131690141;
+			
+			public const int globError = 2131690142;
+			
+			public const int gpa_text = 2131690143;
+			
+			public const int grade = 2131690144;
+			
+			public const int grade1_marking_peroid = 2131690145;
+			
+			public const int grade2_marking_peroid = 2131690146;
+			
+			public const int grade_settings_marking_period_text = 2131690147;
+			
+			public const int grades = 2131690148;
+			
+			public const int hdr_searchResult = 2131690149;
+			
+			public const int header_studentInfo = 2131690150;
+			
+			public const int incidentPreviewHeaderLabel = 2131690151;
+			
+			public const int individualstudents_text = 2131690152;
+			
+			public const int info = 2131690153;
+			
+			public const int infoMessage = 2131690154;
+			
+			public const int invalid_login = 2131690155;
+			
+			public const int label_fields = 2131690156;
+			
+			public const int label_select_field = 2131690157;
+			
+			public const int label_select_grade_s = 2131690158;
+			
+			public const int label_select_one_grads = 2131690159;
+			
+			public const int label_selected = 2131690160;
+			
+			public const int label_student_schedule_rotation = 2131690161;
+			
+			public const int label_text = 2131690162;
+			
+			public const int lbl_add_new_incident = 2131690163;
+			
+			public const int lbl_edit_incident = 2131690164;
+			
+			public const int lbl_next = 2131690165;
+			
+			public const int lbl_preview = 2131690166;
+			
+			public const int list_type = 2131690167;
+			
+			public const int loading_text = 2131690168;
+			
+			public const int mandatoryrecipients = 2131690169;
+			
+			public const int marking_period = 2131690170;
+			
+			public const int marking_period_min_1 = 2131690171;
+			
+			public const int max_staff_add = 2131690172;
+			
+			public const int maximumNoOfInfraction__ = 2131690173;
+			
+			public const int message_cannot_remove_first = 2131690174;
+			
+			public const int message_data_load_error = 2131690175;
+			
+			public const int message_please_enter_all_fields = 2131690176;
+			
+			public const int mp_grade_title = 2131690177;
+			
+			public const int msg_APNotify = 2131690178;
+			
+			public const int msg_APNotify_Enabled = 2131690179;
+			
+			public const int msg_NoSchool = 2131690180;
+			
+			public const int msg_SendNotifications = 2131690181;
+			
+			public const int msg_general = 2131690182;
+			
+			public const int msg_noschoolselect = 2131690183;
+			
+			public const int msg_ok = 2131690184;
+			
+			public const int msg_permission_desc_apNotify = 2131690185;
+			
+			public const int msg_permission_desc_apNotify_enable = 2131690186;
+			
+			public const int msg_permission_desc_baseindistrict = 2131690187;
+			
+			public const int msg_permission_desc_send_notify = 2131690188;
+			
+			public const int msg_schoolSignIn = 2131690189;
+			
+			public const int msg_select_psd = 2131690190;
+			
+			public const int my_school_grades = 2131690191;
+			
+			public const int name_format = 2131690192;
+			
+			public const int navigation_title_grades = 2131690193;
+			
+			public const int newIncidentPreviewHeaderLabel = 2131690194;
+			
+			public const int noDataFoundTitle = 2131690195;
+			
+			public const int no_Global_desc = 2131690196;
+			
+			public const int no_School_CID_1 = 2131690197;
+			
+			public const int no_School_desc = 2131690198;
+			
+			public const int no_contact_fields = 2131690199;
+			
+			public const int no_demographic_field = 2131690200;
+			
+			public const int no_district_notify_permission_title = 2131690201;
+			
+			public const int no_grade_level = 2131690202;
+			
+			public const int no_infraction_selected_warning = 2131690203;
+			
+			public const int no_more_places_selectable = 2131690204;
+			
+			public const int no_more_than_5_infraction_selectable = 2131690205;
+			
+			public const int no_more_than_5_selectable = 2131690206;
+			
+			public const int no_notification_desc = 2131690207;
+			
+			public const int no_notification_desc_state = 2131690208;
+			
+			public const int no_notification_title = 2131690209;
+			
+			public const int no_notification_title_state = 2131690210;
+			
+			public const int no_notify_access_desc = 2131690211;
+			
+			public const int no_notify_access_desc_state = 2131690212;
+			
+			public const int no_notify_access_title = 2131690213;
+			
+			public const int no_notify_access_title_state = 2131690214;
+			
+			public const int no_notify_permission_desc_state = 2131690215;
+			
+			public const int no_notify_permission_para1 = 2131690216;
+			
+			public const int no_notify_permission_para2 = 2131690217;
+			
+			public const int no_notify_permission_title = 2131690218;
+			
+			public const int no_notify_permission_title_state = 2131690219;
+			
+			public const int no_relations_available = 2131690220;
+			
+			public const int no_state_notify_permission_desc = 2131690221;
+			
+			public const int notPermitted = 2131690222;
+			
+			public const int notTriggered = 2131690223;
+			
+			public const int not_setting_personalemail = 2131690224;
+			
+			public const int not_setting_primaryemail = 2131690225;
+			
+			public const int not_setting_schoolemail = 2131690226;
+			
+			public const int notiSearchLoadingText = 2131690227;
+			
+			public const int notify_missed_alert = 2131690228;
+			
+			public const int notset_alternateemail = 2131690229;
+			
+			public const int notset_email = 2131690230;
+			
+			public const int notset_homephone = 2131690231;
+			
+			public const int notset_household_phone = 2131690232;
+			
+			public const int notset_office_phone = 2131690233;
+			
+			public const int notset_voice = 2131690234;
+			
+			public const int notsettings_mobile = 2131690235;
+			
+			public const int okText = 2131690236;
+			
+			public const int oops = 2131690237;
+			
+			public const int optp_invalid = 2131690238;
+			
+			public const int other = 2131690239;
+			
+			public const int otp_required = 2131690240;
+			
+			public const int overview = 2131690241;
+			
+			public const int permission_dateRange = 2131690242;
+			
+			public const int phone_text = 2131690243;
+			
+			public const int popup_demographics_fields_title = 2131690244;
+			
+			public const int popup_dialog_retry_message = 2131690245;
+			
+			public const int quarter_semester = 2131690246;
+			
+			public const int reminder_yes = 2131690247;
+			
+			public const int retry_alert = 2131690248;
+			
+			public const int retry_message_attendance = 2131690249;
+			
+			public const int schedule = 2131690250;
+			
+			public const int schedule_change_must_be_select_at_least_one_rotation = 2131690251;
+			
+			public const int schedule_settings_description = 2131690252;
+			
+			public const int schedule_settings_title = 2131690253;
+			
+			public const int schedule_title = 2131690254;
+			
+			public const int schools = 2131690255;
+			
+			public const int schoolspecific_staff_and_gardians_description_text = 2131690256;
+			
+			public const int schoolspecific_staff_and_gardians_text = 2131690257;
+			
+			public const int schoolspecific_staff_text = 2131690258;
+			
+			public const int schoolspecific_student_text = 2131690259;
+			
+			public const int section = 2131690260;
+			
+			public const int selectOneOrMoreMessage = 2131690261;
+			
+			public const int select_actions = 2131690262;
+			
+			public const int select_grade_level = 2131690263;
+			
+			public const int select_infraction = 2131690264;
+			
+			public const int select_notify_channel = 2131690265;
+			
+			public const int select_recordeing_alert = 2131690266;
+			
+			public const int select_relationship_text = 2131690267;
+			
+			public const int select_staffs = 2131690268;
+			
+			public const int selecterror = 2131690269;
+			
+			public const int selectgradelevel = 2131690270;
+			
+			public const int setting_deselect_grades = 2131690271;
+			
+			public const int setting_error_grade_update = 2131690272;
+			
+			public const int setting_error_name_redirect = 2131690273;
+			
+			public const int setting_grade_description = 2131690274;
+			
+			public const int setting_grades = 2131690275;
+			
+			public const int setting_num_of_grades = 2131690276;
+			
+			public const int setting_select_one = 2131690277;
+			
+			public const int settings = 2131690278;
+			
+			public const int settings_student_name = 2131690279;
+			
+			public const int sms = 2131690280;
+			
+			public const int somethingWentWrong = 2131690281;
+			
+			public const int somethingWentWrongNewIncident = 2131690282;
+			
+			public const int something_went_wrong = 2131690283;
+			
+			public const int staff_demo_graphics_setting_title = 2131690284;
+			
+			public const int staff_demo_graphics_settings = 2131690285;
+			
+			public const int staff_demo_select_more_than_one_message = 2131690286;
+			
+			public const int staff_name = 2131690287;
+			
+			public const int str_alert = 2131690288;
+			
+			public const int str_frmt_move_gp_fit = 2131690289;
+			
+			public const int str_frmt_try_again = 2131690290;
+			
+			public const int str_hideText = 2131690291;
+			
+			public const int str_showText = 2131690292;
+			
+			public const int string_error_message = 2131690293;
+			
+			public const int studentTimeline_somethingWentWrong = 2131690294;
+			
+			public const int student_demographic_field = 2131690295;
+			
+			public const int submittal_btnDelete = 2131690296;
+			
+			public const int submittal_btnSubmit = 2131690297;
+			
+			public const int submittal_deleteQuestion = 2131690298;
+			
+			public const int submittal_deletingIndent = 2131690299;
+			
+			public const int submittal_submitQuestion = 2131690300;
+			
+			public const int submittal_submittingIndent = 2131690301;
+			
+			public const int tabLayoutHistory = 2131690302;
+			
+			public const int tabLayoutTitleLookup = 2131690303;
+			
+			public const int tab_contact = 2131690304;
+			
+			public const int tab_demographic = 2131690305;
+			
+			public const int tab_details = 2131690306;
+			
+			public const int tab_draft = 2131690307;
+			
+			public const int tab_favorite = 2131690308;
+			
+			public const int tab_history = 2131690309;
+			
+			public const int tab_staff = 2131690310;
+			
+			public const int tab_student = 2131690311;
+			
+			public const int taking_attendance_title = 2131690312;
+			
+			public const int tardy = 2131690313;
+			
+			public const int text_alert = 2131690314;
+			
+			public const int text_alert_text = 2131690315;
+			
+			public const int text_easy_login = 2131690316;
+			
+			public const int text_file_already_uploaded = 2131690317;
+			
+			public const int text_file_uploaded = 2131690318;
+			
+			public const int text_hide = 2131690319;
+			
+			public const int text_max_file_exeed = 2131690320;
+			
+			public const int text_ok = 2131690321;
+			
+			public const int text_show = 2131690322;
+			
+			public const int text_total_size = 2131690323;
+			
+			public const int text_user_name_password = 2131690324;
+			
+			public const int text_welcome = 2131690325;
+			
+			public const int textandemails_text = 2131690326;
+			
+			public const int time_expired = 2131690327;
+			
+			public const int title_please_enter_all_fields = 2131690328;
+			
+			public const int title_rotations = 2131690329;
+			
+			public const int top_absences_list_title = 2131690330;
+			
+			public const int trigger = 2131690331;
+			
+			public const int two_af_factor_determination_title = 2131690332;
+			
+			public const int txtAlert = 2131690333;
+			
+			public const int txtGroupBy = 2131690334;
+			
+			public const int txtGroupByNeedToFirst = 2131690335;
+			
+			public const int txtNone = 2131690336;
+			
+			public const int txtStudentsTally = 2131690337;
+			
+			public const int txtThenBy = 2131690338;
+			
+			public const int txt_demo_no_student_card = 2131690339;
+			
+			public const int unable_to_fetch_data = 2131690340;
+			
+			public const int unavailable = 2131690341;
+			
+			public const int unexpectederromessage = 2131690342;
+			
+			public const int unsaved_selections_message = 2131690343;
+			
+			public const int validation = 2131690344;
+			
+			public const int validation_error = 2131690345;
+			
+			public const int view_permission_status = 2131690346;
+			
+			public const int voice_text = 2131690347;
+			
+			public const int whoops = 2131690348;
+			
+			public const int withSchoolSearch_Students = 2131690349;
+			
+			public const int withSchoolsearch_Contacts = 2131690350;
+			
+			public const int withSchoolsearch_Staff = 2131690351;
+			
+			public const int yourSchool = 2131690352;
+			
+			public const int yourattendnce = 2131690353;
+			
 			static String()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

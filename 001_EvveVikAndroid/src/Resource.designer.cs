@@ -774,12 +774,356 @@ namespace EvveVik.Android
 			
 			public const int white_top_corner = 2131165572;
 			
+			public const int CheckNormal = 2131165573;
+			
+			public const int CheckSelected = 2131165574;
+			
+			public const int Ic_Selection_Radio = 2131165575;
+			
+			public const int arrow_hide_filled = 2131165576;
+			
+			public const int att_icon_green = 2131165577;
+			
+			public const int att_icon_none = 2131165578;
+			
+			public const int att_icon_orange = 2131165579;
+			
+			public const int att_icon_red = 2131165580;
+			
+			public const int backtext_md_black = 2131165581;
+			
+			public const int bottom_curve = 2131165582;
+			
+			public const int bottom_round = 2131165583;
+			
+			public const int calling = 2131165584;
+			
+			public const int check_icon_md_white = 2131165585;
+			
+			public const int checkbox = 2131165586;
+			
+			public const int checkbox_background = 2131165587;
+			
+			public const int checkbox_checked = 2131165588;
+			
+			public const int checkbox_false = 2131165589;
+			
+			public const int checkbox_normal = 2131165590;
+			
+			public const int checkbox_selected = 2131165591;
+			
+			public const int checkbox_true = 2131165592;
+			
+			public const int checkbox_unchecked = 2131165593;
+			
+			public const int checked_checkbox = 2131165594;
+			
+			public const int custom_fab_color_filled = 2131165595;
+			
+			public const int direction = 2131165596;
+			
+			public const int divider = 2131165597;
+			
+			public const int downarrow = 2131165598;
+			
+			public const int drawable_rect = 2131165599;
+			
+			public const int drawable_rect_studentlist = 2131165600;
+			
+			public const int drawable_rect_studentlist1 = 2131165601;
+			
+			public const int email = 2131165602;
+			
+			public const int fingerprint_error = 2131165603;
+			
+			public const int fingerprint_icon = 2131165604;
+			
+			public const int gradelevel_few = 2131165605;
+			
+			public const int gradelist_bottomCornor_drawable = 2131165606;
+			
+			public const int gradelist_topCornor_drawable = 2131165607;
+			
+			public const int gray_glassborder = 2131165608;
+			
+			public const int ic_action_circle = 2131165609;
+			
+			public const int ic_add_checkbox = 2131165610;
+			
+			public const int ic_attention = 2131165611;
+			
+			public const int ic_call = 2131165612;
+			
+			public const int ic_check_blue = 2131165613;
+			
+			public const int ic_check_circle = 2131165614;
+			
+			public const int ic_check_circle_black_24dp = 2131165615;
+			
+			public const int ic_demographics = 2131165616;
+			
+			public const int ic_discipline = 2131165617;
+			
+			public const int ic_done_black = 2131165618;
+			
+			public const int ic_email = 2131165619;
+			
+			public const int ic_email_purple = 2131165620;
+			
+			public const int ic_event = 2131165621;
+			
+			public const int ic_grade_collapse_arrow = 2131165622;
+			
+			public const int ic_grade_expand_arrow = 2131165623;
+			
+			public const int ic_grade_half_tick = 2131165624;
+			
+			public const int ic_gradebook = 2131165625;
+			
+			public const int ic_location = 2131165626;
+			
+			public const int ic_phone = 2131165627;
+			
+			public const int ic_phone_purple = 2131165628;
+			
+			public const int ic_sms_purple = 2131165629;
+			
+			public const int ic_staff_selection_all = 2131165630;
+			
+			public const int ic_staff_selection_none = 2131165631;
+			
+			public const int ic_staff_selection_some = 2131165632;
+			
+			public const int ic_tick_student = 2131165633;
+			
+			public const int ic_unDone_black = 2131165634;
+			
+			public const int ic_unchecked_box = 2131165635;
+			
+			public const int ic_unckeck_circle_gray = 2131165636;
+			
+			public const int ic_untick_student = 2131165637;
+			
+			public const int islib_getchanged_loc_off = 2131165638;
+			
+			public const int islib_getchanged_loccheck = 2131165639;
+			
+			public const int islib_getchanged_loccheck_circle = 2131165640;
+			
+			public const int message2 = 2131165641;
+			
+			public const int noCurve = 2131165642;
+			
+			public const int periodNumberBackground = 2131165643;
+			
+			public const int periodNumberCurrent = 2131165644;
+			
+			public const int radio_off = 2131165645;
+			
+			public const int radio_on = 2131165646;
+			
+			public const int ready_for_parent_accept = 2131165647;
+			
+			public const int res_checked = 2131165648;
+			
+			public const int res_unchecked = 2131165649;
+			
+			public const int rounded_corner = 2131165650;
+			
+			public const int scheduleItemBackground = 2131165651;
+			
+			public const int scheduleItemBackground_current = 2131165652;
+			
+			public const int toggle_radio_on = 2131165653;
+			
+			public const int top_curve = 2131165654;
+			
+			public const int top_rounded_corner = 2131165655;
+			
+			public const int white_bottom_radius_layout = 2131165656;
+			
+			public const int white_gray_border = 2131165657;
+			
+			public const int white_top_radius_layout = 2131165658;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
 			}
 			
 			private Drawable()
+			{
+			}
+		}
+		
+		public class Animation
+		{
+			
+			public const int slideDown = 2130771968;
+			
+			public const int slide_left = 2130771969;
+			
+			public const int slide_right = 2130771970;
+			
+			public const int slideup = 2130771971;
+			
+			static Animation()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Animation()
+			{
+			}
+		}
+		
+		public class Color
+		{
+			
+			public const int All_header_book_blue = 2131034112;
+			
+			public const int DarkBlueThemeColor = 2131034113;
+			
+			public const int GrayLight = 2131034114;
+			
+			public const int InputErrZone = 2131034115;
+			
+			public const int NotSelected = 2131034116;
+			
+			public const int Primary = 2131034117;
+			
+			public const int SearchFormFontColor = 2131034118;
+			
+			public const int ap_style_forgetpwd_color = 2131034119;
+			
+			public const int ap_style_main_color = 2131034120;
+			
+			public const int app_background = 2131034121;
+			
+			public const int app_primary = 2131034122;
+			
+			public const int attendence_bg_color = 2131034123;
+			
+			public const int background_swipe_refresh = 2131034124;
+			
+			public const int bkgColor = 2131034125;
+			
+			public const int black70 = 2131034126;
+			
+			public const int cal_sat_sun_txt_clr = 2131034127;
+			
+			public const int cal_section_bg = 2131034128;
+			
+			public const int cal_txt_clr = 2131034129;
+			
+			public const int calenderTodaysDate = 2131034130;
+			
+			public const int calenebeats = 2131034131;
+			
+			public const int colorAbsent = 2131034132;
+			
+			public const int colorAccent = 2131034133;
+			
+			public const int colorBaseRed = 2131034134;
+			
+			public const int colorBlackLight = 2131034135;
+			
+			public const int colorDismissal = 2131034136;
+			
+			public const int colorOther = 2131034137;
+			
+			public const int colorPrimary = 2131034138;
+			
+			public const int colorPrimaryDark = 2131034139;
+			
+			public const int colorPrimaryLight = 2131034140;
+			
+			public const int colorSky = 2131034141;
+			
+			public const int colorTabWhite = 2131034142;
+			
+			public const int colorTardy = 2131034143;
+			
+			public const int colorTitlebar = 2131034144;
+			
+			public const int colorWhite = 2131034145;
+			
+			public const int color_background = 2131034146;
+			
+			public const int color_primary = 2131034147;
+			
+			public const int color_tvgrey = 2131034148;
+			
+			public const int color_white = 2131034149;
+			
+			public const int dark_blue = 2131034150;
+			
+			public const int decent_lightgrey = 2131034151;
+			
+			public const int decent_white = 2131034152;
+			
+			public const int empty_user_password = 2131034153;
+			
+			public const int error_red = 2131034154;
+			
+			public const int et_modified_hint_color = 2131034155;
+			
+			public const int evvevik_carrot_color = 2131034156;
+			
+			public const int greyMPGradeSelected = 2131034157;
+			
+			public const int greyMPtab = 2131034158;
+			
+			public const int greyThin = 2131034159;
+			
+			public const int greywhite = 2131034160;
+			
+			public const int light = 2131034161;
+			
+			public const int light_pink = 2131034162;
+			
+			public const int mainbluecolor = 2131034163;
+			
+			public const int menutextcolour = 2131034164;
+			
+			public const int navyColor = 2131034165;
+			
+			public const int navy_blue = 2131034166;
+			
+			public const int primary = 2131034167;
+			
+			public const int sign_accent = 2131034168;
+			
+			public const int tab_selected = 2131034169;
+			
+			public const int text_color = 2131034170;
+			
+			public const int text_darkgray = 2131034171;
+			
+			public const int themeColor = 2131034172;
+			
+			public const int theme_blue = 2131034173;
+			
+			public const int tool_bar_end_color = 2131034174;
+			
+			public const int txt_clr_1 = 2131034175;
+			
+			public const int unavailabletext_color = 2131034176;
+			
+			public const int white = 2131034177;
+			
+			public const int white_shade_two = 2131034178;
+			
+			public const int whitecolor = 2131034179;
+			
+			public const int whitetone = 2131034180;
+			
+			static Color()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color()
 			{
 			}
 		}

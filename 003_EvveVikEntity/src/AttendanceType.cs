@@ -7,6 +7,15 @@ namespace EvveVik.Entity
 		Absent = 0,
 		Tardy = 1,
 		Dismiss = 2,
-		Other = 3
+		Other = 3,
+		Present = 4,
+		Authorized = 5,
+		UnAuthorized = 6,
+		TardyTo = 7,
+		Absences = 8,
+		Dismissals = 9,
+		Dismissal = 10,
+		Others = 11,
+		Unknown = 12
 	}
 }

@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 using EvveVik.Android.Adapters;
 using EvveVik.Android.Common;
-using EvveVik.Android.Dialogs;
 using EvveVik.Entity;
 using EvveVik.Entity.Common;
 using EvveVik.Utility.Contracts;

@@ -128,8 +128,8 @@ namespace EvveVik.Android.Activities
                 // server first.
                 if (this.fromType == FROM_NEW_INCIDENT)
                 {
-                    FindViewById<RelativeLayout>(Resource.Id.header).Visibility = Android.Views.ViewStates.Gone;
-                    this.scrollView.Visibility = Android.Views.ViewStates.Visible;
+                    FindViewById<RelativeLayout>(Resource.Id.header).Visibility = global::Android.Views.ViewStates.Gone;
+                    this.scrollView.Visibility = global::Android.Views.ViewStates.Visible;
                     this.SetInfractionList();
                     this.SetActionList();
                     this.SetStaffList();
@@ -160,8 +160,8 @@ namespace EvveVik.Android.Activities
             if (this.fromType == FROM_NEW_INCIDENT)
             {
                 FindViewById<ImageView>(Resource.Id.edtAddBtn).SetImageResource(Resource.Drawable.check_icon_md_white);
-                FindViewById<TextView>(Resource.Id.txtHeaderBackSave).Visibility = Android.Views.ViewStates.Visible;
-                FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<TextView>(Resource.Id.txtHeaderBackSave).Visibility = global::Android.Views.ViewStates.Visible;
+                FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = global::Android.Views.ViewStates.Visible;
                 // The handler is removed and then re-added, so that repeated calls to this method
                 // keep the click wiring the same.
                 FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click -= (object sender, EventArgs e) => this.OnBackPressed();
@@ -172,16 +172,16 @@ namespace EvveVik.Android.Activities
             else if (this.fromType == FROM_DETAIL_INCIDENT)
             {
                 FindViewById<ImageView>(Resource.Id.edtAddBtn).SetImageResource(Resource.Drawable.check_icon_md_white);
-                FindViewById<TextView>(Resource.Id.txtHeaderBackSave).Visibility = Android.Views.ViewStates.Gone;
+                FindViewById<TextView>(Resource.Id.txtHeaderBackSave).Visibility = global::Android.Views.ViewStates.Gone;
                 FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click -= (object sender, EventArgs e) => this.OnBackPressed();
                 FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click += (object sender, EventArgs e) => this.OnBackPressed();
-                FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = global::Android.Views.ViewStates.Visible;
             }
             else
             {
                 FindViewById<ImageView>(Resource.Id.edtAddBtn).SetImageResource(Resource.Drawable.backtext_md_black);
-                FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = Android.Views.ViewStates.Gone;
-                FindViewById<TextView>(Resource.Id.txtHeaderBackSave).Visibility = Android.Views.ViewStates.Gone;
+                FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = global::Android.Views.ViewStates.Gone;
+                FindViewById<TextView>(Resource.Id.txtHeaderBackSave).Visibility = global::Android.Views.ViewStates.Gone;
                 if (this.hasRights)
                 {
                     // Only unsubmitted incidents can be edited, and only by a user with the
@@ -189,7 +189,7 @@ namespace EvveVik.Android.Activities
                     // icon and back behaviour as the read-only modes.
                     if (this.incidentList[this.Position].IsSubmitted == false)
                     {
-                        FindViewById<ImageView>(Resource.Id.edtAddBtn).Visibility = Android.Views.ViewStates.Visible;
+                        FindViewById<ImageView>(Resource.Id.edtAddBtn).Visibility = global::Android.Views.ViewStates.Visible;
                         FindViewById<ImageView>(Resource.Id.edtAddBtn).Click -= EditIncident_Click;
                         FindViewById<ImageView>(Resource.Id.edtAddBtn).Click += EditIncident_Click;
                     }
@@ -198,7 +198,7 @@ namespace EvveVik.Android.Activities
                         FindViewById<ImageView>(Resource.Id.edtAddBtn).SetImageResource(Resource.Drawable.check_icon_md_white);
                         FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click -= (object sender, EventArgs e) => this.OnBackPressed();
                         FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click += (object sender, EventArgs e) => this.OnBackPressed();
-                        FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = Android.Views.ViewStates.Visible;
+                        FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = global::Android.Views.ViewStates.Visible;
                     }
                 }
                 else
@@ -206,7 +206,7 @@ namespace EvveVik.Android.Activities
                     FindViewById<ImageView>(Resource.Id.edtAddBtn).SetImageResource(Resource.Drawable.check_icon_md_white);
                     FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click -= (object sender, EventArgs e) => this.OnBackPressed();
                     FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click += (object sender, EventArgs e) => this.OnBackPressed();
-                    FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = Android.Views.ViewStates.Visible;
+                    FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = global::Android.Views.ViewStates.Visible;
                 }
             }
         }
@@ -328,9 +328,9 @@ namespace EvveVik.Android.Activities
                 this.progressBarBlack = FindViewById<LinearLayout>(Resource.Id.progressBarBlack);
                 // Both overlays start hidden. The light one covers detail loads and the dark one
                 // covers a submit.
-                this.progressBarBlack.Visibility = Android.Views.ViewStates.Gone;
+                this.progressBarBlack.Visibility = global::Android.Views.ViewStates.Gone;
                 this.progressBar = FindViewById<LinearLayout>(Resource.Id.progressBar);
-                this.progressBar.Visibility = Android.Views.ViewStates.Gone;
+                this.progressBar.Visibility = global::Android.Views.ViewStates.Gone;
                 this.scrollView = FindViewById<ScrollView>(Resource.Id.scrollView);
 
                 FindViewById<TextView>(Resource.Id.txtheaderStudent).Text = this.viewModel.StudentName;
@@ -340,8 +340,8 @@ namespace EvveVik.Android.Activities
 
                 if (string.IsNullOrEmpty(viewModel.Comment))
                 {
-                    FindViewById<LinearLayout>(Resource.Id.noStaffLayout).Visibility = Android.Views.ViewStates.Visible;
-                    FindViewById<TextView>(Resource.Id.txtComment).Visibility = Android.Views.ViewStates.Gone;
+                    FindViewById<LinearLayout>(Resource.Id.noStaffLayout).Visibility = global::Android.Views.ViewStates.Visible;
+                    FindViewById<TextView>(Resource.Id.txtComment).Visibility = global::Android.Views.ViewStates.Gone;
                 }
                 else
                 {
@@ -406,8 +406,8 @@ namespace EvveVik.Android.Activities
             {
                 if (this.IsInternetAvailable())
                 {
-                    this.progressBar.Visibility = Android.Views.ViewStates.Visible;
-                    this.scrollView.Visibility = Android.Views.ViewStates.Gone;
+                    this.progressBar.Visibility = global::Android.Views.ViewStates.Visible;
+                    this.scrollView.Visibility = global::Android.Views.ViewStates.Gone;
                     this.EnableDisableButtton(this.txtNext, false);
                     this.EnableDisableButtton(this.txtPrev, false);
                     // The item is read before the await, so a later change to Position cannot
@@ -424,12 +424,12 @@ namespace EvveVik.Android.Activities
                     }
                     else if (apiResponse.IsUnauthorized)
                     {
-                        this.progressBar.Visibility = Android.Views.ViewStates.Gone;
+                        this.progressBar.Visibility = global::Android.Views.ViewStates.Gone;
                         Utils.UnAuthorizedAlert(this);
                     }
                     else
                     {
-                        this.progressBar.Visibility = Android.Views.ViewStates.Gone;
+                        this.progressBar.Visibility = global::Android.Views.ViewStates.Gone;
 
                         // Retry re-runs the load for the current Position. The scroll view stays
                         // hidden until a load succeeds.
@@ -455,8 +455,8 @@ namespace EvveVik.Android.Activities
         /// </summary>
         private void ProgressIncidentDetails(IncidentDetailsResponse response)
         {
-            this.progressBar.Visibility = Android.Views.ViewStates.Gone;
-            this.scrollView.Visibility = Android.Views.ViewStates.Visible;
+            this.progressBar.Visibility = global::Android.Views.ViewStates.Gone;
+            this.scrollView.Visibility = global::Android.Views.ViewStates.Visible;
             var infractionList = new List<Infraction>();
             foreach (var infraction in response.IncidentInfractions)
             {
@@ -702,7 +702,7 @@ namespace EvveVik.Android.Activities
             if (this.viewModel.InfracionActions != null && this.viewModel.InfracionActions.Count > 0)
             {
                 // The placeholder layout is hidden when there are actions and shown otherwise.
-                FindViewById<LinearLayout>(Resource.Id.listActionLayout).Visibility = Android.Views.ViewStates.Gone;
+                FindViewById<LinearLayout>(Resource.Id.listActionLayout).Visibility = global::Android.Views.ViewStates.Gone;
                 this.selectedInfractionActionAdapter = new GenericAdapter<InfractionAction, IncidentActionPreviewViewHolder>(this.viewModel.InfracionActions,
                     (InfractionAction item, IncidentActionPreviewViewHolder viewHolder, int position) =>
                     {
@@ -712,18 +712,18 @@ namespace EvveVik.Android.Activities
                         // the RecyclerView binds any row.
                         if (this.selectedInfractionActionAdapter.ShowDivider(position))
                         {
-                            viewHolder.Divider.Visibility = Android.Views.ViewStates.Visible;
+                            viewHolder.Divider.Visibility = global::Android.Views.ViewStates.Visible;
                         }
                         else
                         {
-                            viewHolder.Divider.Visibility = Android.Views.ViewStates.Gone;
+                            viewHolder.Divider.Visibility = global::Android.Views.ViewStates.Gone;
                         }
                     }, Resource.Layout.layout_action_taken_for_detail_view);
                 this.actionRecyclerView.SetAdapter(this.selectedInfractionActionAdapter);
             }
             else
             {
-                FindViewById<LinearLayout>(Resource.Id.listActionLayout).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<LinearLayout>(Resource.Id.listActionLayout).Visibility = global::Android.Views.ViewStates.Visible;
             }
         }
 
@@ -731,19 +731,19 @@ namespace EvveVik.Android.Activities
         {
             if (this.viewModel.Places != null && this.viewModel.Places.Count > 0)
             {
-                FindViewById<LinearLayout>(Resource.Id.noPlaceLayout).Visibility = Android.Views.ViewStates.Gone;
+                FindViewById<LinearLayout>(Resource.Id.noPlaceLayout).Visibility = global::Android.Views.ViewStates.Gone;
                 var viewAdapter = new GenericAdapter<Place, IncidentActionPreviewViewHolder>(this.viewModel.Places,
                     (Place item, IncidentActionPreviewViewHolder viewHolder, int position) =>
                     {
                         viewHolder.Name.Text = item.Description;
                         // Reuses the action row layout, so the date view is hidden for places.
-                        viewHolder.Date.Visibility = Android.Views.ViewStates.Gone;
+                        viewHolder.Date.Visibility = global::Android.Views.ViewStates.Gone;
                     }, Resource.Layout.layout_action_taken_for_detail_view);
                 this.placeRecylerView.SetAdapter(viewAdapter);
             }
             else
             {
-                FindViewById<LinearLayout>(Resource.Id.noPlaceLayout).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<LinearLayout>(Resource.Id.noPlaceLayout).Visibility = global::Android.Views.ViewStates.Visible;
             }
         }
 
@@ -751,7 +751,7 @@ namespace EvveVik.Android.Activities
         {
             if (this.viewModel.Staffs != null && this.viewModel.Staffs.Count > 0)
             {
-                FindViewById<LinearLayout>(Resource.Id.noSTaffLayout).Visibility = Android.Views.ViewStates.Gone;
+                FindViewById<LinearLayout>(Resource.Id.noSTaffLayout).Visibility = global::Android.Views.ViewStates.Gone;
                 var schoolCode = UserDetails.GetSchoolCode();
                 var viewAdapter = new GenericAdapter<StaffWithSelection, StaffIncidentPreviewViewHolder>(viewModel.Staffs,
                        (StaffWithSelection item, StaffIncidentPreviewViewHolder viewHolder, int position) =>
@@ -766,7 +766,7 @@ namespace EvveVik.Android.Activities
             }
             else
             {
-                FindViewById<LinearLayout>(Resource.Id.noSTaffLayout).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<LinearLayout>(Resource.Id.noSTaffLayout).Visibility = global::Android.Views.ViewStates.Visible;
             }
         }
 
@@ -778,13 +778,13 @@ namespace EvveVik.Android.Activities
         {
             if (string.IsNullOrEmpty(this.viewModel.Comment))
             {
-                FindViewById<LinearLayout>(Resource.Id.noStaffLayout).Visibility = Android.Views.ViewStates.Visible;
-                FindViewById<TextView>(Resource.Id.txtComment).Visibility = Android.Views.ViewStates.Gone;
+                FindViewById<LinearLayout>(Resource.Id.noStaffLayout).Visibility = global::Android.Views.ViewStates.Visible;
+                FindViewById<TextView>(Resource.Id.txtComment).Visibility = global::Android.Views.ViewStates.Gone;
             }
             else
             {
-                FindViewById<LinearLayout>(Resource.Id.noStaffLayout).Visibility = Android.Views.ViewStates.Gone;
-                FindViewById<TextView>(Resource.Id.txtComment).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<LinearLayout>(Resource.Id.noStaffLayout).Visibility = global::Android.Views.ViewStates.Gone;
+                FindViewById<TextView>(Resource.Id.txtComment).Visibility = global::Android.Views.ViewStates.Visible;
                 FindViewById<TextView>(Resource.Id.txtComment).Text = this.viewModel.Comment;
             }
         }
@@ -815,24 +815,24 @@ namespace EvveVik.Android.Activities
         {
             if (this.IsInternetAvailable())
             {
-                FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = Android.Views.ViewStates.Visible;
+                FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = global::Android.Views.ViewStates.Visible;
                 var apiResponse = await this.viewModel.AddNewIncident(UserDetails.GetSchoolCode(),
                     UserDetails.GetUserGuid(), 0);
                 if (apiResponse.IsResponseSuccess)
                 {
-                    FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = Android.Views.ViewStates.Gone;
+                    FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = global::Android.Views.ViewStates.Gone;
                     this.newIncidentAdded = true;
                     this.SetReturnResult();
                     this.Finish();
                 }
                 else if (apiResponse.IsUnauthorized)
                 {
-                    FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = Android.Views.ViewStates.Gone;
+                    FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = global::Android.Views.ViewStates.Gone;
                     Utils.UnAuthorizedAlert(this);
                 }
                 else
                 {
-                    FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = Android.Views.ViewStates.Gone;
+                    FindViewById<LinearLayout>(Resource.Id.progressBarBlack).Visibility = global::Android.Views.ViewStates.Gone;
 
                     // Retry submits the same view-model data again.
                     Utils.ShowErrorRetryPopup(this, () => { _ = this.AddNewIncident(); }, this.GetString(Resource.String.somethingWentWrongNewIncident));
@@ -848,14 +848,14 @@ namespace EvveVik.Android.Activities
         {
             Intent returnIntent = new Intent();
             returnIntent.PutExtra("newIncidentAdded", this.newIncidentAdded);
-            this.SetResult(Android.App.Result.Ok, returnIntent);
+            this.SetResult(global::Android.App.Result.Ok, returnIntent);
         }
 
         /// <summary>
         /// Every result returned here closes this preview. Only an edit that reports
         /// "incidentUpdated" as true passes an OK result with that flag back to the caller.
         /// </summary>
-        protected override void OnActivityResult(int requestCode, [GeneratedEnum] Android.App.Result resultCode, Intent data)
+        protected override void OnActivityResult(int requestCode, [GeneratedEnum] global::Android.App.Result resultCode, Intent data)
         {
             base.OnActivityResult(requestCode, resultCode, data);
 
@@ -886,7 +886,7 @@ namespace EvveVik.Android.Activities
         {
             Intent returnIntent = new Intent();
             returnIntent.PutExtra("incidentUpdated", true);
-            this.SetResult(Android.App.Result.Ok, returnIntent);
+            this.SetResult(global::Android.App.Result.Ok, returnIntent);
         }
     }
 }

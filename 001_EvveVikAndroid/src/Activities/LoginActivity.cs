@@ -17,7 +17,6 @@ using EvveVik.Android.Classes;
 using EvveVik.Android.Common;
 using EvveVik.Android.Models;
 using EvveVik.Android.Models.Parcelables;
-using EvveVik.Android.Utilities;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity;
 using EvveVik.Entity.Common;

@@ -8,7 +8,6 @@ using Android.Views.InputMethods;
 using Android.Widget;
 using EvveVik.Android.Adapters;
 using EvveVik.Android.Common;
-using EvveVik.Android.Controls;
 using EvveVik.Entity;
 using EvveVik.Entity.Common;
 using EvveVik.Utility.Common;

@@ -10,7 +10,6 @@ using Android.App;
 using EvveVik.Android.Adapters;
 using EvveVik.Android.Classes;
 using EvveVik.Android.Common;
-using EvveVik.Android.ServiceCallMethods;
 using EvveVik.Entity;
 using EvveVik.Entity.Common;
 using EvveVik.Utility.Contracts;

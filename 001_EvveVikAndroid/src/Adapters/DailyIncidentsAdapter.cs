@@ -3,7 +3,6 @@ using Android.Views;
 using System;
 using System.Collections.Generic;
 using Android.Widget;
-using EvveVik.Android.Animations;
 using EvveVik.Android.Activities;
 using EvveVik.Android.Common;
 using EvveVik.Entity;

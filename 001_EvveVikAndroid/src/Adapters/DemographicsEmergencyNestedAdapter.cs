@@ -1,4 +1,3 @@
-using EvveVik.Android.Animations;
 using AndroidX.RecyclerView.Widget;
 using System;
 using System.Collections.Generic;

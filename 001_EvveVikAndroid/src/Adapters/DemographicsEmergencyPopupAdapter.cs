@@ -11,7 +11,6 @@ using EvveVik.Android.Models;
 using Android.Net;
 using EvveVik.Entity.Common;
 using EvveVik.Utility.Factory;
-using EvveVik.Android.Animations;
 using EvveVik.Android.Activities;
 using Android.Content;
 

@@ -5,7 +5,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
-using EvveVik.Android.Animations;
 using EvveVik.Android.Common;
 using EvveVik.Android.Models;
 using EvveVik.Entity;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Android.Widget;
 using EvveVik.Android.Models;
 using Android.App;
-using EvveVik.Android.Fragments.Settings;
 using EvveVik.Android.Common;
 
 namespace EvveVik.Android.Adapters

@@ -12,7 +12,6 @@ using Google.Android.Material.Badge;
 using Google.Android.Material.Tabs;
 using Java.Lang;
 using Java.Util;
-using EvveVik.Android.Activities.CallHome;
 using EvveVik.Entity;
 using MvvmCross.Binding.Droid.BindingContext;
 

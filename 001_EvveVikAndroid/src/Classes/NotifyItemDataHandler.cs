@@ -24,6 +24,7 @@ namespace EvveVik.Android.Classes
         ISharedPreferencesEditor notifyprefEditor;
         bool respError;
         Adapters.NotifyAdapter notifyDataAdapter;
+        enum _listType { FAV = 1 }
 
         public NotifyItemDataHandler(Activity _activity, bool _tabClicked, Adapters.NotifyAdapter _adapter)
         {
@@ -266,7 +267,7 @@ namespace EvveVik.Android.Classes
 
                 //LOAD SUMMARY SCREEN
                 Activities.HomeActivity ah = (Activities.HomeActivity)activity;
-                ah.LoadSummary_From_Fragment();
+                ah.StartActivity(typeof(Activities.NotifySummaryActivity));
             }
             catch (Exception ex)
             {
@@ -554,10 +555,10 @@ namespace EvveVik.Android.Classes
                     return;
                 }
 
-                List<StaffDetails> sd = new List<StaffDetails>();
+                List<StaffWithSelection> sd = new List<StaffWithSelection>();
                 foreach (var item in staffListDetails[0].StaffListItems)
                 {
-                    StaffDetails res = new StaffDetails() { StaffId = item.StaffId, FullName = item.StaffName, IsSelected = true };
+                    StaffWithSelection res = new StaffWithSelection() { StaffId = item.StaffId, FullName = item.StaffName, IsSelected = true };
                     sd.Add(res);
                 }
 
@@ -808,7 +809,7 @@ namespace EvveVik.Android.Classes
             {
                 NotifyFactory objNotifyFactory = NotifyFactory.GetInstance;
                 INotify notify = objNotifyFactory.CreateNotifyInstance(NotifyTypeEnum.General);
-                return await notify.GetStudentListForSummary(schoolcode, studentIDs);
+                return await notify.GetStudentListForSummary(schoolcode, studentIDs, UserDetails.Instance.GetUserGuid());
             }
             catch (Exception ex)
             {

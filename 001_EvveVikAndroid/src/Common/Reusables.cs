@@ -6,7 +6,7 @@ namespace EvveVik.Android.Common
     /// Process-wide mutable state. It is not persisted, so it resets to these defaults when the
     /// process restarts.
     /// </summary>
-    public static class Reusables
+    public static partial class Reusables
     {
         public static int DeviceHeightPixal { get; set; }
 

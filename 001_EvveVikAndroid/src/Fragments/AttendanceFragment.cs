@@ -14,8 +14,6 @@ using EvveVik.Android.Adapters;
 using EvveVik.Android.Common;
 using EvveVik.Android.Models;
 using EvveVik.Android.ViewModels;
-using EvveVik.Core.Enums;
-using EvveVik.Core.V1.DAL.Systems;
 using EvveVik.Entity;
 using AndroidX.Lifecycle;
 using AndroidX.RecyclerView.Widget;

@@ -20,7 +20,7 @@ namespace EvveVik.Android.Fragments
     /// color code arrive as string arguments built by NewInstance; the date can later be replaced
     /// through Update.
     /// </summary>
-    public class DailyAttendanceCodeFragment : BaseFragment, PageAdapter.IUpdateDailyFragmentListener
+    public class DailyAttendanceCodeFragment : BaseFragment, Adapters.PageAdapter.IUpdateDailyFragmentListener
     {
         public const string DATE = "date";
         public const string ATTENDANCETYPE = "attendanceType";

@@ -18,7 +18,6 @@ using EvveVik.Android.Classes;
 using Com.Telerik.Widget.Chart.Engine.Databinding;
 using AndroidX.RecyclerView.Widget;
 using Java.Util;
-using EvveVik.Android.Rest;
 using EvveVik.Android.Models;
 using System.Threading.Tasks;
 using Com.Telerik.Widget.Chart.Engine;
@@ -387,7 +386,7 @@ namespace EvveVik.Android.Fragments
         /// <param name="dashboardDetailResponse">Dashboard detail response.</param>
         private void SetStudentTallyData(DashboardDetailResponse dashboardDetailResponse)
         {
-            StudentTally studentTally = dashboardDetailResponse.StudentTally;
+            EvveVik.Entity.StudentTally studentTally = dashboardDetailResponse.StudentTally;
             // Assumes MALE, FEMALE and OTHER are all present in Details; a missing entry throws
             // here, since the call site has no catch and this method has none either. CountDecimal
             // is shown as the percentage and Count as the head count.

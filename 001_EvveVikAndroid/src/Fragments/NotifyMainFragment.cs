@@ -23,8 +23,6 @@ using EvveVik.Utility.DataAccess;
 using EvveVik.Utility.Factory;
 using AndroidX.AppCompat.Widget;
 using static EvveVik.Android.Common.Utils;
-using static EvveVik.Utility.Common.AppConstant;
-using static EvveVik.Android.Common.ApiConstants;
 using static Android.Provider.Telephony;
 using Xamarin.Essentials;
 using AndroidX.Lifecycle;
@@ -58,6 +56,7 @@ namespace EvveVik.Android.Fragments
         /// screens without a reference to it.
         /// </summary>
         public static bool DISTRIC_MODE_ON = false;
+        public static bool TabItemClicked = false;
         NotifyPermissionResponse districtnotifyPermissions, NotifyPermissions;
         LinearLayout mainLayout, permissionLayout, districtModeLayout, mainProgressBar;
         List<APUserSchool> loginSchoolList;

@@ -5,7 +5,7 @@ using EvveVik.Utility.Factory;
 using AndroidX.Lifecycle;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using static EvveVik.Entity.Common;
+using EvveVik.Entity.Common;
 
 namespace EvveVik.Android.ViewModels
 {

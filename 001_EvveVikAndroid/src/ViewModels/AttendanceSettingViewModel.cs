@@ -6,8 +6,7 @@ using AndroidX.Lifecycle;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using static EvveVik.Android.Constant;
-using static EvveVik.Entity.BaseEntity;
-using static EvveVik.Entity.Common;
+using EvveVik.Entity.Common;
 
 namespace EvveVik.Android.ViewModels
 {

@@ -3,8 +3,7 @@ using EvveVik.Utility.Contracts;
 using EvveVik.Utility.Factory;
 using AndroidX.Lifecycle;
 using System.Threading.Tasks;
-using static EvveVik.Entity.BaseEntity;
-using static EvveVik.Entity.Common;
+using EvveVik.Entity.Common;
 
 namespace EvveVik.Android.ViewModels
 {

@@ -8,8 +8,7 @@ using Java.Util;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static EvveVik.Entity.BaseEntity;
-using static EvveVik.Entity.Common;
+using EvveVik.Entity.Common;
 
 namespace EvveVik.Android.ViewModels
 {

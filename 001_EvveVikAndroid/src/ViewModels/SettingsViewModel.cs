@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using EvveVik.Entity;
+using EvveVik.Entity.Common;
 using EvveVik.Utility;
 using EvveVik.Utility.Contracts;
 using EvveVik.Utility.Factory;

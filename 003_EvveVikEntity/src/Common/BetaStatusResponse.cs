@@ -25,7 +25,7 @@ namespace EvveVik.Entity.Common
         /// <summary>
         /// An unknown id gives null.
         /// </summary>
-        public static string GetSelectedGradeSort(int id) {
+        public static string GetSelectedGradeSort(this int id) {
             return GetGradeSortOption().FirstOrDefault(x => x.FieldId == id)?.Field;
         }
 

@@ -2,34 +2,86 @@ namespace EvveVik.Entity.Common
 {
     public enum SearchTypeEnum
     {
-        RegularSearch = 1
+        RegularSearch = 1,
+        Standard,
+        SEARCH,
+        RS4
     }
 
     public enum AccountTypeEnum
     {
-        RegularAccount = 1
+        RegularAccount = 1,
+        Standard,
+        EVVEVIK,
+        Revere,
+        Service,
+        Remote,
+        AndroidApp
     }
 
     public enum NotifyTypeEnum
     {
-        RegularNotify = 1
+        RegularNotify = 1,
+        Standard,
+        EVVEVIK,
+        General,
+        Default,
+        Notification,
+        Student,
+        SendNotify,
+        APNotify,
+        SchoolNotify,
+        GetRelationship
     }
 
 
     public enum DistrictNotifyTypeEnum
     {
-        RegularDistrictNotify = 1
+        RegularDistrictNotify = 1,
+        Standard,
+        General,
+        Default,
+        Remote,
+        AndroidApp,
+        SendNotify,
+        DistrictNotify,
+        RecipientRelationships
     }
 
 
     public enum StaffTypeEnum
     {
-        RegularStaff = 1
+        RegularStaff = 1,
+        Standard,
+        Revere
     }
 
     public enum StudentTypeEnum
     {
-        RegularSearch = 1
+        RegularSearch = 1,
+        Student = 1,
+        Standard,
+        EVVEVIK,
+        Revere,
+        Settings,
+        Active
+    }
+
+    /// <summary>
+    /// Values of StudentsByGradeLevel.GradeSelectionState: 0 none, 1 all, 2 some students.
+    /// </summary>
+    public static class GradeLevelEnum
+    {
+        public const int Deselected = 0;
+        public const int SelectedAll = 1;
+        public const int SelectedIndividual = 2;
+    }
+
+    public enum AttendanceTabType
+    {
+        Present,
+        Tardy,
+        Absent
     }
    
    

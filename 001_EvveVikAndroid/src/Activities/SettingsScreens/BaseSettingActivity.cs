@@ -1,6 +1,5 @@
 using EvveVik.Android.Models;
 using EvveVik.Android.Models.Parcelables;
-using EvveVik.Android.Settings;
 using EvveVik.Android.ViewModels;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using EvveVik.Android.Adapters.SettingsScreens;
 using EvveVik.Android.Models;
 using EvveVik.Android.Models.Parcelables;
-using EvveVik.Android.Settings;
 using EvveVik.Android.ViewModels;
 using AndroidX.RecyclerView.Widget;
 using System;

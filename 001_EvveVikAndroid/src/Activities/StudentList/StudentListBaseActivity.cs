@@ -5,7 +5,6 @@ using Android.Widget;
 using EvveVik.Android;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity.Common;
-using EvveVik.Entity.StudentList;
 using AndroidX.Lifecycle;
 using AndroidX.RecyclerView.Widget;
 using Newtonsoft.Json;

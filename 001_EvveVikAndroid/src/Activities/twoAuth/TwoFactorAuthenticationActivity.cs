@@ -14,7 +14,6 @@ using Android.Widget;
 using EvveVik.Android.Common;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity;
-using EvveVik.Entity.Authentication.SignIn;
 using EvveVik.Entity.TwoAF;
 using AndroidX.Core.Content;
 using AndroidX.Lifecycle;

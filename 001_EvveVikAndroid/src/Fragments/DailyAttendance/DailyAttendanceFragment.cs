@@ -4,7 +4,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using EvveVik.Android.Activities.DailyAttendance;
 using EvveVik.Android.Adapters;
 using EvveVik.Android.Common;
 using EvveVik.Android.Fragments.StudentList;

@@ -1,7 +1,6 @@
 using Android.Content;
 using Android.OS;
 using EvveVik.Android.Common;
-using EvveVik.Android.Fragments.Common;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity;
 using Kdd.Libraries.InfiniteScroll;

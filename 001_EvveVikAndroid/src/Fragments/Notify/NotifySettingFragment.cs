@@ -4,7 +4,6 @@ using Android.Views;
 using EvveVik.Android.Adapters;
 using EvveVik.Android.Classes;
 using EvveVik.Android.Common;
-using EvveVik.Android.Fragments.Common;
 using EvveVik.Android.Models.Parcelables;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity;
