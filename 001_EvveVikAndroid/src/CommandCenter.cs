@@ -1,4 +1,3 @@
-using MvvmCross.IoC;
 using MvvmCross.ViewModels;
 
 namespace EvveVik.Android

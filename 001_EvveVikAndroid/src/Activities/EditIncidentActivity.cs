@@ -16,7 +16,6 @@ using EvveVik.ServiceAccess;
 using AndroidX.Core.Content;
 using AndroidX.SwipeRefreshLayout.Widget;
 using Java.Lang;
-using TextDrawable;
 using Google.Android.Material.Tabs;
 using System.Threading.Tasks;
 using EvveVik.Android.Activities.Discipline;

@@ -12,9 +12,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 
-using AndroidX.AppCompat.View.Menu;
 using AndroidX.AppCompat.Widget;
-using AndroidX.AppCompat.Widget.Helper;
 using AndroidX.Core.Content;
 using AndroidX.Lifecycle;
 

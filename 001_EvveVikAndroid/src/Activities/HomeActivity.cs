@@ -12,7 +12,6 @@ using Android.Runtime;
 using Android.Widget;
 using Android.Views;
 using Android.Views.InputMethods;
-using MvvmCross.Plugin.Visibility;
 using EvveVik.Android.Adapters;
 using EvveVik.Android.ViewModels;
 using EvveVik.Android.Fragments;

@@ -17,7 +17,6 @@ using EvveVik.Entity.Common;
 using EvveVik.Entity.Discipline;
 using Bumptech.Glide;
 using Bumptech.Glide.Load.Model;
-using Bumptech.Glide.Load.Model.LazyHeaders;
 using Bumptech.Glide.Request;
 using Java.Lang;
 using System;

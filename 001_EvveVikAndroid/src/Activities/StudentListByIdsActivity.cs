@@ -10,6 +10,7 @@ using AndroidX.AppCompat.App;
 using Java.Lang;
 using System;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace EvveVik.Android.Activities

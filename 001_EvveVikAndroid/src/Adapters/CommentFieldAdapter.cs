@@ -6,7 +6,6 @@ using Android.App;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using Android.Media;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;

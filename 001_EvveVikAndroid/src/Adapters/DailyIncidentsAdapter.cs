@@ -98,7 +98,7 @@ namespace EvveVik.Android.Adapters
         /// </summary>
         private void Adapter_ItemClick(object sender, StudentBase item)
         {
-            ((EvveVik.Android.Activities.HomeActivity)activity.RequireActivity()).UpdateSelectedTab(Resource.Id.menu_search);
+            ((EvveVik.Android.Activities.HomeActivity)activity.RequireActivity()).UpdateSelectedTab(Resource.Id.menu_dashboard);
             var fragment = StudentStaffDetailsFragment.NewInstance((int)StudentTypeEnum.Student, item.Id, item.GetIntials(), item.GetAPID(), item.GetFullName());
             activity.GotoNextReplaceFragment(fragment);
         }

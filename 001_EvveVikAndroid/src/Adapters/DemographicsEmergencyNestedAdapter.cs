@@ -14,7 +14,6 @@ using EvveVik.Entity.Common;
 using EvveVik.Android.Models;
 
 using Android;
-using Android.Telephony;
 using Android.Content;
 using Android.Net;
 using Android.Content.Res;

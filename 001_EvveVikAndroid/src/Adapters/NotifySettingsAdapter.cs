@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Google.Android.Material.Button;
 using EvveVik.Android.Activities;
 using Android.Views;
 using Android.Widget;
@@ -9,7 +8,6 @@ using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager2.Widget;
 using EvveVik.Android.Classes;
-using Google.Android.Material.Badge;
 using Google.Android.Material.Tabs;
 using Java.Lang;
 using Java.Util;
@@ -17,20 +15,13 @@ using EvveVik.Android.Fragments;
 using EvveVik.Entity;
 using Newtonsoft.Json;
 using AndroidX.Core.Content;
-using MvvmCross.Binding.Droid.BindingContext;
-using Google.Android.Material.Chip;
-using Google.Android.Material.CardView;
 using static EvveVik.Android.Adapters.RecordingListAdapter;
 using EvveVik.Android.Common;
 using Xamarin.Essentials;
 using FileProvider = AndroidX.Core.Content.FileProvider;
 using Android.Graphics;
 using Android.Net;
-using ClipData = Android.Content.ClipData;
-using Environment = Android.OS.Environment;
-using FileSchemeUriExposedException = Android.OS.FileSchemeUriExposedException;
 using IOException = System.IO.IOException;
-using Java.IO;
 
 namespace EvveVik.Android.Adapters
 {

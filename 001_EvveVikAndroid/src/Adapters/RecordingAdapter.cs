@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Google.Android.Material.Button;
 using EvveVik.Android.Activities;
 using Android.Views;
 using Android.Widget;
@@ -8,13 +7,11 @@ using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager2.Widget;
 using EvveVik.Android.Classes;
-using Google.Android.Material.Badge;
 using Google.Android.Material.Tabs;
 using Java.Lang;
 using Java.Util;
 using EvveVik.Android.Fragments;
 using EvveVik.Entity;
-using MvvmCross.Binding.Droid.BindingContext;
 
 namespace EvveVik.Android.Adapters
 {

@@ -1,19 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Google.Android.Material.Button;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
 using AndroidX.ViewPager2.Widget;
 using EvveVik.Android.Classes;
-using Google.Android.Material.Badge;
 using Google.Android.Material.Tabs;
 using Java.Lang;
 using Java.Util;
 using EvveVik.Entity;
-using MvvmCross.Binding.Droid.BindingContext;
 
 namespace EvveVik.Android.Adapters
 {

@@ -8,9 +8,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
-using Com.Facebook.Shimmer;
 using Google.Android.Material.BottomNavigation;
-using Google.Android.Material.ImageView;
 using static Android.Graphics.PorterDuff;
 using static Android.Views.ViewGroup;
 

@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Motion.Widget;
-using AndroidX.Core.App;
 using Google.Android.Material.AppBar;
 
 namespace EvveVik.Android.Common

@@ -3,7 +3,6 @@ using Android.Runtime;
 using Java.Util;
 using System;
 using AndroidX.RecyclerView.Widget;
-using Org.Json;
 
 namespace EvveVik.Android.Common
 {

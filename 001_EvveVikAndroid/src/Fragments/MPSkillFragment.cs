@@ -11,7 +11,6 @@ using EvveVik.Android.Common;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity;
 using EvveVik.Entity.Grades;
-using Javax.Security.Auth;
 
 namespace EvveVik.Android.Fragments
 {

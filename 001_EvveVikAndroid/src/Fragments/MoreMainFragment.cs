@@ -8,8 +8,6 @@ using Android.Widget;
 using EvveVik.Android.Activities;
 using EvveVik.Android.Common;
 using AndroidX.Core.Content;
-using BumpTech.GlideLib;
-using MvvmCross.Base;
 namespace EvveVik.Android.Fragments
 {
     public class MoreMainFragment : MainTabBaseFragment, View.IOnTouchListener

@@ -23,7 +23,6 @@ using EvveVik.Utility.DataAccess;
 using EvveVik.Utility.Factory;
 using AndroidX.AppCompat.Widget;
 using static EvveVik.Android.Common.Utils;
-using static Android.Provider.Telephony;
 using Xamarin.Essentials;
 using AndroidX.Lifecycle;
 using Android.Graphics.Drawables;

@@ -23,7 +23,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Java.Interop;
-using static Android.Graphics.Drawables.AdaptiveIconDrawable;
 using static Android.Widget.TextView;
 
 namespace EvveVik.Android.Fragments

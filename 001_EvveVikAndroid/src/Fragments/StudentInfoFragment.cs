@@ -7,7 +7,6 @@ using EvveVik.Entity.Common;
 using EvveVik.Utility.Contracts;
 using Android.Content;
 using Android.Graphics.Drawables;
-using Android.Graphics.Fonts;
 using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;

@@ -45,7 +45,7 @@ namespace EvveVik.Android.Fragments
             // The view model must exist before the subclass hooks below run, because
             // GetStudentList uses it.
             ViewModel = new ViewModelProvider(this).Get(Java.Lang.Class.FromType(typeof(AttendanceGradeLevelViewModel))) as AttendanceGradeLevelViewModel;
-            ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.icon_attendance);
+            ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.menu_dashboard);
             // The abstract hooks run in this order: arguments first, then views, then the title.
             // SetScreenTitle can therefore depend on both the arguments and ScreenTitle.
             GetArguments();

@@ -11,7 +11,6 @@ using EvveVik.Entity.Common;
 using EvveVik.Android.Models.Parcelables;
 using System.Collections.Concurrent;
 using Android.Content;
-using Android.Hardware.Camera2;
 
 namespace EvveVik.Android.ViewModels
 {

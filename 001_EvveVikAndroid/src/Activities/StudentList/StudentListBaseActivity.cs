@@ -35,7 +35,7 @@ namespace EvveVik.Android.Activities.StudentList
             SetContentView(Resource.Layout.activity_generic_student_list);
             // The view model is scoped to this activity through ViewModelProvider.
             ViewModel = new ViewModelProvider(this).Get(Java.Lang.Class.FromType(typeof(AttendanceGradeLevelViewModel))) as AttendanceGradeLevelViewModel;
-            Prefs = Application.Context.GetSharedPreferences(EvveVik.Android.Common.Constants.KEY_PREFERENCE, FileCreationMode.Private);
+            Prefs = global::Android.App.Application.Context.GetSharedPreferences(EvveVik.Android.Common.Constants.KEY_PREFERENCE, FileCreationMode.Private);
             GetArguments();
             InitViews();
             SetScreenTitle();

@@ -2,7 +2,6 @@ using Android.Runtime;
 using AR = Android.Runtime;
 using Bumptech.Glide;
 using Bumptech.Glide.Load.Model;
-using Bumptech.Glide.Signature;
 using Java.Lang;
 using Java.Nio;
 using System;

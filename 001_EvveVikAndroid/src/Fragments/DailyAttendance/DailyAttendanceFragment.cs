@@ -15,7 +15,6 @@ using AndroidX.Core.Content;
 using AndroidX.Lifecycle;
 using AndroidX.RecyclerView.Widget;
 using System.Collections.Generic;
-using TextDrawable;
 using Xamarin.Essentials;
 
 namespace EvveVik.Android.Fragments.DailyAttendance

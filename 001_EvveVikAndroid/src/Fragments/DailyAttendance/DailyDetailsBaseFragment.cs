@@ -15,10 +15,7 @@ using Android.Runtime;
 using Com.Telerik.Widget.Calendar;
 using Android.Widget;
 using AndroidX.Lifecycle;
-using Android.Telecom;
 using AndroidX.SwipeRefreshLayout.Widget;
-using static Android.Graphics.ColorSpace;
-using Com.Telerik.Widget.Calendar.Datepicker;
 
 namespace EvveVik.Android.Fragments.DailyAttendance
 {

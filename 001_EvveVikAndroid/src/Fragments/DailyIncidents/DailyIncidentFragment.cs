@@ -83,7 +83,7 @@ namespace EvveVik.Android.Fragments.DailyIncidents
             // handlers would throw on them.
             try
             {
-                ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.nav_incidents);
+                ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.menu_dashboard);
 
                 var titleTxt = fragmentView.FindViewById<TextView>(Resource.Id.txtTitle);
                 titleTxt.Text = GetString(Resource.String.daily_incidents);

@@ -3,7 +3,6 @@ using Android.OS;
 using EvveVik.Android.Common;
 using EvveVik.Android.ViewModels;
 using EvveVik.Entity;
-using Kdd.Libraries.InfiniteScroll;
 using MvvmCross;
 using MvvmCross.ViewModels;
 using Newtonsoft.Json;

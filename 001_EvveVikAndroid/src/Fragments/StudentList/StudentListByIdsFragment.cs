@@ -106,7 +106,7 @@ namespace EvveVik.Android.Fragments.StudentList
 
         private void Adapter_ItemClick(object sender, StudentBase item)
         {
-            ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.nav_students);
+            ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.menu_dashboard);
 
             var staffDetailsFragment = StudentStaffDetailsFragment.NewInstance(1, item.Id, item.GetIntials(), item.GetAPID(), item.GetFullName());
             GotoNextReplaceFragment(staffDetailsFragment);

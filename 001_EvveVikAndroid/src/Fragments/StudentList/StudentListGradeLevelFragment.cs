@@ -100,7 +100,7 @@ namespace EvveVik.Android.Fragments.StudentList
 
         private void Adapter_ItemClick(object sender, DailyAttendanceStudent item)
         {
-            ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.nav_students);
+            ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.menu_dashboard);
 
             // The literal 1 is passed through as the first argument to
             // StudentStaffDetailsFragment.NewInstance, the same value the by-ids list passes.

@@ -94,7 +94,7 @@ namespace EvveVik.Android.Fragments.StudentTally
                 // loaded, because those steps use the cached views.
                 GetArgument();
                 InitViews();
-                ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.menu_student);
+                ((HomeActivity)RequireActivity()).UpdateSelectedTab(Resource.Id.menu_dashboard);
                 SetListners();
                 // This call is not awaited. Exceptions raised after the first await do not reach
                 // the catch below, and CheckForData has no handler of its own.

@@ -1,0 +1,13 @@
+// Stand-in for AndroidX.AppCompat.App.AppCompatActivity (phone stand-in).
+using System;
+using Android.Runtime;
+using AndroidX.Fragment.App;
+
+namespace AndroidX.AppCompat.App
+{
+    public class AppCompatActivity : FragmentActivity
+    {
+        public AppCompatActivity() { }
+        protected AppCompatActivity(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+}

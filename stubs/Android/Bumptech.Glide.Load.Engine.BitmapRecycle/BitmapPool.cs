@@ -1,0 +1,20 @@
+// Stand-in for Glide's Bumptech.Glide.Load.Engine.BitmapRecycle: the bitmap pool setting (phone stand-in).
+using Android.Runtime;
+
+namespace Bumptech.Glide.Load.Engine.BitmapRecycle
+{
+    public interface IBitmapPool : IJavaObject
+    {
+        long MaxSize { get; }
+    }
+
+    public class LruBitmapPool : Java.Lang.Object, IBitmapPool
+    {
+        public LruBitmapPool(long maxSize)
+        {
+            MaxSize = maxSize;
+        }
+
+        public long MaxSize { get; }
+    }
+}
