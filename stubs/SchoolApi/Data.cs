@@ -37,11 +37,13 @@ namespace EvveVik.SchoolApi
         public bool SendNotifications { get; set; }
         public string CallerId { get; set; }
         public List<GradeLevelResponse> Grades { get; set; }
+        /// <summary>The school's own recordings; when absent the common ones are listed.</summary>
+        public List<RecordingResponse> Recordings { get; set; }
     }
 
     public class CommonData
     {
-        public List<BaseInfraction> Infractions { get; set; }
+        public List<Infraction> Infractions { get; set; }
         public List<BaseInfraction> Places { get; set; }
         public List<BaseInfraction> Actions { get; set; }
         public List<RelationshipResponse> Relationships { get; set; }

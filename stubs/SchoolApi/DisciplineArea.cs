@@ -15,7 +15,7 @@ namespace EvveVik.SchoolApi
         string InfractionName(int id) => data.Common.Infractions.FirstOrDefault(x => x.Id == id)?.Name ?? "";
 
         public List<Infraction> GetInfractions() =>
-            data.Common.Infractions.Select(x => new Infraction { Id = x.Id, Name = x.Name, Description = x.Description, ActionIds = new List<string>() }).ToList();
+            data.Common.Infractions.Select(x => new Infraction { Id = x.Id, Name = x.Name, Description = x.Description, ActionIds = x.ActionIds ?? new List<string>() }).ToList();
 
         public List<Place> GetPlaces() =>
             data.Common.Places.Select(x => new Place { Id = x.Id, Name = x.Name, Description = x.Description }).ToList();

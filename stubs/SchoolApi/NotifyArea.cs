@@ -141,8 +141,7 @@ namespace EvveVik.SchoolApi
 
         public List<RecordingResponse> GetRecordingList(string schoolCode)
         {
-            School(schoolCode);
-            return data.Common.Recordings;
+            return School(schoolCode).Recordings ?? data.Common.Recordings;
         }
 
         /// <summary>The favorites, history or drafts of the caller in one school; type is the tab's name.</summary>
@@ -283,7 +282,8 @@ namespace EvveVik.SchoolApi
                 && string.Equals(school.DistrictCode, districtCode, StringComparison.OrdinalIgnoreCase) && school.DistrictCode == data.District.Code;
             if (!permitted)
             {
-                return new BaseSchoolResponse { SchoolCode = "", SchoolName = "" };
+                // The district's base school is named in the app's no-permission text.
+                return new BaseSchoolResponse { SchoolCode = "", SchoolName = string.IsNullOrEmpty(school.DistrictCode) ? "" : School(data.District.BaseSchool).Name };
             }
             var baseSchool = School(data.District.BaseSchool);
             return new BaseSchoolResponse

@@ -312,7 +312,7 @@ namespace EvveVik.SchoolApi
                     Name = g.Key,
                     Count = g.Count(),
                     StudentIds = string.Join(",", g.Select(s => s.Id)),
-                    StudentTallyDetails = next == 0 ? null : Group(g, next, 0)
+                    StudentTallyDetails = next == 0 ? new List<StudentTallyGroup>() : Group(g, next, 0)
                 }).ToList();
             }
             return new StudentTallyResponse { Total = students.Count, StudentTallyGroup = Group(students, groupBy, thenBy) };
@@ -485,6 +485,10 @@ namespace EvveVik.SchoolApi
             var rotation = data.Common.Rotations.FirstOrDefault(r => r.Id == rotationId) ?? data.Common.Rotations[0];
             var sections = (staff ? data.Sections.Where(x => x.Teacher == id) : Student(id).Sections.Select(Section))
                 .Where(x => sel.CourseLengthId != 1 || x.Length == 1).ToList();
+            if (!staff && Student(id).Sections.Count == 0)
+            {
+                return new List<StudentSchedule>();
+            }
             var today = Today.ToString("ddd", System.Globalization.CultureInfo.InvariantCulture);
             return rotation.Days.Select((d, i) => new StudentSchedule
             {

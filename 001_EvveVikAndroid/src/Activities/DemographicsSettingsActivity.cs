@@ -69,7 +69,7 @@ namespace EvveVik.Android.Activities
         {
             this.field_list.Add(new DemographicsSettingsModel
             {
-                fields = this.GetString(EvveVik.Android.Resource.String.contact_field_title),
+                fields = this.GetString(EvveVik.Android.Resource.String.student_demographic_field),
                 selectedValues = ""
             });
             this.field_list.Add(new DemographicsSettingsModel
@@ -79,7 +79,7 @@ namespace EvveVik.Android.Activities
             });
             this.field_list.Add(new DemographicsSettingsModel
             {
-                fields = this.GetString(EvveVik.Android.Resource.String.student_demographic_field),
+                fields = this.GetString(EvveVik.Android.Resource.String.contact_field_title),
                 selectedValues = ""
             });
         }
@@ -121,8 +121,7 @@ namespace EvveVik.Android.Activities
                 // Equal selected and total counts read "All Selected"; otherwise the number, e.g.
                 // 3 of 10 gives "3 Selected".
                 var demoFieldsSelectedValues = response.StudentDemographicSetting.SelectedDemographicFields == response.StudentDemographicSetting.DemographicFields ? "All Selected" : response.StudentDemographicSetting.SelectedDemographicFields.ToString() + " Selected";
-                // Index 0 receives the demographic count, though PrepareData put the contact field
-                // title first; the same pairing is used for indices 1 and 2.
+                // Index 0 is the demographic row, 1 the relationships, 2 the contact fields.
                 field_list[0].selectedValues = demoFieldsSelectedValues;
 
                 var contactRelationSelectedValues = response.RelationshipSetting.SelectedRelationships == response.RelationshipSetting.Relationships ? "All Selected" : response.RelationshipSetting.SelectedRelationships.ToString() + " Selected";

@@ -195,6 +195,7 @@ namespace EvveVik.Android.Activities
                     else
                     {
                         FindViewById<ImageView>(Resource.Id.edtAddBtn).SetImageResource(Resource.Drawable.check_icon_md_white);
+                        FindViewById<ImageView>(Resource.Id.edtAddBtn).Click -= EditIncident_Click;
                         FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click -= (object sender, EventArgs e) => this.OnBackPressed();
                         FindViewById<RelativeLayout>(Resource.Id.backButtonLayoutAP).Click += (object sender, EventArgs e) => this.OnBackPressed();
                         FindViewById<TextView>(Resource.Id.txtHeaderBack).Visibility = global::Android.Views.ViewStates.Visible;

@@ -392,7 +392,7 @@ namespace EvveVik.Android.Activities
         /// <summary>
         /// Requests the grade again with a growing page size and copies each returned photo onto
         /// the already-loaded student with the same StudentId; it calls itself again until the
-        /// grade is collapsed or the page index passes the total.
+        /// grade is collapsed or the page size reaches the total.
         /// </summary>
         public async Task GetStudentPhoto(int gradeLevelID, int pageIndex, int pageSize, int sectionToReload)
         {
@@ -423,10 +423,9 @@ namespace EvveVik.Android.Activities
                         }
                         adapter.NotifyDataSetChanged();
 
-                        // The recursion ends only when the group is collapsed or PageIndex exceeds
-                        // TotalRowCount; PageIndex is reassigned from the argument each pass, so
-                        // collapsing the group is what stops it here.
-                        if (studentsByGradeLevelList[sectionToReload].PageIndex <=
+                        // The recursion ends when the group is collapsed or the growing page size
+                        // covers TotalRowCount, as the staff photo loader does.
+                        if (studentsByGradeLevelList[sectionToReload].PageSize <
                    studentsByGradeLevelList[sectionToReload].TotalRowCount
                    && studentsByGradeLevelList[sectionToReload].IsExpanded)
                         {

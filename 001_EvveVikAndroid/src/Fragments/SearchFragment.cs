@@ -52,11 +52,11 @@ namespace EvveVik.Android.Fragments
                 // InitSchoolSelectionViews, which runs first.
                 fragmentMainLayout.SetOnTouchListener(this);
 
-                // Tab order matters: the pager adapter receives titles in this order, staff first
-                // and student second.
+                // Tab order matters: the pager adapter receives titles in this order, student first
+                // and staff second, as its pages are.
                 var tabItems = new List<string>();
-                tabItems.Add(Resources.GetString(Resource.String.tab_staff));
                 tabItems.Add(Resources.GetString(Resource.String.tab_student));
+                tabItems.Add(Resources.GetString(Resource.String.tab_staff));
                 pageAdpter = new SearchPagerAdapter(tabItems, ChildFragmentManager);
                 searchPager.Adapter = pageAdpter;
                 // A limit of 2 keeps both search pages alive, so switching tabs does not rebuild

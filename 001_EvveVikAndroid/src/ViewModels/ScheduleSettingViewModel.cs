@@ -39,8 +39,8 @@ namespace EvveVik.Android.ViewModels
         public List<NameAndStringWithProgress> GetScheduleSettingOption()
         {
             return new List<NameAndStringWithProgress> {
-                new NameAndStringWithProgress{Field =application.ApplicationContext.Resources.GetString(Resource.String.section),Count=""},
-                new NameAndStringWithProgress{Field =application.ApplicationContext.Resources.GetString(Resource.String.academic_rotation),Count=""}
+                new NameAndStringWithProgress{Field =application.ApplicationContext.Resources.GetString(Resource.String.academic_rotation),Count=""},
+                new NameAndStringWithProgress{Field =application.ApplicationContext.Resources.GetString(Resource.String.section),Count=""}
             };
         }
 

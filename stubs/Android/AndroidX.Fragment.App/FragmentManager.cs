@@ -22,7 +22,8 @@ namespace AndroidX.Fragment.App
 
         internal FragmentManager(FragmentActivity activity) { this.activity = activity; }
 
-        internal FragmentManager(Fragment parent) { ParentFragment = parent; }
+        /// <summary>Made on first use, it starts at the state its parent fragment has reached.</summary>
+        internal FragmentManager(Fragment parent) { ParentFragment = parent; hostState = parent.State; }
 
         internal Fragment ParentFragment { get; }
         internal FragmentActivity Host => activity ?? ParentFragment?.Activity;

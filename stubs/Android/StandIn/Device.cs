@@ -104,6 +104,10 @@ namespace StandIn
         {
             if (output != null)
                 Output = output;
+            // Each boot is a new process on a phone: the app's own assemblies load afresh, so no static state of an
+            // earlier boot in this process carries over.
+            appAssembly = new FreshAppContext(appAssembly).LoadFromAssemblyPath(appAssembly.Location);
+            resourceClass = resourceClass == null ? null : appAssembly.GetType(resourceClass.FullName);
             AppAssembly = appAssembly;
             DataDir = Path.GetFullPath(dataDir ?? DataDir);
             Directory.CreateDirectory(DataDir);
@@ -130,6 +134,23 @@ namespace StandIn
                 Application.OnCreate();
             });
             RunUntilIdle();
+        }
+
+        /// <summary>
+        /// Loads the app's assemblies (EvveVik.*) from its folder anew, and sqlite-net, whose table mappings are kept
+        /// per class name for the process; everything else is shared.
+        /// </summary>
+        sealed class FreshAppContext : System.Runtime.Loader.AssemblyLoadContext
+        {
+            readonly string folder;
+
+            public FreshAppContext(Assembly app) : base("app") { folder = Path.GetDirectoryName(app.Location); }
+
+            protected override Assembly Load(AssemblyName name)
+            {
+                var path = Path.Combine(folder, name.Name + ".dll");
+                return (name.Name.StartsWith("EvveVik.") || name.Name == "SQLite-net") && File.Exists(path) ? LoadFromAssemblyPath(path) : null;
+            }
         }
 
         static void ReadManifest(string resourcesDir)

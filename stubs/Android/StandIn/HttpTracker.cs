@@ -18,6 +18,14 @@ namespace StandIn
 
         public static int InFlight => Volatile.Read(ref inFlight);
 
+        static long lastStop;
+
+        /// <summary>
+        /// Milliseconds since the last request ended: its answer is still read and turned into objects off the UI
+        /// thread (ConfigureAwait(false)) before the continuation is posted.
+        /// </summary>
+        public static double MillisSinceLastStop => Stopwatch.GetElapsedTime(Volatile.Read(ref lastStop)).TotalMilliseconds;
+
         public static void Start()
         {
             if (Interlocked.Exchange(ref started, 1) == 1)
@@ -34,7 +42,10 @@ namespace StandIn
             if (e.Key == "System.Net.Http.HttpRequestOut.Start")
                 Interlocked.Increment(ref inFlight);
             else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+            {
+                Volatile.Write(ref lastStop, Stopwatch.GetTimestamp());
                 Interlocked.Decrement(ref inFlight);
+            }
         }
 
         sealed class Observer<T> : IObserver<T>

@@ -16,6 +16,7 @@ namespace StandIn
     {
         private static readonly XNamespace AndroidNs = "http://schemas.android.com/apk/res/android";
         private static readonly Dictionary<string, Type> viewTypes = new Dictionary<string, Type>();
+        private static Assembly indexedApp;
         private static readonly Dictionary<string, XDocument> documents = new Dictionary<string, XDocument>();
 
         /// <summary>Builds the views of a layout; with attach, adds them to root and returns root, else returns the layout's top view.</summary>
@@ -111,6 +112,8 @@ namespace StandIn
             if (Attr("text") is string text) SetString(view, "Text", Text(text));
             if (Attr("hint") is string hint) SetString(view, "Hint", Text(hint));
             if (Attr("tag") is string tag) view.Tag = new Java.Lang.String(Text(tag));
+            if (Attr("imeOptions") is string ime && view is TextView field && Enum.TryParse<Android.Views.InputMethods.ImeAction>(ime.Replace("action", ""), true, out var action))
+                field.ImeOptions = action;
             if (Attr("checked") == "true" && view is CompoundButton button) button.Checked = true;
             if (Attr("orientation") is string orientation && view is LinearLayout linear)
                 linear.Orientation = orientation == "vertical" ? Orientation.Vertical : Orientation.Horizontal;
@@ -167,7 +170,7 @@ namespace StandIn
         {
             lock (viewTypes)
             {
-                if (viewTypes.Count == 0) IndexViewTypes();
+                if (viewTypes.Count == 0 || indexedApp != Device.AppAssembly) IndexViewTypes();
                 string key = elementName.ToLowerInvariant();
                 var candidates = key.Contains('.')
                     ? new[] { key, key.StartsWith("com.") ? key.Substring(4) : key }
@@ -180,7 +183,10 @@ namespace StandIn
 
         private static void IndexViewTypes()
         {
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            // Each boot loads the app afresh: its own copy is indexed last, so its view classes are the ones made.
+            viewTypes.Clear();
+            indexedApp = Device.AppAssembly;
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies().OrderBy(a => a == indexedApp))
             {
                 Type[] types;
                 try { types = assembly.GetTypes(); }

@@ -1,6 +1,7 @@
 // Stand-in machinery: what shows on the phone's screen on top of the activity (dialogs, popup windows, popup menus, toasts) and the touches on them.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Android.App;
 using Android.Views;
 using Android.Widget;
@@ -87,11 +88,16 @@ namespace StandIn
             return type != null && dialog.PressButton(type.Value);
         }
 
-        /// <summary>`date YYYY-MM-DD`: picks the date in the open date picker and confirms it.</summary>
+        /// <summary>`date YYYY-MM-DD`: picks the date in the open date picker and confirms it; without one, taps the date on the visible calendar view.</summary>
         public static bool PickDate(DateTime date)
         {
             var picker = Top<DatePickerDialog>();
-            if (picker == null) return false;
+            if (picker == null)
+            {
+                var calendar = Screen.VisibleViews(Device.TopActivity).OfType<Com.Telerik.Widget.Calendar.RadCalendarView>().LastOrDefault();
+                calendar?.SelectDate(date);
+                return calendar != null;
+            }
             picker.PickDate(date);
             return true;
         }

@@ -93,6 +93,9 @@ namespace StandIn
                     case "tap":
                         idle = Device.Do(() => note = OnView(arg, rest, StandIn.Screen.Tap), BoundSeconds);
                         break;
+                    case "enter":
+                        idle = Device.Do(() => note = OnView(arg, rest, StandIn.Screen.Enter), BoundSeconds);
+                        break;
                     case "longtap":
                         idle = Device.Do(() => note = OnView(arg, rest, StandIn.Screen.LongTap), BoundSeconds);
                         break;
@@ -118,7 +121,7 @@ namespace StandIn
                         if (!DateTime.TryParseExact(arg, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date))
                             note = "usage: date YYYY-MM-DD";
                         else
-                            idle = Device.Do(() => note = Overlays.PickDate(date) ? null : "no date picker is open", BoundSeconds);
+                            idle = Device.Do(() => note = Overlays.PickDate(date) ? null : "no date picker or calendar is open", BoundSeconds);
                         break;
                     case "button":
                         idle = Device.Do(() => note = Overlays.PressButton(arg) ? null : "no dialog shows a " + arg + " button", BoundSeconds);

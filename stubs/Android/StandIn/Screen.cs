@@ -166,10 +166,10 @@ namespace StandIn
             return false;
         }
 
-        /// <summary>Typing: the field gets the focus and the text, raising the text events.</summary>
+        /// <summary>Typing: the field gets the focus and the text, raising the text events; a field that cannot take the focus takes no text.</summary>
         public static bool Type(View view, string text)
         {
-            if (!(view is EditText field) || !view.Enabled) return false;
+            if (!(view is EditText field) || !view.Enabled || !view.Focusable) return false;
             field.RequestFocus();
             field.Text = text;
             return true;

@@ -168,7 +168,7 @@ namespace StandIn
                     steadySince = clock.ElapsedMilliseconds;
                     continue;
                 }
-                if (HttpTracker.InFlight > 0)
+                if (HttpTracker.InFlight > 0 || HttpTracker.MillisSinceLastStop < AnswerMillis)
                 {
                     confirming = false;
                     signal.WaitOne(10);
@@ -212,6 +212,9 @@ namespace StandIn
             }
             return false;
         }
+
+        /// <summary>How long after a request ends its answer may still be read before the continuation is posted.</summary>
+        public int AnswerMillis { get; set; } = 250;
 
         /// <summary>How long a timer must stay unchanged before it counts as the runtime's own.</summary>
         public int SettleMillis { get; set; } = 1500;

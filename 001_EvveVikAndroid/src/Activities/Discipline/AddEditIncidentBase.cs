@@ -103,7 +103,7 @@ namespace EvveVik.Android.Activities.Discipline
             try
             {
                 FindViewById<TextView>(Resource.Id.tvParentName).Text = viewModel.StudentName;
-                EditText comment = FindViewById<EditText>(Resource.Id.edComment);
+                EditText comment = FindViewById<EditText>(Resource.Id.etComment);
                 comment.Text = viewModel.Comment;
                 llProgress = FindViewById<LinearLayout>(Resource.Id.llProgress);
 

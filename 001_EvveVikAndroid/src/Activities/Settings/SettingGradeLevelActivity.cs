@@ -128,6 +128,8 @@ namespace EvveVik.Android.Activities.Settings
                             data.IsSelected = false;
                         }
                     }
+                    gradeLevelAdapter.NotifyDataSetChanged();
+                    CheckForSelectedItemUI();
                 }
                 else
                 {
@@ -206,6 +208,8 @@ namespace EvveVik.Android.Activities.Settings
             int totalCount = gradeLevelAdapter.GetAllData().Count;
             if (gradeCount != totalCount)
             {
+                // Keeps the grades selected before the select-all, so a failed save can undo it.
+                tempData = gradeLevelAdapter.GetAllData().Where(x => x.IsSelected).ToList();
                 gradeLevelAdapter.GetAllData().ForEach(y => y.IsSelected = true);
                 gradeLevelAdapter.NotifyDataSetChanged();
                 CheckForSelectedItemUI();

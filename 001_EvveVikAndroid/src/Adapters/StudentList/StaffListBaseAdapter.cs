@@ -146,8 +146,8 @@ namespace EvveVik.Android.Adapters.StudentList
             }
             else
             {
-                var sortedList = originalList.Where(x => x.GetStaffFullName().ToLower().Contains(searchText)
-             || x.ApId.ToLower().ToString().Contains(searchText)).ToList();
+                var sortedList = originalList.Where(x => x.GetStaffFullName().ToLower().Contains(searchText.ToLower())
+             || x.ApId.ToLower().ToString().Contains(searchText.ToLower())).ToList();
 
                 if (sortedList != null && sortedList.Count > 0)
                 {

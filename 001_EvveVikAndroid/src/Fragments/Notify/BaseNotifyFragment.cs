@@ -224,8 +224,8 @@ namespace EvveVik.Android.Fragments.Notify
             return returnStatus;
         }
         /// <summary>
-        /// Returns true only on a successful response. The fetched grade list is not stored
-        /// anywhere.
+        /// Returns true only on a successful response. The fetched grade names are saved as
+        /// "GradeNames" for the summary.
         /// </summary>
         private async Task<bool> PrepareDataForGradeLevel(NotificationDetails notificationDetails, string schoolcode)
         {
@@ -242,6 +242,7 @@ namespace EvveVik.Android.Fragments.Notify
                         {
                             gradeLevelDetails = new List<GradeLevelResponse>();
                         }
+                        UserDetails.SaveItem("GradeNames", string.Join(", ", gradeLevelDetails.Select(g => g.Name)));
                         returnStatus = true;
                     }
                     else if (gradeLevelResult.IsUnauthorized)

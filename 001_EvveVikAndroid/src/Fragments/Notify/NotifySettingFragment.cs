@@ -72,8 +72,8 @@ namespace EvveVik.Android.Fragments.Notify
         {
             recyclerView = view.FindViewById<RecyclerView>(Resource.Id.notifySettingsRv);
             recyclerView.SetLayoutManager(new LinearLayoutManager(RequireActivity()));
-            // These positions are passed to the adapter as given.
-            int[] initList = new int[] { 0, 2, 4 };
+            // The header rows are the ones the page adapter added without a recipient type.
+            int[] initList = Enumerable.Range(0, notifyList.Count).Where(i => string.IsNullOrEmpty(notifyList[i].RecipientType)).ToArray();
             NotifySettingsAdapter notifySettingsAdapter = new NotifySettingsAdapter(RequireActivity(),
                 notifyList, initList, this);
             recyclerView.SetAdapter(notifySettingsAdapter);

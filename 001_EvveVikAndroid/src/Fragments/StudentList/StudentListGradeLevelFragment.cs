@@ -123,7 +123,7 @@ namespace EvveVik.Android.Fragments.StudentList
                 {
                     prepareMessage.Append("Tardy");
                 }
-                else if (string.Equals(attenadanceType, AttendanceType.Dismissal.ToString(), StringComparison.OrdinalIgnoreCase))
+                else if (string.Equals(attenadanceType, AttendanceType.Dismissals.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                     prepareMessage.Append("Dismissals");
                 }

@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using EvveVik.SchoolApi;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+namespace EvveVik.Tests.Jobs
+{
+    /// <summary>
+    /// The app on the phone stand-in against its own school API stand-in (fresh data, free loopback
+    /// port) and its own phone data folder: a test drives it with the phone's verbs.
+    /// </summary>
+    public sealed class AppSession : IAsyncDisposable
+    {
+        public const string Email = "alex.morgan@riverside.example";
+        public const string Password = "Welcome1!";
+
+        readonly WebApplication host;
+        readonly TextWriter consoleBefore = Console.Out;
+        readonly StringWriter console = new StringWriter();
+
+        /// <summary>The last screen the phone printed.</summary>
+        public string Screen { get; private set; }
+
+        AppSession(WebApplication host) => this.host = host;
+
+        public static async Task<AppSession> Start()
+        {
+            var folder = Directory.CreateTempSubdirectory("evvevik-app-").FullName;
+            var data = Path.Combine(folder, "data.json");
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "data.json"), data);
+            var host = SchoolApiHost.Build(new[] { "--urls", "http://127.0.0.1:0", "--data", data });
+            await host.StartAsync();
+            Environment.SetEnvironmentVariable("EVVEVIK_API_URL", host.Urls.First() + "/");
+            var session = new AppSession(host);
+            Console.SetOut(session.console);
+            session.Screen = StandIn.Phone.Boot(typeof(EvveVik.Android.Resource).Assembly, Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(folder, "phone"));
+            return session;
+        }
+
+        /// <summary>Runs one phone command and keeps the screen it shows.</summary>
+        public string Run(string command) => Screen = StandIn.Phone.Run(command);
+
+        /// <summary>Runs the commands in turn; the screen of the last one is kept.</summary>
+        public string Run(params string[] commands)
+        {
+            foreach (var command in commands)
+                Run(command);
+            return Screen;
+        }
+
+        /// <summary>Signs in with e-mail and password from the sign-in screen.</summary>
+        public string SignIn(string email = Email, string password = Password) =>
+            Run("type userEditText " + email, "type passwordEditText " + password, "tap bottomPart");
+
+        /// <summary>Signs in and picks the school with that name on the school list: the dashboard shows.</summary>
+        public string OpenSchool(string schoolName = "Riverside High School", string email = Email, string password = Password)
+        {
+            SignIn(email, password);
+            return Run("tap tv_schoolselection_school_name " + ItemNumber("tv_schoolselection_school_name", schoolName));
+        }
+
+        /// <summary>The position (from 1) of the view with that id whose text is the given one, in screen order.</summary>
+        public int ItemNumber(string id, string text)
+        {
+            var lines = Screen.Split('\n').Where(l => l.TrimStart().StartsWith(id + " [")).ToList();
+            var at = lines.FindIndex(l => l.Contains("\"" + text + "\""));
+            Assert.True(at >= 0, text + " is not shown under " + id + ":\n" + Screen);
+            return at + 1;
+        }
+
+        /// <summary>The latest six-digit two-factor code the API stand-in printed for that user.</summary>
+        public string LastCode(string email) =>
+            Regex.Matches(console.ToString(), "code for " + Regex.Escape(email) + ": (\\d{6})").Last().Groups[1].Value;
+
+        public async ValueTask DisposeAsync()
+        {
+            Console.SetOut(consoleBefore);
+            await host.StopAsync();
+            await host.DisposeAsync();
+        }
+    }
+}
