@@ -50,7 +50,7 @@ namespace EvveVik.Android.Activities
 
         public const String KEY_IS_BEGINS_WITH = "beginsWith";
 
-        public const String DUMMY_PIC_URL = "http://192.168.29.193:2001/api/Image?type=student&ids=";
+        public static String DUMMY_PIC_URL => EvveVik.ServiceAccess.Platform.ApiBaseUrl + "api/Image?type=student&ids=";
         public const String KEY_RIGHTS_DATABASE = "database";
         public const String KEY_RIGHTS_ATTENDANCE = "attendance";
         public const String KEY_RIGHTS_REPORTCARD = "reportCards";

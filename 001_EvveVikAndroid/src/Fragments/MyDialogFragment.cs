@@ -73,7 +73,7 @@ namespace EvveVik.Android.Fragments
 
                 // The id goes into the query string, and type and school code go in as request
                 // headers. The query always says type=student whatever the Type header holds.
-                var url = new GlideUrl("http://192.168.29.193:2001/api/Image?type=student&ids=" + studentStaffId, new Builder()
+                var url = new GlideUrl(EvveVik.ServiceAccess.Platform.ApiBaseUrl + "api/Image?type=student&ids=" + studentStaffId, new Builder()
                     .AddHeader("Type", type)
                               .AddHeader("SchoolCode", schoolCode)
                               .Build());

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using EvveVik.SchoolApi;
 using Microsoft.AspNetCore.Builder;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace EvveVik.Tests.Jobs
@@ -17,6 +19,9 @@ namespace EvveVik.Tests.Jobs
     {
         public const string Email = "alex.morgan@riverside.example";
         public const string Password = "Welcome1!";
+
+        /// <summary>The seed data (data.json) the school API stand-in starts from.</summary>
+        public static readonly SchoolData Data = JsonConvert.DeserializeObject<SchoolData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
 
         readonly WebApplication host;
         readonly TextWriter consoleBefore = Console.Out;
@@ -72,9 +77,46 @@ namespace EvveVik.Tests.Jobs
             return at + 1;
         }
 
+        /// <summary>Runs the commands while the school API cannot be reached.</summary>
+        public string Unreachable(params string[] commands)
+        {
+            var url = Environment.GetEnvironmentVariable("EVVEVIK_API_URL");
+            Environment.SetEnvironmentVariable("EVVEVIK_API_URL", "http://127.0.0.1:1/");
+            try
+            {
+                return Run(commands);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("EVVEVIK_API_URL", url);
+            }
+        }
+
         /// <summary>The latest six-digit two-factor code the API stand-in printed for that user.</summary>
         public string LastCode(string email) =>
             Regex.Matches(console.ToString(), "code for " + Regex.Escape(email) + ": (\\d{6})").Last().Groups[1].Value;
+
+        /// <summary>Whether a view with that id is on the screen.</summary>
+        public static bool Shows(string screen, string id) => Regex.IsMatch(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline);
+
+        /// <summary>The number of visible views with that id.</summary>
+        public static int Count(string screen, string id) => Regex.Matches(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline).Count;
+
+        /// <summary>The texts of every view with that id, in screen order.</summary>
+        public static List<string> Texts(string screen, string id) =>
+            Regex.Matches(screen, "^\\s*" + id + " \\[\\w+\\] \"(.*?)\"", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToList();
+
+        /// <summary>The text of the first view with that id on the screen.</summary>
+        public static string Text(string screen, string id)
+        {
+            var texts = Texts(screen, id);
+            Assert.True(texts.Count > 0, id + " shows no text:\n" + screen);
+            return texts[0];
+        }
+
+        /// <summary>Asserts that the screen is the activity's (after any lines the phone printed first).</summary>
+        public static void IsOn(string activity, string screen) =>
+            Assert.True(screen.StartsWith(activity + "\n") || screen.Contains("\n" + activity + "\n"), "not on " + activity + "\n" + screen);
 
         public async ValueTask DisposeAsync()
         {

@@ -1,18 +1,13 @@
-using System;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using EvveVik.SchoolApi;
-using Newtonsoft.Json;
 using Xunit;
+using static EvveVik.Tests.Jobs.AppSession;
 
 namespace EvveVik.Tests.Jobs
 {
     public class ComposeJobsTests
     {
-        static readonly SchoolData Data = JsonConvert.DeserializeObject<SchoolData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
-
         /// <summary>Opens the school, skips the fingerprint prompt, opens Notify and starts composing.</summary>
         static async Task<AppSession> Compose(string schoolName = "Riverside High School")
         {
@@ -31,12 +26,6 @@ namespace EvveVik.Tests.Jobs
         }
 
         static void Shows(string text, string screen) => Assert.True(screen.Contains(text), "not shown: " + text + "\n" + screen);
-
-        static void IsOn(string activity, string screen) =>
-            Assert.True(screen.StartsWith(activity + "\n") || screen.Contains("\n" + activity + "\n"), "not on " + activity + "\n" + screen);
-
-        /// <summary>The number of visible views with that id.</summary>
-        static int Count(string screen, string id) => Regex.Matches(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline).Count;
 
         [Fact]
         public async Task J64_WriteTextEmailAndVoice_EachChecksItsFieldsThenNextOpensSendTo()

@@ -25,21 +25,6 @@ namespace EvveVik.Tests.Jobs
         /// <summary>What the screen opened over the dashboard shows (the fragment container and what is on top of it).</summary>
         static string Opened(string screen) => screen.Substring(screen.IndexOf("\n  container [", StringComparison.Ordinal));
 
-        /// <summary>Runs the commands while the school API cannot be reached.</summary>
-        static string Unreachable(AppSession app, params string[] commands)
-        {
-            var url = Environment.GetEnvironmentVariable("EVVEVIK_API_URL");
-            Environment.SetEnvironmentVariable("EVVEVIK_API_URL", "http://127.0.0.1:1/");
-            try
-            {
-                return app.Run(commands);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("EVVEVIK_API_URL", url);
-            }
-        }
-
         [Fact]
         public async Task J18_OpenDailyAttendanceAndPickTardy_ShowsTypeCountsAndGradeRows()
         {
@@ -78,7 +63,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await Dashboard();
 
-            var screen = Opened(Unreachable(app, "tap ll_attendance"));
+            var screen = Opened(app.Unreachable("tap ll_attendance"));
 
             Assert.Contains("llReTry [LinearLayout]", screen);
             Assert.Contains("absentCount [TextView] \"0\"", screen);
@@ -172,7 +157,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await Dashboard();
 
-            Assert.Contains("llRetry [LinearLayout]", Opened(Unreachable(app, "tap ll_incident")));
+            Assert.Contains("llRetry [LinearLayout]", Opened(app.Unreachable("tap ll_incident")));
             var screen = Opened(app.Run("tap txt_retry"));
 
             Assert.DoesNotContain("llRetry", screen);

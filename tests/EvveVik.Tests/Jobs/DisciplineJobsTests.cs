@@ -1,11 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using EvveVik.SchoolApi;
-using Newtonsoft.Json;
 using Xunit;
+using static EvveVik.Tests.Jobs.AppSession;
 
 namespace EvveVik.Tests.Jobs
 {
@@ -13,7 +11,6 @@ namespace EvveVik.Tests.Jobs
     public class DisciplineJobsTests
     {
         const int Isaac = 2001;
-        static readonly SchoolData Data = JsonConvert.DeserializeObject<SchoolData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
 
         /// <summary>Isaac's incidents on the History tab (official, within the default last 12 months), newest first.</summary>
         static IncidentRow[] History(int months = 12) =>
@@ -40,28 +37,6 @@ namespace EvveVik.Tests.Jobs
             return app;
         }
 
-        static string[] Texts(string screen, string id) =>
-            Regex.Matches(screen, "^\\s*" + id + " \\[\\w+\\] \"(.*?)\"", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToArray();
-
-        static bool Shows(string screen, string id) => Regex.IsMatch(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline);
-
-        /// <summary>Runs the commands while the school API cannot be reached.</summary>
-        static string Unreachable(AppSession app, params string[] commands)
-        {
-            var url = Environment.GetEnvironmentVariable("EVVEVIK_API_URL");
-            Environment.SetEnvironmentVariable("EVVEVIK_API_URL", "http://127.0.0.1:1/");
-            try
-            {
-                return app.Run(commands);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("EVVEVIK_API_URL", url);
-            }
-        }
-
-        static int Count(string screen, string id) => Regex.Matches(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline).Count;
-
         [Fact]
         public async Task J45_OpenDisciplineTab_ShowsPenaltiesAndIncidentsAndTheTappedIncidentsPreview()
         {
@@ -86,7 +61,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await Discipline();
 
-            var screen = Unreachable(app, "refresh swipeRefresh");
+            var screen = app.Unreachable("refresh swipeRefresh");
             Assert.True(Shows(screen, "llRetry"));
             Assert.False(Shows(screen, "incident_name"));
 
@@ -195,7 +170,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await Discipline();
             app.Run("tap txtAddNewIncident", "tap desc_text 6", "tap btn_popup_ok", "tap tvTxt");
 
-            var screen = Unreachable(app, "tap txtHeaderBackSave");
+            var screen = app.Unreachable("tap txtHeaderBackSave");
             Assert.StartsWith("IncidentPreviewActivity", screen);
             Assert.Equal("Unable to add the incident. Please try again.", Texts(screen, "txtAlert").Single());
 
@@ -229,7 +204,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await Discipline();
             app.Run("tab tabLayout 2", "tap linear2 1", "tap edtAddBtn", "type etComment Seen by the nurse.");
 
-            var screen = Unreachable(app, "tap tvTxt");
+            var screen = app.Unreachable("tap tvTxt");
             Assert.StartsWith("EditIncidentActivity", screen);
             Assert.Equal("Unable to save the incident. Please try again.", Texts(screen, "txtAlert").Single());
 
@@ -325,7 +300,7 @@ namespace EvveVik.Tests.Jobs
             var open = Submittal().Count(i => !i.Submitted);
 
             app.Run("tab tabLayout 2", "tap btnSubmit 1");
-            var screen = Unreachable(app, "tap contact_call");
+            var screen = app.Unreachable("tap contact_call");
 
             Assert.False(Shows(screen, "contact_heading"));
             Assert.Equal(open, Count(screen, "btnSubmit"));

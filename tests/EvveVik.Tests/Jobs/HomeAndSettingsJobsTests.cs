@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
@@ -8,15 +7,13 @@ using System.Threading.Tasks;
 using Com.Telerik.Widget.Chart.Visualization.PieChart;
 using EvveVik.SchoolApi;
 using Microsoft.AspNetCore.Routing;
-using Newtonsoft.Json;
 using Xunit;
+using static EvveVik.Tests.Jobs.AppSession;
 
 namespace EvveVik.Tests.Jobs
 {
     public class HomeAndSettingsJobsTests
     {
-        static readonly SchoolData Data = JsonConvert.DeserializeObject<SchoolData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
-
         /// <summary>Opens the school and skips the fingerprint prompt: the dashboard shows.</summary>
         static async Task<AppSession> Home(string schoolName = "Riverside High School")
         {
@@ -24,31 +21,6 @@ namespace EvveVik.Tests.Jobs
             app.OpenSchool(schoolName);
             app.Run("tap tv_Skip");
             return app;
-        }
-
-        /// <summary>The text of the first view with that id on the screen.</summary>
-        static string Text(string screen, string id)
-        {
-            var match = Regex.Match(screen, "^\\s*" + id + " \\[\\w+\\] \"(.*)\"", RegexOptions.Multiline);
-            Assert.True(match.Success, id + " shows no text:\n" + screen);
-            return match.Groups[1].Value;
-        }
-
-        static bool Shows(string screen, string id) => Regex.IsMatch(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline);
-
-        /// <summary>Runs the commands while the school API cannot be reached.</summary>
-        static string Unreachable(AppSession app, params string[] commands)
-        {
-            var url = Environment.GetEnvironmentVariable("EVVEVIK_API_URL");
-            Environment.SetEnvironmentVariable("EVVEVIK_API_URL", "http://127.0.0.1:1/");
-            try
-            {
-                return app.Run(commands);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("EVVEVIK_API_URL", url);
-            }
         }
 
         /// <summary>Takes the user's account in a school out of the running API stand-in, as the district would.</summary>
@@ -231,7 +203,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await Home();
 
-            var failed = Unreachable(app, "refresh swipeRefreshLayout");
+            var failed = app.Unreachable("refresh swipeRefreshLayout");
             Assert.True(Shows(failed, "btn_retry"));
             Assert.False(Shows(failed, "tSt_studentCount"));
 
@@ -296,7 +268,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await Home();
             app.Run("menu menu_more");
 
-            var failed = Unreachable(app, "tap rl_settings");
+            var failed = app.Unreachable("tap rl_settings");
             Assert.True(Shows(failed, "txtRetry"));
             Assert.False(Shows(failed, "txtTotalGrade"));
 
@@ -337,11 +309,11 @@ namespace EvveVik.Tests.Jobs
             await using var app = await Home();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsGradelevel", "tap txtGradeLevelName 1");
 
-            var single = Unreachable(app, "tap txtGradeLevelName 2");
+            var single = app.Unreachable("tap txtGradeLevelName 2");
             Assert.Equal("3 Grades Selected", Text(single, "txtSelected"));
             Assert.Contains("Unable to update the grade levels. Please try again.", single);
 
-            var all = Unreachable(app, "button negative", "tap btnSelectAll");
+            var all = app.Unreachable("button negative", "tap btnSelectAll");
             Assert.Equal("3 Grades Selected", Text(all, "txtSelected"));
             Assert.Contains("Unable to update the grade levels. Please try again.", all);
         }

@@ -1,19 +1,15 @@
-using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using EvveVik.SchoolApi;
-using Newtonsoft.Json;
 using Xunit;
+using static EvveVik.Tests.Jobs.AppSession;
 
 namespace EvveVik.Tests.Jobs
 {
     public class NotifyListsJobsTests
     {
-        static readonly SchoolData Data = JsonConvert.DeserializeObject<SchoolData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "data.json")));
-
         /// <summary>The seeded notifications of a kind (F, H, D) that Alex made at Riverside, newest first.</summary>
         static List<NotificationRow> Seeded(char kind, bool district = false) =>
             Data.Notifications.Where(n => n.School == "RHS" && n.District == district && n.Kind.Contains(kind) && n.CreatedBy == AppSession.Email)
@@ -37,19 +33,6 @@ namespace EvveVik.Tests.Jobs
             app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", schoolName), "tap tv_Skip", "menu menu_notification");
             return app;
         }
-
-        /// <summary>The texts of every view with that id, in screen order.</summary>
-        static List<string> Texts(string screen, string id) =>
-            Regex.Matches(screen, "^\\s*" + id + " \\[\\w+\\] \"(.*?)\"", RegexOptions.Multiline).Select(m => m.Groups[1].Value).ToList();
-
-        static string Text(string screen, string id)
-        {
-            var texts = Texts(screen, id);
-            Assert.True(texts.Count > 0, id + " shows no text:\n" + screen);
-            return texts[0];
-        }
-
-        static bool Shows(string screen, string id) => Regex.IsMatch(screen, "^\\s*" + id + " \\[", RegexOptions.Multiline);
 
         /// <summary>Whether the n-th (from 1) setting switch on the screen is on.</summary>
         static bool SwitchOn(string screen, int n) =>

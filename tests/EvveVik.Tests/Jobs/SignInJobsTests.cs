@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Xunit;
+using static EvveVik.Tests.Jobs.AppSession;
 
 namespace EvveVik.Tests.Jobs
 {
@@ -20,10 +21,6 @@ namespace EvveVik.Tests.Jobs
 
         /// <summary>Asserts that the screen shows the text, printing the screen when it does not.</summary>
         static void Shows(string text, string screen) => Assert.True(screen.Contains(text), "not shown: " + text + "\n" + screen);
-
-        /// <summary>Asserts that the screen is the activity's (after any lines the phone printed first).</summary>
-        static void IsOn(string activity, string screen) =>
-            Assert.True(screen.StartsWith(activity + "\n") || screen.Contains("\n" + activity + "\n"), "not on " + activity + "\n" + screen);
 
         /// <summary>Logs out from More.</summary>
         static string LogOut(AppSession app) => app.Run("menu menu_more", "tap ll_logout", "tap tv_logout");

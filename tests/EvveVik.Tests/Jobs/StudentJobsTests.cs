@@ -253,17 +253,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             OpenStudent(app);
             app.Run("tab tabs 2", "tap edit");
-            var url = Environment.GetEnvironmentVariable("EVVEVIK_API_URL");
-            string screen;
-            try
-            {
-                Environment.SetEnvironmentVariable("EVVEVIK_API_URL", "http://127.0.0.1:9/");
-                screen = app.Run("check sw_entry");
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("EVVEVIK_API_URL", url);
-            }
+            var screen = app.Unreachable("check sw_entry");
 
             Assert.Contains("sw_entry [Switch]\n", screen);
             Assert.Contains("[AlertDialog]", screen);

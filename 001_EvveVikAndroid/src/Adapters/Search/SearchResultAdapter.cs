@@ -113,7 +113,7 @@ namespace EvveVik.Android.Adapters.Search
             // The URL and headers are rebuilt on every bind and kept in the public field, which
             // ends up holding the last bound row's request.
             GlideUrl = new GlideUrl(
-               "http://192.168.29.193:2001/api/Image?type=student&ids=" +
+               EvveVik.ServiceAccess.Platform.ApiBaseUrl + "api/Image?type=student&ids=" +
                searchdata.GetStudentId(), new LazyHeaders.Builder()
               .AddHeader("Type", requestfor) // student , staff
               .AddHeader("SchoolCode", schoolCode)

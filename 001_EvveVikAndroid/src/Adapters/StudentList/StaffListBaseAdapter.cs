@@ -83,7 +83,7 @@ namespace EvveVik.Android.Adapters.StudentList
         {
             StaffWithSelection image = item;
 
-            GlideUrl image_url = new GlideUrl("http://203.0.113.10:2001/api/Image?type=student&ids=" + image.StaffId.ToString(), new LazyHeaders.Builder()
+            GlideUrl image_url = new GlideUrl(EvveVik.ServiceAccess.Platform.ApiBaseUrl + "api/Image?type=student&ids=" + image.StaffId.ToString(), new LazyHeaders.Builder()
               .AddHeader("Type", "staff")
               .AddHeader("SchoolCode", schoolCode)
               .Build());

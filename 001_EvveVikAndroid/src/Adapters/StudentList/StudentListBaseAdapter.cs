@@ -89,7 +89,7 @@ namespace EvveVik.Android.Adapters.StudentList
             // IStudentBase.
             IStudentBase studentForImage = (IStudentBase)item;
             GlideUrl glideUrl = new GlideUrl(
-                "http://192.168.29.193:2001/api/Image?type=student&ids=" +
+                EvveVik.ServiceAccess.Platform.ApiBaseUrl + "api/Image?type=student&ids=" +
                 studentForImage.GetStudentId(), new LazyHeaders.Builder()
                 .AddHeader("Type", "student")
                 .AddHeader("SchoolCode", schoolCode)

@@ -116,7 +116,7 @@ namespace EvveVik.Android.Fragments.StudentStaffDetails
         {
             try
             {
-                var url = new GlideUrl("http://203.0.113.10:2001/api/Image?type=student&ids=" + studentStaffId, new LazyHeaders.Builder()
+                var url = new GlideUrl(EvveVik.ServiceAccess.Platform.ApiBaseUrl + "api/Image?type=student&ids=" + studentStaffId, new LazyHeaders.Builder()
                     .AddHeader("Type", type)
                     .AddHeader("SchoolCode", UserDetails.GetSchoolCode())
                     .Build());
