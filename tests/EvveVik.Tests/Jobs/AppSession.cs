@@ -61,6 +61,15 @@ namespace EvveVik.Tests.Jobs
         public string SignIn(string email = Email, string password = Password) =>
             Run("type userEditText " + email, "type passwordEditText " + password, "tap bottomPart");
 
+        /// <summary>Starts the app, signs in, opens the school and skips the fingerprint offer: the dashboard shows.</summary>
+        public static async Task<AppSession> StartOnDashboard(string schoolName = "Riverside High School")
+        {
+            var app = await Start();
+            app.OpenSchool(schoolName);
+            app.Run("tap tv_Skip");
+            return app;
+        }
+
         /// <summary>Signs in and picks the school with that name on the school list: the dashboard shows.</summary>
         public string OpenSchool(string schoolName = "Riverside High School", string email = Email, string password = Password)
         {

@@ -11,9 +11,8 @@ namespace EvveVik.Tests.Jobs
         /// <summary>Opens the school, skips the fingerprint prompt, opens Notify and starts composing.</summary>
         static async Task<AppSession> Compose(string schoolName = "Riverside High School")
         {
-            var app = await AppSession.Start();
-            app.OpenSchool(schoolName);
-            app.Run("tap tv_Skip", "menu menu_notification", "tap btnCompare");
+            var app = await StartOnDashboard(schoolName);
+            app.Run("menu menu_notification", "tap btnCompare");
             return app;
         }
 

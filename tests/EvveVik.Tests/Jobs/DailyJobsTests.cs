@@ -13,22 +13,13 @@ namespace EvveVik.Tests.Jobs
     {
         static string Yesterday => DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
 
-        /// <summary>Signs in, opens the school and skips the fingerprint offer: the dashboard shows.</summary>
-        static async Task<AppSession> Dashboard()
-        {
-            var app = await AppSession.Start();
-            app.OpenSchool();
-            app.Run("tap tv_Skip");
-            return app;
-        }
-
         /// <summary>What the screen opened over the dashboard shows (the fragment container and what is on top of it).</summary>
         static string Opened(string screen) => screen.Substring(screen.IndexOf("\n  container [", StringComparison.Ordinal));
 
         [Fact]
         public async Task J18_OpenDailyAttendanceAndPickTardy_ShowsTypeCountsAndGradeRows()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
 
             var screen = Opened(app.Run("tap ll_attendance"));
             Assert.Contains("absentCount [TextView] \"3.0\"", screen);
@@ -48,7 +39,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J18_TypeWithNoneThatDay_ShowsNoDataAndZeroCounts()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap ll_attendance", "tap tardy", "tap calendar_holder");
 
             var screen = Opened(app.Run("date " + Yesterday));
@@ -61,7 +52,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J18_AttendanceFailsToLoad_ShowsRetryPanelAndZeroCounts()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
 
             var screen = Opened(app.Unreachable("tap ll_attendance"));
 
@@ -73,7 +64,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J19_StepMonthsAndPickYesterday_ReloadsAttendanceForThatDay()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap ll_attendance", "tap calendar_holder");
             var month = DateTime.Today.ToString("MMM yyyy");
 
@@ -97,7 +88,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J20_TapGradeThenStudent_ListsThatTypeInTheGradeAndOpensProfile()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap ll_attendance");
 
             var screen = Opened(app.Run("tap txt_gradeItemField 1"));
@@ -115,7 +106,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J20_GradeOfTheDismissalTab_CountsDismissals()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap ll_attendance", "tap dismiss");
 
             var screen = Opened(app.Run("tap txt_gradeItemField 1"));
@@ -127,7 +118,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J21_OpenDailyIncidentsAndAStudent_ShowsTheDaysIncidentsAndProfile()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
 
             // Today: incidents 9001 (2001, 2002) and 9009 (2007) are Tardiness, 9005 (2004) Cell Phone.
             var screen = Opened(app.Run("tap ll_incident"));
@@ -143,7 +134,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J21_DayWithoutIncidents_ShowsNoData()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap ll_incident", "tap calendar_holder");
 
             var screen = Opened(app.Run("date " + Yesterday));
@@ -155,7 +146,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J21_IncidentsFailToLoad_RetryLoadsThem()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
 
             Assert.Contains("llRetry [LinearLayout]", Opened(app.Unreachable("tap ll_incident")));
             var screen = Opened(app.Run("tap txt_retry"));
@@ -167,7 +158,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J22_GroupByGradeThenByGender_ShowsTotalsPerGroupAndSubGroup()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
 
             var screen = Opened(app.Run("tap llstudentTally"));
             Assert.Contains("textTotal [TextView] \"9\"", screen);
@@ -189,7 +180,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J22_ThenByBeforeGroupBy_AlertsToChooseGroupByFirst()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap llstudentTally");
 
             var screen = app.Run("tap llThenBy");
@@ -200,7 +191,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J23_TapTallyRowThenStudent_ListsThoseStudentsAndOpensProfile()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap llstudentTally", "tap llGroupBy");
             app.Run("tap name " + app.ItemNumber("name", "Grade Level"));
 
@@ -216,7 +207,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J23_TapSubGroupRow_ListsItsStudents()
         {
-            await using var app = await Dashboard();
+            await using var app = await AppSession.StartOnDashboard();
             app.Run("tap llstudentTally", "tap llGroupBy");
             app.Run("tap name " + app.ItemNumber("name", "Grade Level"), "tap llThenBy");
             app.Run("tap name " + app.ItemNumber("name", "Gender"));

@@ -14,15 +14,6 @@ namespace EvveVik.Tests.Jobs
 {
     public class HomeAndSettingsJobsTests
     {
-        /// <summary>Opens the school and skips the fingerprint prompt: the dashboard shows.</summary>
-        static async Task<AppSession> Home(string schoolName = "Riverside High School")
-        {
-            var app = await AppSession.Start();
-            app.OpenSchool(schoolName);
-            app.Run("tap tv_Skip");
-            return app;
-        }
-
         /// <summary>Takes the user's account in a school out of the running API stand-in, as the district would.</summary>
         static void DropAccount(AppSession app, string email, params string[] schoolCodes)
         {
@@ -86,7 +77,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J13_ReloadSchoolList_DropsSchoolNoLongerListed()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             var list = app.Run("tap ll_schoolname");
             Assert.Contains("\"Lakeview Middle School\"", list);
 
@@ -101,7 +92,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J13_ReloadWithoutTheCurrentSchool_ShowsNoAccessAlert()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("tap ll_schoolname");
 
             DropAccount(app, AppSession.Email, "RHS");
@@ -114,7 +105,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J13_ReloadWithNoSchoolLeft_AlertsAndReturnsToSignIn()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("tap ll_schoolname");
 
             DropAccount(app, AppSession.Email, "RHS", "LMS", "OVA");
@@ -126,7 +117,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J14_TapSchoolNameInHeader_SwitchesSchool()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more");
 
             var list = app.Run("tap ll_schoolname");
@@ -141,7 +132,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J15_SwitchTabsAndGoBack_ReturnsToDashboardThenOffersLogout()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
 
             var tally = app.Run("tap llstudentTally");
             Assert.True(Shows(tally, "rvStudentTally"));
@@ -161,7 +152,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J16_OpenDashboard_ShowsTodaysCountsTallyAndIncidents()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             var screen = app.Screen;
 
             var students = Students("RHS");
@@ -201,7 +192,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J17_RefreshFailsThenRetry_LoadsTheDashboardAgain()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
 
             var failed = app.Unreachable("refresh swipeRefreshLayout");
             Assert.True(Shows(failed, "btn_retry"));
@@ -216,7 +207,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J77_OpenMoreTab_ShowsUserNameEmailAndVersion()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
 
             var screen = app.Run("menu menu_more");
 
@@ -228,7 +219,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J78_TapAboutUs_LoadsTheSchoolsPage()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
 
             var screen = app.Run("menu menu_more", "tap rl_AboutUs");
 
@@ -239,7 +230,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J79_TapPrivacyPolicy_LoadsTheSchoolsPage()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
 
             var screen = app.Run("menu menu_more", "tap rl_Privacy");
 
@@ -250,7 +241,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J80_OpenAppSettings_ShowsTheSavedSettings()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
 
             var screen = app.Run("menu menu_more", "tap rl_settings");
 
@@ -265,7 +256,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J80_SettingsFailToLoad_RetryLoadsThem()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more");
 
             var failed = app.Unreachable("tap rl_settings");
@@ -280,7 +271,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J81_DeselectAGradeLevel_SavedAndDashboardCountsTheOthers()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsGradelevel");
             Assert.Equal("All Grades Selected", Text(app.Screen, "txtSelected"));
 
@@ -294,7 +285,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J81_DeselectTheLastGrade_AsksToSelectOneAndKeepsIt()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsGradelevel");
 
             var screen = app.Run("tap txtGradeLevelName 1", "tap txtGradeLevelName 2", "tap txtGradeLevelName 3", "tap txtGradeLevelName 4");
@@ -306,7 +297,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J81_SaveFails_TheChangeIsRevertedAndRetryOffered()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsGradelevel", "tap txtGradeLevelName 1");
 
             var single = app.Unreachable("tap txtGradeLevelName 2");
@@ -321,7 +312,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J82_ChooseNameFormat_SavedAndUsedForNamesInLists()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsNameFormat");
 
             app.Run("tap txtName " + app.ItemNumber("txtName", "First Name Last Name"));
@@ -335,7 +326,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J83_IncludeInactiveStudents_SavedAndCounted()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings");
 
             app.Run("check switchInActive");
@@ -348,7 +339,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J84_ChooseFingerprintLogin_TurnsItOnWithAlert()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsLogin");
 
             var screen = app.Run("tap rl_fingerprint");
@@ -362,7 +353,7 @@ namespace EvveVik.Tests.Jobs
         [Fact]
         public async Task J84_NoFingerEnrolled_OffersTheSecuritySettings()
         {
-            await using var app = await Home();
+            await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsLogin");
             StandIn.Device.FingerEnrolled = false;
             try

@@ -18,9 +18,8 @@ namespace EvveVik.Tests.Jobs
         /// <summary>Opens Riverside High School, skips the fingerprint prompt and opens the Notify tab.</summary>
         static async Task<AppSession> Notify()
         {
-            var app = await AppSession.Start();
-            app.OpenSchool();
-            app.Run("tap tv_Skip", "menu menu_notification");
+            var app = await StartOnDashboard();
+            app.Run("menu menu_notification");
             return app;
         }
 

@@ -13,9 +13,8 @@ namespace EvveVik.Tests.Jobs
         /// <summary>Signs in, opens Riverside High School, skips the fingerprint offer and opens the Search tab.</summary>
         static async Task<AppSession> OpenSearch()
         {
-            var app = await AppSession.Start();
-            app.OpenSchool();
-            app.Run("tap tv_Skip", "menu menu_searchstudent");
+            var app = await AppSession.StartOnDashboard();
+            app.Run("menu menu_searchstudent");
             return app;
         }
 
