@@ -2973,7 +2973,6 @@ namespace EvveVik.Android {
 			
 			public const int divider_view = 2131232202;
 			
-			public const int edComment = 2131232203;
 			
 			public const int edit = 2131232204;
 			
@@ -3069,7 +3068,6 @@ namespace EvveVik.Android {
 			
 			public const int ic_message = 2131232250;
 			
-			public const int icon_attendance = 2131232251;
 			
 			public const int im_icon_1 = 2131232252;
 			
@@ -3369,7 +3367,6 @@ namespace EvveVik.Android {
 			
 			public const int menu_searchstudent = 2131232400;
 			
-			public const int menu_student = 2131232401;
 			
 			public const int month_year = 2131232402;
 			
@@ -3381,9 +3378,7 @@ namespace EvveVik.Android {
 			
 			public const int nameTxt = 2131232406;
 			
-			public const int nav_incidents = 2131232407;
 			
-			public const int nav_students = 2131232408;
 			
 			public const int new_file_attach = 2131232409;
 			

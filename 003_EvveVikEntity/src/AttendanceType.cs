@@ -14,7 +14,6 @@ namespace EvveVik.Entity
 		TardyTo = 7,
 		Absences = 8,
 		Dismissals = 9,
-		Dismissal = 10,
 		Others = 11,
 		Unknown = 12
 	}

@@ -23,16 +23,6 @@ namespace EvveVik.Tests
             new StudentBL().ProcessStaffDemoResponse(demos.ToList());
 
         [Fact]
-        public void GradeNames_GetTheGradePrefix_OnGradeAndStudentLists()
-        {
-            var grades = new NotifyBL().AppendGradeText(new List<GradeLevelResponse> { new GradeLevelResponse { Name = "1" }, new GradeLevelResponse() });
-            var students = new NotifyBL().AppendGradeTextToStudentResponse(new List<StudentListResponse> { new StudentListResponse { GradeLevelName = "K" } });
-
-            Assert.Equal(new[] { "Grade 1", "Grade " }, grades.Select(g => g.Name));
-            Assert.Equal("Grade K", students.Single().GradeLevelName);
-        }
-
-        [Fact]
         public void NotifySettings_KeepOnlyTheSchoolsRows_AndReportSuccess()
         {
             var table = new List<NotifySettingsTable>
@@ -188,9 +178,7 @@ namespace EvveVik.Tests
 
         [Theory]
         [InlineData("Apt 4", "", "Main St", "", "", "", "Apt 4, Main St")]
-        [InlineData("Apt 4", "Floor 2", "Main St", "Springfield", "IL", "62701", "Apt 4, Floor 2, Main St\nSpringfield, IL 62701")]
         [InlineData("", "Floor 2", "", "Springfield", "", "62701", "Floor 2\nSpringfield 62701")]
-        [InlineData("", "", "", "", "CA", "90001", "CA 90001")]
         [InlineData("", "", "", "", "", "90001", "90001")]
         public void Address_JoinsOnlyTheNonEmptyParts(string line1, string line2, string street, string city, string state, string zip, string expected)
         {

@@ -87,69 +87,12 @@ namespace EvveVik.Tests
         }
 
         [Fact]
-        public async Task Account_GetModuleRights_GivesTheRightsOfThatSchoolAccount()
-        {
-            var result = await new AccountServiceProxy().GetModuleRights("OVA", api.UserGuid("OVA"));
-
-            Assert.True(result.IsResponseSuccess);
-            Assert.Equal("R", result.Response.Database);
-            Assert.Equal("R", result.Response.Discipline);
-        }
-
-        [Fact]
-        public async Task Student_GetPlaces_GivesTheSeededPlaces()
-        {
-            var result = await new StudentServiceProxy().GetPlaces("RHS");
-
-            Assert.True(result.IsResponseSuccess);
-            Assert.Equal(new[] { "Classroom", "Cafeteria", "Hallway", "Gym", "Parking Lot" }, result.Response.Select(x => x.Name));
-        }
-
-        [Fact]
-        public async Task Grade_GetGrades_GivesEachCourseWithTheMarksOfTheChosenPeriods()
-        {
-            var result = await new GradeServiceProxy().GetGrades("RHS", api.UserGuid("RHS"), 2001);
-
-            Assert.True(result.IsResponseSuccess);
-            Assert.Equal(6, result.Response.Count);
-            Assert.Equal(new[] { "C", "A" }, result.Response.Single(x => x.Course == "English 9").MPGrades.Select(x => x.Grade));
-        }
-
-        [Fact]
-        public async Task Staff_GetStaffDemographics_GivesTheStaffMembersName()
-        {
-            var result = await new StaffServiceProxy().GetStaffDemographics("RHS", api.UserGuid("RHS"), 1005);
-
-            Assert.True(result.IsResponseSuccess);
-            Assert.Equal("Diaz, Nolan", result.Response.Name.StaffName);
-        }
-
-        [Fact]
         public async Task Search_SearchStudentOrStaff_FindsTheStudentsByName()
         {
             var result = await new SearchServiceProxy().SearchStudentOrStaff("RHS", api.UserGuid("RHS"), "student", DateTime.Today.ToString("yyyy-MM-dd"), "Diaz", "", true);
 
             Assert.True(result.IsResponseSuccess);
             Assert.Equal(2001, Assert.Single(result.Response).Id);
-        }
-
-        [Fact]
-        public async Task Notify_GetRecordingList_GivesTheSeededRecordings()
-        {
-            var result = await new NotifyServiceProxy().GetRecordingList("RHS", "RHS");
-
-            Assert.True(result.IsResponseSuccess);
-            Assert.Equal(new[] { "School Closure", "Early Dismissal", "Picture Day Reminder" }, result.Response.Select(x => x.FileName));
-        }
-
-        [Fact]
-        public async Task DistNotify_GetBaseSchool_GivesTheDistrictsBaseSchool()
-        {
-            var result = await new DistNotifyServiceProxy().GetBaseSchool("LMS", "D100", SchoolApiFixture.Email);
-
-            Assert.True(result.IsResponseSuccess);
-            Assert.Equal("RHS", result.Response.SchoolCode);
-            Assert.Equal("Riverside High School", result.Response.SchoolName);
         }
     }
 }

@@ -93,7 +93,7 @@ namespace EvveVik.Android.Adapters
         }
 
         /// <summary>
-        /// Switches the bottom tab to search before replacing the fragment, so the student details
+        /// Selects the dashboard tab before replacing the fragment, so the student details
         /// open under that tab.
         /// </summary>
         private void Adapter_ItemClick(object sender, StudentBase item)

@@ -100,8 +100,7 @@ namespace Android.App
         {
             private readonly Context context;
             private readonly int themeResId;
-            private string title, message, positive, negative, neutral;
-            private EventHandler<DialogClickEventArgs> onPositive, onNegative, onNeutral;
+            private string title, message;
             private View view;
             private bool cancelable = true;
 
@@ -112,17 +111,11 @@ namespace Android.App
             public Builder SetMessage(string value) { message = value; return this; }
             public Builder SetView(View value) { view = value; return this; }
             public Builder SetCancelable(bool value) { cancelable = value; return this; }
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { positive = text; onPositive = handler; return this; }
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { negative = text; onNegative = handler; return this; }
-            public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { neutral = text; onNeutral = handler; return this; }
 
             public AlertDialog Create()
             {
                 var dialog = new AlertDialog(context, themeResId) { Title = title, Message = message, View = view };
                 dialog.SetCancelable(cancelable);
-                if (positive != null) dialog.SetButton((int)DialogButtonType.Positive, positive, onPositive);
-                if (negative != null) dialog.SetButton((int)DialogButtonType.Negative, negative, onNegative);
-                if (neutral != null) dialog.SetButton((int)DialogButtonType.Neutral, neutral, onNeutral);
                 return dialog;
             }
 

@@ -28,10 +28,6 @@ namespace Android.Security.Keystore
         }
 
         public string KeystoreAlias { get; private set; }
-        public KeyStorePurpose Purposes { get; private set; }
-        public string[] BlockModes { get; private set; } = new string[0];
-        public string[] EncryptionPaddings { get; private set; } = new string[0];
-        public bool IsUserAuthenticationRequired { get; private set; }
 
         public sealed class Builder : Java.Lang.Object
         {
@@ -40,26 +36,13 @@ namespace Android.Security.Keystore
             public Builder(string keystoreAlias, KeyStorePurpose purposes)
             {
                 spec.KeystoreAlias = keystoreAlias;
-                spec.Purposes = purposes;
             }
 
-            public Builder SetBlockModes(params string[] blockModes)
-            {
-                spec.BlockModes = blockModes;
-                return this;
-            }
+            public Builder SetBlockModes(params string[] blockModes) => this;
 
-            public Builder SetEncryptionPaddings(params string[] paddings)
-            {
-                spec.EncryptionPaddings = paddings;
-                return this;
-            }
+            public Builder SetEncryptionPaddings(params string[] paddings) => this;
 
-            public Builder SetUserAuthenticationRequired(bool required)
-            {
-                spec.IsUserAuthenticationRequired = required;
-                return this;
-            }
+            public Builder SetUserAuthenticationRequired(bool required) => this;
 
             public KeyGenParameterSpec Build() => spec;
         }

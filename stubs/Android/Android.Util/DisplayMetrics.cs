@@ -1,5 +1,4 @@
 // Stand-in for Android.Util.DisplayMetrics, TypedValue and Log (phone stand-in).
-using System;
 
 namespace Android.Util
 {
@@ -38,16 +37,9 @@ namespace Android.Util
         }
     }
 
-    /// <summary>The phone's log: written to standard error so the screen output stays clean.</summary>
+    /// <summary>The phone's log: the phone shows no log, so what is written goes nowhere.</summary>
     public static class Log
     {
-        static int Write(string level, string tag, string msg)
-        {
-            if (StandIn.Device.LogEnabled)
-                Console.Error.WriteLine(level + "/" + tag + ": " + msg);
-            return 0;
-        }
-
-        public static int Debug(string tag, string msg) => Write("D", tag, msg);
+        public static int Debug(string tag, string msg) => 0;
     }
 }

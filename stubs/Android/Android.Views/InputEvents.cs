@@ -7,16 +7,12 @@ namespace Android.Views
 
     public class MotionEvent : Java.Lang.Object
     {
-        public MotionEvent(MotionEventActions action, float x, float y) { Action = action; RawX = X = x; RawY = Y = y; }
+        public MotionEvent(MotionEventActions action, float x, float y) { Action = action; RawX = X = x; Y = y; }
 
         public MotionEventActions Action { get; }
-        public MotionEventActions ActionMasked => Action;
         public float X { get; }
         public float Y { get; }
         public float RawX { get; }
-        public float RawY { get; }
-        public float GetX() => X;
-        public float GetY() => Y;
     }
 
     public enum Keycode { Unknown = 0, Back = 4, Enter = 66, Del = 67, Search = 84 }
@@ -25,9 +21,8 @@ namespace Android.Views
 
     public class KeyEvent : Java.Lang.Object
     {
-        public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
+        public KeyEvent(KeyEventActions action, Keycode code) { Action = action; }
 
         public KeyEventActions Action { get; }
-        public Keycode KeyCode { get; }
     }
 }

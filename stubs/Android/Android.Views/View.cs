@@ -40,11 +40,9 @@ namespace Android.Views
         public int PaddingTop { get; private set; }
         public int PaddingRight { get; private set; }
         public int PaddingBottom { get; private set; }
-        public int MinimumWidth { get; private set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public IViewParent Parent { get; internal set; }
         internal View RootView { get { var v = this; while (v.Parent is View p) v = p; return v; } }
-        public int BackgroundResourceId { get; private set; }
         public Android.Graphics.Drawables.Drawable Background { get; set; }
         public bool NestedScrollingEnabled { get; set; }
         public int Left { get; private set; }
@@ -68,7 +66,6 @@ namespace Android.Views
 
         public event EventHandler Click { add { click += value; Clickable = true; } remove { click -= value; } }
         public event EventHandler<LongClickEventArgs> LongClick { add { longClick += value; } remove { longClick -= value; } }
-        public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
 
         public void SetTag(int key, Java.Lang.Object tag) { (keyedTags ??= new Dictionary<int, Java.Lang.Object>())[key] = tag; }
@@ -83,7 +80,7 @@ namespace Android.Views
 
         public bool HasOnClickListeners => click != null || clickListener != null;
         public bool HasOnLongClickListeners => longClick != null;
-        public bool HasOnTouchListeners => Touch != null || touchListener != null;
+        public bool HasOnTouchListeners => touchListener != null;
 
         /// <summary>True when a tap stops at this view (the phone then clicks it).</summary>
         protected internal virtual bool TakesTap => Clickable;
@@ -105,16 +102,8 @@ namespace Android.Views
             return handled;
         }
 
-        /// <summary>Hands a touch to the app's Touch handlers and touch listener.</summary>
-        public virtual bool DispatchTouchEvent(MotionEvent e)
-        {
-            bool handled = false;
-            if (Touch != null) { var a = new TouchEventArgs(true, e); Touch(this, a); handled = a.Handled; }
-            if (touchListener != null) handled = touchListener.OnTouch(this, e) || handled;
-            return handled || OnTouchEvent(e);
-        }
-
-        public virtual bool OnTouchEvent(MotionEvent e) => false;
+        /// <summary>Hands a touch to the app's touch listener.</summary>
+        public virtual bool DispatchTouchEvent(MotionEvent e) => touchListener != null && touchListener.OnTouch(this, e);
 
         public bool RequestFocus()
         {
@@ -131,8 +120,8 @@ namespace Android.Views
         }
 
         public void SetPadding(int left, int top, int right, int bottom) { PaddingLeft = left; PaddingTop = top; PaddingRight = right; PaddingBottom = bottom; }
-        public void SetMinimumWidth(int w) { MinimumWidth = w; }
-        public virtual void SetBackgroundResource(int resid) { BackgroundResourceId = resid; }
+        public void SetMinimumWidth(int w) { }
+        public virtual void SetBackgroundResource(int resid) { }
         public virtual void SetBackgroundColor(Android.Graphics.Color color) { BackgroundColor = color; }
         public Android.Graphics.Color? BackgroundColor { get; private set; }
         public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable d) { Background = d; }
@@ -179,13 +168,6 @@ namespace Android.Views
         {
             public LongClickEventArgs(bool handled) { Handled = handled; }
             public bool Handled { get; set; }
-        }
-
-        public class TouchEventArgs : EventArgs
-        {
-            public TouchEventArgs(bool handled, MotionEvent e) { Handled = handled; Event = e; }
-            public bool Handled { get; set; }
-            public MotionEvent Event { get; }
         }
 
         public class FocusChangeEventArgs : EventArgs

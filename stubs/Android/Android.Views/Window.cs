@@ -27,10 +27,6 @@ namespace Android.Views
         public Context Context { get; }
         /// <summary>The frame that holds the content view.</summary>
         public FrameLayout DecorView { get; }
-        public WindowManagerFlags Flags { get; private set; }
-        public Android.Graphics.Color? StatusBarColor { get; private set; }
-        public Android.Graphics.Drawables.Drawable BackgroundDrawable { get; private set; }
-        public GravityFlags Gravity { get; private set; }
 
         public View CurrentFocus => FindFocus(DecorView);
 
@@ -48,13 +44,12 @@ namespace Android.Views
 
         public T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
         public View FindViewById(int id) => DecorView.FindViewById(id);
-        public void AddFlags(WindowManagerFlags flags) { Flags |= flags; }
-        public void ClearFlags(WindowManagerFlags flags) { Flags &= ~flags; }
-        public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) { Flags = (Flags & ~mask) | (flags & mask); }
-        public void SetStatusBarColor(Android.Graphics.Color color) { StatusBarColor = color; }
-        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { BackgroundDrawable = drawable; }
+        public void AddFlags(WindowManagerFlags flags) { }
+        public void ClearFlags(WindowManagerFlags flags) { }
+        public void SetStatusBarColor(Android.Graphics.Color color) { }
+        public void SetBackgroundDrawable(Android.Graphics.Drawables.Drawable drawable) { }
         public void SetLayout(int width, int height) { DecorView.LayoutParameters = new ViewGroup.LayoutParams(width, height); }
-        public void SetGravity(GravityFlags gravity) { Gravity = gravity; }
+        public void SetGravity(GravityFlags gravity) { }
 
         internal static View FindFocus(View v)
         {

@@ -36,13 +36,9 @@ namespace Android.Widget
         public string Hint { get; set; }
         /// <summary>The lines of the text on a phone-wide line of about 40 characters, with no line limit.</summary>
         public Layout Layout => new Layout(text, 0, 40);
-        public Android.Graphics.Color? TextColor { get; private set; }
         public Android.Graphics.Typeface Typeface { get; set; }
         public InputTypes InputType { get; set; }
         public ImeAction ImeOptions { get; set; }
-        public int SelectionStart { get; private set; }
-        public int SelectionEnd { get; private set; }
-        public Android.Graphics.Drawables.Drawable[] CompoundDrawables { get; private set; } = new Android.Graphics.Drawables.Drawable[4];
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
@@ -53,11 +49,10 @@ namespace Android.Widget
         public void SetText(ICharSequence value, BufferType type) => ChangeText(value?.ToString());
         public void SetText(int resid) => ChangeText(Context.GetString(resid));
         public void Append(string value) => ChangeText(text + value);
-        public void SetTextColor(Android.Graphics.Color color) { TextColor = color; }
+        public void SetTextColor(Android.Graphics.Color color) { }
         public void SetHeight(int pixels) { LayoutParameters ??= new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, pixels); LayoutParameters.Height = pixels; }
         public void SetCompoundDrawablesWithIntrinsicBounds(Android.Graphics.Drawables.Drawable left, Android.Graphics.Drawables.Drawable top, Android.Graphics.Drawables.Drawable right, Android.Graphics.Drawables.Drawable bottom)
         {
-            CompoundDrawables = new[] { left, top, right, bottom };
         }
 
         /// <summary>Sets the text and raises the text events, as typing or the app's own set would.</summary>
@@ -66,7 +61,6 @@ namespace Android.Widget
             value ??= string.Empty;
             string old = text;
             text = value;
-            SelectionStart = SelectionEnd = value.Length;
             TextChanged?.Invoke(this, new TextChangedEventArgs(new Java.Lang.String(value), 0, old.Length, value.Length));
             AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(new SpannableStringBuilder(value)));
         }
@@ -80,7 +74,7 @@ namespace Android.Widget
             return e.Handled;
         }
 
-        public void SetSelection(int index) { SelectionStart = SelectionEnd = index; }
+        public void SetSelection(int index) { }
 
         public class EditorActionEventArgs : EventArgs
         {

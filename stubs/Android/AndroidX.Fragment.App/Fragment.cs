@@ -62,14 +62,11 @@ namespace AndroidX.Fragment.App
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
         public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
-        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
         public virtual void OnPause() { }
         public virtual void OnStop() { }
-        public virtual void OnDestroyView() { }
         public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
         public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
 
@@ -87,7 +84,6 @@ namespace AndroidX.Fragment.App
             if (State < ActivityCreated && target >= ActivityCreated && !DetachedFlag)
             {
                 CreateView();
-                OnActivityCreated(null);
                 State = ActivityCreated;
                 childManager?.DispatchState(ActivityCreated);
             }
@@ -138,7 +134,6 @@ namespace AndroidX.Fragment.App
                 OnDestroy();
                 ViewModelStore.Clear();
                 lifecycle.MoveTo(Lifecycle.State.Destroyed);
-                OnDetach();
                 State = Initializing;
                 childManager = null;
             }
@@ -196,7 +191,6 @@ namespace AndroidX.Fragment.App
 
         internal virtual void DestroyView()
         {
-            OnDestroyView();
             if (View?.Parent is ViewGroup parent)
                 parent.RemoveView(View);
             if (frame?.Parent is ViewGroup container)

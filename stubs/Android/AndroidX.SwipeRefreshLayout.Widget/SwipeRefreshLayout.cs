@@ -17,15 +17,11 @@ namespace AndroidX.SwipeRefreshLayout.Widget
         public event EventHandler Refresh;
 
         public bool Refreshing { get; set; }
-        public int[] ColorSchemeColors { get; private set; }
-        public int[] ColorSchemeResources { get; private set; }
-        public int ProgressBackgroundColor { get; private set; }
-        public int ProgressBackgroundColorResource { get; private set; }
 
-        public void SetColorSchemeColors(params int[] colors) { ColorSchemeColors = colors; }
-        public void SetColorSchemeResources(params int[] colorResIds) { ColorSchemeResources = colorResIds; }
-        public void SetProgressBackgroundColorSchemeColor(int color) { ProgressBackgroundColor = color; }
-        public void SetProgressBackgroundColorSchemeResource(int colorRes) { ProgressBackgroundColorResource = colorRes; }
+        public void SetColorSchemeColors(params int[] colors) { }
+        public void SetColorSchemeResources(params int[] colorResIds) { }
+        public void SetProgressBackgroundColorSchemeColor(int color) { }
+        public void SetProgressBackgroundColorSchemeResource(int colorRes) { }
 
         /// <summary>The user pulls the list down: when enabled and not already refreshing, the spinner shows and the app hears Refresh.</summary>
         public bool PerformRefresh()

@@ -5,16 +5,12 @@ namespace Bumptech.Glide.Load.Engine.BitmapRecycle
 {
     public interface IBitmapPool : IJavaObject
     {
-        long MaxSize { get; }
     }
 
     public class LruBitmapPool : Java.Lang.Object, IBitmapPool
     {
         public LruBitmapPool(long maxSize)
         {
-            MaxSize = maxSize;
         }
-
-        public long MaxSize { get; }
     }
 }

@@ -6,17 +6,13 @@ namespace Bumptech.Glide.Load.Engine.Cache
 {
     public interface IMemoryCache : IJavaObject
     {
-        long MaxSize { get; }
     }
 
     public class LruResourceCache : Java.Lang.Object, IMemoryCache
     {
         public LruResourceCache(long size)
         {
-            MaxSize = size;
         }
-
-        public long MaxSize { get; }
     }
 
     public interface IDiskCacheFactory : IJavaObject
@@ -28,13 +24,6 @@ namespace Bumptech.Glide.Load.Engine.Cache
     {
         public InternalCacheDiskCacheFactory(Context context, string diskCacheName, long diskCacheSize)
         {
-            Context = context;
-            DiskCacheName = diskCacheName;
-            DiskCacheSize = diskCacheSize;
         }
-
-        public Context Context { get; }
-        public string DiskCacheName { get; }
-        public long DiskCacheSize { get; }
     }
 }

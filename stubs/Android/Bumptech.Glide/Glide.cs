@@ -27,10 +27,7 @@ namespace Bumptech.Glide
 
         public string Name { get; }
 
-        public static readonly Priority Immediate = new Priority("IMMEDIATE");
-        public static readonly Priority High = new Priority("HIGH");
         public static readonly Priority Normal = new Priority("NORMAL");
-        public static readonly Priority Low = new Priority("LOW");
 
         public override string ToString() => Name;
     }
@@ -39,33 +36,24 @@ namespace Bumptech.Glide
     {
         static Glide instance;
 
-        internal Glide(Context context, GlideBuilder builder)
+        internal Glide(Context context)
         {
             Context = context;
-            MemoryCache = builder.MemoryCache;
-            BitmapPool = builder.BitmapPool;
-            DiskCacheFactory = builder.DiskCacheFactory;
         }
 
         public Context Context { get; }
         public Registry Registry { get; } = new Registry();
-        public IMemoryCache MemoryCache { get; }
-        public IBitmapPool BitmapPool { get; }
-        public IDiskCacheFactory DiskCacheFactory { get; }
-
-        /// <summary>The number of times the disk cache was cleared.</summary>
-        public int DiskCacheClears { get; private set; }
 
         public static Glide Get(Context context)
         {
             lock (typeof(Glide))
-                return instance ??= new Glide(context?.ApplicationContext ?? context, new GlideBuilder());
+                return instance ??= new Glide(context?.ApplicationContext ?? context);
         }
 
-        /// <summary>Makes the Glide of the app from the builder its module has set up (used by the module injector).</summary>
-        internal static Glide Init(Context context, GlideBuilder builder)
+        /// <summary>Makes the Glide of the app anew once its module has set up the builder (used by the module injector).</summary>
+        internal static Glide Init(Context context)
         {
-            var glide = new Glide(context, builder);
+            var glide = new Glide(context);
             lock (typeof(Glide))
                 instance = glide;
             return glide;
@@ -75,35 +63,21 @@ namespace Bumptech.Glide
 
         public static RequestManager With(AndroidX.Fragment.App.Fragment fragment) => new RequestManager(Get(fragment.RequireContext()));
 
-        /// <summary>Nothing is kept on disk here; the call is counted.</summary>
-        public void ClearDiskCache() => DiskCacheClears++;
+        /// <summary>Nothing is kept on disk here.</summary>
+        public void ClearDiskCache()
+        {
+        }
 
     }
 
-    /// <summary>The settings a Glide module makes before Glide is created.</summary>
+    /// <summary>The cache settings a Glide module makes before Glide is created: the phone keeps no cache, so they change nothing.</summary>
     public sealed class GlideBuilder : Java.Lang.Object
     {
-        public IMemoryCache MemoryCache { get; private set; }
-        public IBitmapPool BitmapPool { get; private set; }
-        public IDiskCacheFactory DiskCacheFactory { get; private set; }
+        public GlideBuilder SetMemoryCache(IMemoryCache memoryCache) => this;
 
-        public GlideBuilder SetMemoryCache(IMemoryCache memoryCache)
-        {
-            MemoryCache = memoryCache;
-            return this;
-        }
+        public GlideBuilder SetBitmapPool(IBitmapPool bitmapPool) => this;
 
-        public GlideBuilder SetBitmapPool(IBitmapPool bitmapPool)
-        {
-            BitmapPool = bitmapPool;
-            return this;
-        }
-
-        public GlideBuilder SetDiskCache(IDiskCacheFactory diskCacheFactory)
-        {
-            DiskCacheFactory = diskCacheFactory;
-            return this;
-        }
+        public GlideBuilder SetDiskCache(IDiskCacheFactory diskCacheFactory) => this;
     }
 
     /// <summary>The model loaders per model class; GlideUrl starts with the HTTP loader.</summary>

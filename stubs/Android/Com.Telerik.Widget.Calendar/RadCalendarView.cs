@@ -110,16 +110,11 @@ namespace Com.Telerik.Widget.Calendar
             set { customizationRule = value; LayoutCells(); }
         }
 
-        public IList<CalendarDayCellStyle> DayCellStyles => dayCellStyles.AsReadOnly();
-
         public void AddDayCellStyle(CalendarDayCellStyle style)
         {
             dayCellStyles.Add(style);
             LayoutCells();
         }
-
-        /// <summary>The cells of the shown month: the day names, then the dates of its weeks.</summary>
-        public IList<CalendarDayCell> Cells => cells.AsReadOnly();
 
         public void AnimateToNext() => DisplayDate = Millis(Step(1));
 
@@ -180,13 +175,9 @@ namespace Com.Telerik.Widget.Calendar
         public float DayNameTextSize { get; set; }
         public float DateTextSize { get; set; }
         public Typeface DateTypeFace { get; set; }
-        public int DateCellBackgroundColor { get; private set; }
-        public int DateCellBackgroundColorOtherMonth { get; private set; }
 
         public void SetDateCellBackgroundColor(int currentMonthColor, int otherMonthColor)
         {
-            DateCellBackgroundColor = currentMonthColor;
-            DateCellBackgroundColorOtherMonth = otherMonthColor;
         }
     }
 

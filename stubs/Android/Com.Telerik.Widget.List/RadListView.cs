@@ -14,19 +14,14 @@ namespace Com.Telerik.Widget.List
     /// <summary>A list that shows a holder for every row of its adapter (group headers included).</summary>
     public class RadListView : RecyclerView
     {
-        readonly List<ListViewBehavior> behaviors = new List<ListViewBehavior>();
 
         public RadListView(Context context) : base(context) { }
         public RadListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public RadListView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         protected RadListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public IList<ListViewBehavior> Behaviors => behaviors.AsReadOnly();
-
         public void AddBehavior(ListViewBehavior behavior)
         {
-            behaviors.Add(behavior);
-            behavior.Owner = this;
         }
     }
 
@@ -71,8 +66,6 @@ namespace Com.Telerik.Widget.List
         {
             BuildRows();
         }
-
-        public IList<IFunction> GroupDescriptors => groupDescriptors.AsReadOnly();
 
         /// <summary>Groups the rows (again) by this descriptor as well and shows them anew.</summary>
         public void AddGroupDescriptor(IFunction descriptor)
@@ -155,7 +148,6 @@ namespace Com.Telerik.Widget.List
 
     public abstract class ListViewBehavior : Java.Lang.Object
     {
-        public RadListView Owner { get; internal set; }
     }
 
     /// <summary>Keeps the header of the group at the top pinned while its rows scroll.</summary>

@@ -12,7 +12,7 @@ namespace Kdd.Glide.AppModuleInjector
             var context = Android.App.Application.Context;
             var builder = new GlideBuilder();
             module.ApplyOptions(context, builder);
-            var glide = Bumptech.Glide.Glide.Init(context, builder);
+            var glide = Bumptech.Glide.Glide.Init(context);
             module.RegisterComponents(context, glide, glide.Registry);
         }
     }

@@ -39,9 +39,6 @@ namespace StandIn
         /// <summary>Where the phone writes what a user would see outside the app (printed intents, crashes).</summary>
         public static TextWriter Output { get; set; } = Console.Out;
 
-        /// <summary>Whether Android.Util.Log writes to standard error.</summary>
-        public static bool LogEnabled { get; set; }
-
         /// <summary>The default data folder: ~/.evvevik-phone.</summary>
         public static string DefaultDataDir => Path.Combine(originalHome ?? Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".evvevik-phone");
 
@@ -86,28 +83,17 @@ namespace StandIn
         public static List<Func<bool>> BackHandlers { get; } = new List<Func<bool>>();
 
         /// <summary>
-        /// Boots the phone: sets the data folder (and HOME), reads the Resource class and Resources folder, creates the
-        /// [Application] class of the app, sets Application.Context and calls OnCreate. Does not start an activity.
+        /// Boots the phone: sets the data folder (and HOME), reads the app's Resource class and Resources folder, creates
+        /// the [Application] class of the app, sets Application.Context and calls OnCreate. Does not start an activity.
         /// </summary>
-        public static void Boot(Assembly appAssembly, string resourcesDir, string dataDir = null, TextWriter output = null)
-        {
-            var resourceClass = appAssembly.GetTypes().FirstOrDefault(t => t.Name == "Resource" && t.GetNestedType("String") != null)
-                ?? appAssembly.GetTypes().FirstOrDefault(t => t.Name == "Resource");
-            Boot(appAssembly, resourceClass, resourcesDir, dataDir, output);
-        }
-
-        /// <summary>Boots the phone with the app's Resource class given.</summary>
-        public static void Boot(Type resourceClass, string resourcesDir, string dataDir = null, TextWriter output = null) =>
-            Boot(resourceClass.Assembly, resourceClass, resourcesDir, dataDir, output);
-
-        static void Boot(Assembly appAssembly, Type resourceClass, string resourcesDir, string dataDir, TextWriter output)
+        public static void Boot(Type resourceClass, string resourcesDir, string dataDir = null, TextWriter output = null)
         {
             if (output != null)
                 Output = output;
             // Each boot is a new process on a phone: the app's own assemblies load afresh, so no static state of an
             // earlier boot in this process carries over.
-            appAssembly = new FreshAppContext(appAssembly).LoadFromAssemblyPath(appAssembly.Location);
-            resourceClass = resourceClass == null ? null : appAssembly.GetType(resourceClass.FullName);
+            var appAssembly = new FreshAppContext(resourceClass.Assembly).LoadFromAssemblyPath(resourceClass.Assembly.Location);
+            resourceClass = appAssembly.GetType(resourceClass.FullName);
             AppAssembly = appAssembly;
             DataDir = Path.GetFullPath(dataDir ?? DataDir);
             Directory.CreateDirectory(DataDir);

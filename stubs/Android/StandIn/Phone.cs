@@ -11,7 +11,7 @@ using Google.Android.Material.Tabs;
 namespace StandIn
 {
     /// <summary>
-    /// The commands of DESIGN.md "The screen and the touches", shared by the console phone (stubs/Phone) and the tests.
+    /// The phone's commands (README), shared by the console phone (stubs/Phone) and the tests.
     /// Run gives back what the phone printed during the command (its own one-line notes, intents, crashes) followed by
     /// the screen.
     /// </summary>
@@ -20,7 +20,7 @@ namespace StandIn
         static readonly StringWriter printed = new StringWriter();
 
         /// <summary>How long (phone seconds) the phone lets the app work after a command before it stops waiting.</summary>
-        public static double BoundSeconds { get; set; } = 10;
+        const double BoundSeconds = 10;
 
         /// <summary>
         /// Boots the phone (what an earlier boot left on the screen goes), starts the launcher activity, runs until idle
@@ -32,11 +32,7 @@ namespace StandIn
                 Overlays.Remove(overlay);
             lock (printed)
                 printed.GetStringBuilder().Clear();
-            var resourceClass = app.GetType("EvveVik.Android.Resource");
-            if (resourceClass != null)
-                Device.Boot(resourceClass, resourcesDir, dataDir, printed);
-            else
-                Device.Boot(app, resourcesDir, dataDir, printed);
+            Device.Boot(app.GetType("EvveVik.Android.Resource"), resourcesDir, dataDir, printed);
             Device.StartLauncher(BoundSeconds);
             return Screen();
         }

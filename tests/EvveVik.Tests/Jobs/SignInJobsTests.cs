@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using Xunit;
 using static EvveVik.Tests.Jobs.AppSession;
@@ -187,8 +189,7 @@ namespace EvveVik.Tests.Jobs
 
             Shows("[Toast] \"Verification code has been sent to your registered email address.\"", app.Run("tap text_reend"));
             var newCode = app.LastCode(TwoFactorEmail);
-            if (oldCode != newCode)
-                Shows("txtError [TextView] \"The code you entered is incorrect.", app.Run("type edt_code " + oldCode, "tap btn_verify"));
+            Shows("txtError [TextView] \"The code you entered is incorrect.", app.Run("type edt_code " + oldCode, "tap btn_verify"));
 
             IsOn("HomeActivity", app.Run("type edt_code " + newCode, "tap btn_verify"));
         }
@@ -222,22 +223,33 @@ namespace EvveVik.Tests.Jobs
             Shows("\"Sign in with fingerprint\"", LogOut(app));
         }
 
-        [Theory]
-        [InlineData(false)]
-        [InlineData(true)]
-        public async Task J09_SkipThePrompt_ItStaysAwayOnTheNextSchoolPick(bool neverAgain)
+        [Fact]
+        public async Task J09_SkipThePrompt_ItStaysAwayThatDay_AndForGoodWithDoNotShowAgain()
         {
             await using var app = await AppSession.Start();
             app.OpenSchool();
-            if (neverAgain)
-                app.Run("check chk_ApplpockPopup");
             Assert.DoesNotContain("tv_Skip", app.Run("tap tv_Skip"));
+            Assert.DoesNotContain("ll_EnableFingerPrint", PickSchool(app, "Lakeview Middle School"));
 
-            app.Run("tap ll_schoolname");
-            var screen = app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Lakeview Middle School"));
+            SkipDayPasses();
+            Shows("ll_EnableFingerPrint", PickSchool(app, "Riverside High School"));
+            app.Run("check chk_ApplpockPopup", "tap tv_Skip");
+            SkipDayPasses();
+            var screen = PickSchool(app, "Lakeview Middle School");
             Shows("school_name [TextView] \"Lakeview Middle School\"", screen);
             Assert.DoesNotContain("ll_EnableFingerPrint", screen);
         }
+
+        /// <summary>Picks the school from the header's school list.</summary>
+        static string PickSchool(AppSession app, string name)
+        {
+            app.Run("tap ll_schoolname");
+            return app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", name));
+        }
+
+        /// <summary>The day a skip postponed the prompt to has come: the stored skip time lies in the past.</summary>
+        static void SkipDayPasses() =>
+            StandIn.Device.Preferences("APSharedPreference").Edit().PutString("SkipTime", DateTime.Now.AddMinutes(-1).ToString(CultureInfo.InvariantCulture)).Commit();
 
         [Fact]
         public async Task J10_LogOutFromMore_ShowsSignInWithTheEmailKept()
