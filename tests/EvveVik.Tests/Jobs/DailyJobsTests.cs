@@ -50,15 +50,19 @@ namespace EvveVik.Tests.Jobs
         }
 
         [Fact]
-        public async Task J18_AttendanceFailsToLoad_ShowsRetryPanelAndZeroCounts()
+        public async Task J18_AttendanceFailsToLoad_ShowsRetryPanelAndZeroCounts_RetryLoadsTheTab()
         {
             await using var app = await AppSession.StartOnDashboard();
 
-            var screen = Opened(app.Unreachable("tap ll_attendance"));
+            var screen = Opened(app.Unreachable("tap ll_attendance", "tap tardy"));
 
             Assert.Contains("llReTry [LinearLayout]", screen);
             Assert.Contains("absentCount [TextView] \"0\"", screen);
             Assert.DoesNotContain("llMain", screen);
+
+            screen = Opened(app.Run("tap llReTry"));
+            Assert.Contains("tvListType [TextView] \"Tardy List\"", screen);
+            Assert.DoesNotContain("llReTry", screen);
         }
 
         [Fact]
@@ -83,6 +87,10 @@ namespace EvveVik.Tests.Jobs
             screen = Opened(app.Run("tap calendar_holder", "tap tvTodayDate"));
             Assert.Contains("date [TextView] \"" + DateTime.Today.ToString("dd") + "\"", screen);
             Assert.Contains("absentCount [TextView] \"3.0\"", screen);
+
+            screen = app.Run("tap calendar_holder", "tap tvDateHeader");
+            Assert.DoesNotContain("crash:", screen);
+            Assert.DoesNotContain("calendarDisplay", Opened(screen));
         }
 
         [Fact]

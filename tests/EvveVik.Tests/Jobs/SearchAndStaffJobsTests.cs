@@ -82,6 +82,9 @@ namespace EvveVik.Tests.Jobs
             Assert.Contains("lblName [TextView] \"Noah Garcia\"", screen);
 
             app.Run("tap headerBackButton");
+            PickField(app, "Grade Level");
+            Assert.Equal(1, AppSession.Count(app.Run("tap txtFilterValue"), "tv_lbl_title"));
+            app.Run("tap tv_btn_cancel");
             PickField(app, "Birth Date");
             screen = app.Run("tap edtFilterValue", "date 2009-06-08");
             Assert.Contains("edtFilterValue [EditText] \"Jun 8, 2009\"", screen);

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 using static EvveVik.Tests.Jobs.AppSession;
@@ -172,6 +173,7 @@ namespace EvveVik.Tests.Jobs
             var screen = app.Run("type edt_code " + wrong, "tap btn_verify", "type edt_code " + wrong, "tap btn_verify", "type edt_code " + wrong, "tap btn_verify");
             Shows("[AlertDialog] \"Time Expired\"", screen);
             Shows("Too many wrong attempts. Please sign in again.", screen);
+            Assert.Single(Regex.Matches(screen, "\\[AlertDialog\\]"));
 
             screen = app.Run("button positive");
             IsOn("LoginActivity", screen);

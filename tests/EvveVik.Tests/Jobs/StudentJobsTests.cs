@@ -139,7 +139,7 @@ namespace EvveVik.Tests.Jobs
             Assert.Contains("intent: android.intent.action.SEND {android.intent.extra.EMAIL=[isaac.diaz@students.rhs.example]}", app.Run("tap im_icon_2 3"));
             app.Run("tab sliding_tabs 2");
             Assert.Contains("intent: android.intent.action.DIAL tel:9515575001", app.Run("tap ic_demo 2"));
-            Assert.Contains("intent: android.intent.action.VIEW smsto:9515575001", app.Run("tap ic_message 3"));
+            Assert.Contains("intent: android.intent.action.VIEW smsto:9515575001", app.Run("tap ic_message 1"));
             Assert.Contains("intent: android.intent.action.SEND {android.intent.extra.EMAIL=[olivia.diaz1@mail.example]}", app.Run("tap ic_demo 4"));
         }
 

@@ -269,7 +269,6 @@ namespace EvveVik.Android.Activities.twoAuth
                             // closes the screen, so the user has to start sign-in again.
                             if (response.Response.TimeExpired || response.Response.AttemptsExceeded)
                             {
-                                EvveVik.Android.Common.Utils.AlertMessageWithTitle(this, this.GetString(Resource.String.time_expired), response.Response.Message);
                                 // The dialog is built and shown only while the activity is not
                                 // finishing, because showing a dialog on a finishing activity can
                                 // throw.

@@ -142,6 +142,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 
                 llProgress = view.FindViewById<LinearLayout>(Resource.Id.llProgress);
                 llProgress.Visibility = ViewStates.Gone;
+                Progress = llProgress;
 
                 llNoData = view.FindViewById<LinearLayout>(Resource.Id.llNoData);
                 llNoData.Visibility = ViewStates.Gone;
@@ -238,6 +239,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
                 if (response.IsResponseSuccess)
                 {
                     llProgress.Visibility = ViewStates.Gone;
+                    llReTry.Visibility = ViewStates.Gone;
 
                     // The counts are only shown when there is at least one grade-level row; an
                     // empty or null Details resets all four counts to 0 and shows the no-data
@@ -420,7 +422,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 
         public override void SetScreenListeners()
         {
-
+            llReTry.Click += (s, e) => LoadNewData();
         }
     }
 }

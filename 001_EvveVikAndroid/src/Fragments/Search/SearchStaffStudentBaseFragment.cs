@@ -539,14 +539,13 @@ namespace EvveVik.Android.Fragments.Search
 				txtFilterValue.SetOnClickListener(null);
 				relFilterSpinner.Click -= RelFilterSpinner_Click;
 				edtFilterValue.Click -= DOBClick;
+				txtFilterValue.Click -= TxtFilterValue_Click;
 				if (selectedFieldId == GRADE_LEVEL_ID)
 				{
 					edtFilterValue.Visibility = ViewStates.Gone;
 					relFilterSpinner.Visibility = ViewStates.Visible;
 					txtFilterValue.Text = Resources.GetString(Resource.String.label_select_grade_s);
 					relFilterSpinner.Click += RelFilterSpinner_Click;
-					// This handler is added each time Grade Level is chosen, and it is not removed
-					// by the clearing lines above.
 					txtFilterValue.Click += TxtFilterValue_Click;
 				}
 				else if (selectedFieldId == STATUS_ID)
