@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 using static EvveVik.Tests.Jobs.AppSession;
@@ -174,6 +175,7 @@ namespace EvveVik.Tests.Jobs
             var screen = app.Run("type edt_code " + wrong, "tap btn_verify", "type edt_code " + wrong, "tap btn_verify", "type edt_code " + wrong, "tap btn_verify");
             Shows("[AlertDialog] \"Time Expired\"", screen);
             Shows("Too many wrong attempts. Please sign in again.", screen);
+            Assert.Single(Regex.Matches(screen, "\\[AlertDialog\\]"));
 
             screen = app.Run("button positive");
             IsOn("LoginActivity", screen);
