@@ -171,9 +171,10 @@ namespace EvveVik.Android.Activities
                             if (action.Id == selected.Id)
                             {
                                 action.IsSelected = true;
-                                // Keeps the existing incident-action link id on the matching
-                                // action entry.
+                                // Keeps the existing incident-action link id and action date on
+                                // the matching action entry.
                                 action.IncidentActionId = selected.IncidentActionId;
+                                action.ActionDate = selected.ActionDate;
                             }
                         }
                     }

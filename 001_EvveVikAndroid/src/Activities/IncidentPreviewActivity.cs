@@ -448,10 +448,10 @@ namespace EvveVik.Android.Activities
         }
 
         /// <summary>
-        /// Maps the response into the view model and rebinds every section. Infractions are always
-        /// replaced. Actions, staff and places are replaced only when the response has at least one
-        /// of them, and the comment only when it is non-empty. The top button is rebuilt last
-        /// because it depends on the incident's submitted state.
+        /// Maps the response into the view model and rebinds every section. Infractions, actions,
+        /// staff, places and the comment are always replaced, so an incident without some of them
+        /// shows them empty. The top button is rebuilt last because it depends on the incident's
+        /// submitted state.
         /// </summary>
         private void ProgressIncidentDetails(IncidentDetailsResponse response)
         {
@@ -469,24 +469,25 @@ namespace EvveVik.Android.Activities
             }
             this.viewModel.Infractions = infractionList;
             this.SetInfractionList();
-            if (response.IncidentActions != null && response.IncidentActions.Count > 0)
+            var actionList = new List<InfractionAction>();
+            if (response.IncidentActions != null)
             {
-                var actionList = new List<InfractionAction>();
                 foreach (var action in response.IncidentActions)
                 {
                     actionList.Add(new InfractionAction
                     {
                         Id = action.Id,
                         IncidentActionId = action.IncidentActionId,
-                        Description = action.Name
+                        Description = action.Name,
+                        ActionDate = action.ActionDate.ToLocalTime().ToString(Discipline.AddEditIncidentBase.DATE_FORMATE)
                     });
                 }
-                this.viewModel.InfracionActions = actionList;
             }
+            this.viewModel.InfracionActions = actionList;
             this.SetActionList();
-            if (response.IncidentTeachers != null && response.IncidentTeachers.Count > 0)
+            var staffList = new List<StaffWithSelection>();
+            if (response.IncidentTeachers != null)
             {
-                var staffList = new List<StaffWithSelection>();
                 foreach (var staff in response.IncidentTeachers)
                 {
                     staffList.Add(new StaffWithSelection
@@ -498,12 +499,12 @@ namespace EvveVik.Android.Activities
                         StaffName = staff.Name
                     });
                 }
-                this.viewModel.Staffs = staffList;
             }
+            this.viewModel.Staffs = staffList;
             this.SetStaffList();
-            if (response.IncidentPlaces != null && response.IncidentPlaces.Count > 0)
+            var places = new List<Place>();
+            if (response.IncidentPlaces != null)
             {
-                var places = new List<Place>();
                 foreach (var place in response.IncidentPlaces)
                 {
                     places.Add(new Place
@@ -513,13 +514,10 @@ namespace EvveVik.Android.Activities
                         IncidentLocationId = place.IncidentLocationId
                     });
                 }
-                this.viewModel.Places = places;
             }
+            this.viewModel.Places = places;
             this.SetPlaceList();
-            if(!string.IsNullOrEmpty(response.IncidentDetails.Comments))
-            {
-                this.viewModel.Comment = response.IncidentDetails.Comments;
-            }
+            this.viewModel.Comment = response.IncidentDetails.Comments;
             this.SetComments();
             // The date shown is the local-time form of the incident date from the response. It is
             // also kept in the view model for the editor's extras.
@@ -724,6 +722,7 @@ namespace EvveVik.Android.Activities
             else
             {
                 FindViewById<LinearLayout>(Resource.Id.listActionLayout).Visibility = global::Android.Views.ViewStates.Visible;
+                this.actionRecyclerView.SetAdapter(null);
             }
         }
 
@@ -744,6 +743,7 @@ namespace EvveVik.Android.Activities
             else
             {
                 FindViewById<LinearLayout>(Resource.Id.noPlaceLayout).Visibility = global::Android.Views.ViewStates.Visible;
+                this.placeRecylerView.SetAdapter(null);
             }
         }
 
@@ -767,6 +767,7 @@ namespace EvveVik.Android.Activities
             else
             {
                 FindViewById<LinearLayout>(Resource.Id.noSTaffLayout).Visibility = global::Android.Views.ViewStates.Visible;
+                this.staffRecylerView.SetAdapter(null);
             }
         }
 

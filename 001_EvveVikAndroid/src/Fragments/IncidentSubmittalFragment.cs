@@ -235,7 +235,7 @@ namespace EvveVik.Android.Fragments
                 intent.PutExtra("forPreview", 3);
 
                 intent.PutParcelableArrayListExtra("incidentList", viewModel.GetIncidentItems(tempList));
-                StartActivity(intent);
+                StartActivityForResult(intent, Activities.Discipline.AddEditIncidentBase.INCIDENT_PREVIEW_REQUEST);
 
 
 
@@ -472,6 +472,19 @@ namespace EvveVik.Android.Fragments
         {
             if (popupWindow != null)
                 popupWindow.Dismiss();
+        }
+
+        /// <summary>
+        /// An edit saved from the preview comes back with INCIDENT_UPDATES set, and the list is
+        /// loaded again.
+        /// </summary>
+        public override void OnActivityResult(int requestCode, int resultCode, Intent data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+            if (data != null && data.Extras != null && data.Extras.GetBoolean(DisciplineFragment.INCIDENT_UPDATES))
+            {
+                GetSubmitedIncidents();
+            }
         }
 
         public void Update(bool isUpdate)

@@ -53,6 +53,7 @@ namespace EvveVik.Tests.Jobs
             screen = app.Run("tap main 2");
             Assert.StartsWith("IncidentPreviewActivity", screen);
             Assert.Equal(InfractionName(second.Infractions[0]), Texts(screen, "txtName")[0]);
+            Assert.Equal(DateTime.Today.AddDays(second.Actions[0].D).ToString("MMM dd, yyyy"), Texts(screen, "txtDefaultDate").Single());
             Assert.Equal(second.Comments, Texts(screen, "txtComment").Single());
         }
 
@@ -187,13 +188,17 @@ namespace EvveVik.Tests.Jobs
 
             app.Run("tab tabLayout 2", "tap linear2 1", "tap edtAddBtn");
             Assert.StartsWith("EditIncidentActivity", app.Screen);
+            var actionDate = DateTime.Today.AddDays(incident.Actions[0].D).ToString("MMM dd, yyyy");
+            Assert.Equal(actionDate, Texts(app.Screen, "txtDefaultDate").Single());
             // imgRemove 2 is the place row (the first one belongs to the infraction)
             app.Run("tap imgRemove 2", "tap btnAddInfraction", "tap desc_text 6", "tap txtOk", "type etComment Damaged a locker.");
             var screen = app.Run("tap tvTxt");
 
             Assert.StartsWith("HomeActivity", screen);
+            Assert.Equal(InfractionName(incident.Infractions[0]) + ", Vandalism", Texts(screen, "txtIncidentName")[0]);
             screen = app.Run("refresh swipeRefreshLayout", "tap linear2 1");
             Assert.Equal(new[] { InfractionName(incident.Infractions[0]), "Vandalism" }, Texts(screen, "txtName").Take(2));
+            Assert.Equal(actionDate, Texts(screen, "txtDefaultDate").Single());
             Assert.True(Shows(screen, "noPlaceLayout"));
             Assert.Equal("Damaged a locker.", Texts(screen, "txtComment").Single());
         }
@@ -239,6 +244,7 @@ namespace EvveVik.Tests.Jobs
 
             Assert.StartsWith("IncidentPreviewActivity", screen);
             Assert.Equal(rows[submitted].Comments, Texts(screen, "txtComment").Single());
+            Assert.Equal(rows[submitted].Actions.Count, Count(screen, "txtDefaultDate"));
         }
 
         [Fact]
