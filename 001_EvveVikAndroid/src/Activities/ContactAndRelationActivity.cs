@@ -240,8 +240,7 @@ namespace EvveVik.Android.Activities
 
         /// <summary>
         /// Matches on the visible text, as RadioButtonClick does. AllContacts sets onlyPrimary to
-        /// true and the remaining option sets it to false, so the assignment follows the label
-        /// text, not the field name.
+        /// false and the remaining option, primary contacts, sets it to true.
         /// </summary>
         private void RadioButtonClick_Relation(object sender, EventArgs e)
         {
@@ -250,7 +249,7 @@ namespace EvveVik.Android.Activities
                 RadioButton rd = (RadioButton)sender;
                 if (rd.Text == Resources.GetString(Resource.String.AllContacts))
                 {
-                    onlyPrimary = true;
+                    onlyPrimary = false;
                     byRelation = false;
                     ll_relation.Visibility = ViewStates.Gone;
                 }
@@ -280,7 +279,7 @@ namespace EvveVik.Android.Activities
                 else
                 {
                     ll_relation.Visibility = ViewStates.Gone;
-                    onlyPrimary = false;
+                    onlyPrimary = true;
                     byRelation = false;
                 }
             }

@@ -496,6 +496,7 @@ namespace EvveVik.Android.Activities
                                 }
                             };
                         }
+                        notificationDetails.NotificationRecipientsIndividualDto = null;
 
                         var NewGradeSummary = JsonConvert.SerializeObject(notificationDetails);
                         ISharedPreferencesEditor lEditor = prefs.Edit();

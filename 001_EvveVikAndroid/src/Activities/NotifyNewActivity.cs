@@ -866,8 +866,6 @@ namespace EvveVik.Android.Activities
                         msg = Resources.GetString(Resource.String.caller_id_unavailable);
                     }
                     Utils.AlertMessageWithTitle(this, title, msg);
-                    // Turning the switch off fires OnVoiceToggle, which again finds no caller ID
-                    // and shows the alert a second time.
                     switchVoice.Checked = false;
                 }
             }
@@ -977,8 +975,8 @@ namespace EvveVik.Android.Activities
         }
 
         /// <summary>
-        /// Without a caller ID, switching voice on shows an alert and flips it back off. Because
-        /// that flip fires this handler again, the alert also appears on the way back off.
+        /// Without a caller ID, switching voice on shows an alert and flips it back off. That flip
+        /// fires this handler again, which then shows nothing.
         /// </summary>
         private void OnVoiceToggle(object sender, global::Android.Widget.CompoundButton.CheckedChangeEventArgs e)
         {
@@ -1031,7 +1029,7 @@ namespace EvveVik.Android.Activities
                         ll_voicenotes.Visibility = ViewStates.Gone;
                     }
                 }
-                else
+                else if (e.IsChecked)
                 {
                     noCallerId = true;
                     var title = "";
@@ -1253,9 +1251,7 @@ namespace EvveVik.Android.Activities
                             string status = notificationDetails.RecipientsDescription == null ? notificationDetails.NotificationDetailsEmailDto.EmailBody != "" ? notificationDetails.NotificationDetailsEmailDto.EmailBody : null : notificationDetails.RecipientsDescription;
                             string status1 = notificationDetails.RecipientsDescription == null ? notificationDetails.NotificationDetailsEmailDto.EmailSubject != "" ? notificationDetails.NotificationDetailsEmailDto.EmailSubject : null : notificationDetails.RecipientsDescription;
                             string status2 = notificationDetails.RecipientsDescription == null ? notificationDetails.NotificationDetailsEmailDto.DisplayName != "" ? notificationDetails.NotificationDetailsEmailDto.DisplayName : null : notificationDetails.RecipientsDescription;
-                            notificationDetails.RecipientsDescription = Utils.TruncateText(status, 100);
-                            notificationDetails.RecipientsDescription = Utils.TruncateText(status1, 100);
-                            notificationDetails.RecipientsDescription = Utils.TruncateText(status2, 100);
+                            notificationDetails.RecipientsDescription = Utils.TruncateText(status ?? status1 ?? status2, 100);
 
                             //if email has file attachment 
                             if (adapterFileList != null && adapterFileList.GetData().Count > 0)

@@ -146,8 +146,8 @@ namespace EvveVik.Android.Activities
         }
         /// <summary>
         /// Replaces the summary's "all" recipients with the given flags and clears any per-student
-        /// contacts, so an earlier individual selection does not carry over. Nothing happens when
-        /// no summary has been stored yet.
+        /// contacts and individual picks, so an earlier individual selection does not carry over.
+        /// Nothing happens when no summary has been stored yet.
         /// </summary>
         private void UpdateNotifyDeatils(bool isAllStudentSelected, bool isAllStaffSelected)
         {        
@@ -190,9 +190,10 @@ namespace EvveVik.Android.Activities
                                                         YearID=prefs.GetString(KEY_YEARID, "")}
                     };                     
                     }
-                    // Clearing the student-contact recipients keeps a "send to all" choice from
-                    // also carrying individual picks.
+                    // Clearing the student-contact and individual recipients keeps a "send to all"
+                    // choice from also carrying individual picks.
                     noti.NotificationRecipientsStudentContactDto = null;
+                    noti.NotificationRecipientsIndividualDto = null;
 
                     string serializedNoti = JsonConvert.SerializeObject(noti);
                     ISharedPreferencesEditor editor = prefs.Edit();

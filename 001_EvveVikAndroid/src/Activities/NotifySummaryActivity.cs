@@ -1296,29 +1296,31 @@ namespace EvveVik.Android.Activities
             {
                 if (Utils.IsConnected(this))
                 {
-                    // Only the first attachment is read and base64-encoded into the DTO before
-                    // sending. A read failure is logged and the send still goes ahead without the
+                    // Each attachment is read and base64-encoded into the DTO before sending. A
+                    // read failure is logged and the send still goes ahead without that file's
                     // encoded data.
                     if (notificationDetails.NotificationDetailsEmailDto != null && notificationDetails.NotificationDetailsEmailDto.AttachmentDto != null &&
                         notificationDetails.NotificationDetailsEmailDto.AttachmentDto.Count > 0)
                     {
                         Utils.LogDebug("TAG", "we got some attachment");
-                        try
+                        foreach (var attachment in notificationDetails.NotificationDetailsEmailDto.AttachmentDto)
                         {
-                            var attachment = notificationDetails.NotificationDetailsEmailDto.AttachmentDto[0];
-                            FileStream fs = new FileStream(attachment.FilePath, FileMode.Open, FileAccess.Read);
-                            // The whole file is loaded into memory. Its length is converted to int
-                            // for Read, so files of 2 GB or more throw there and fall into the
-                            // catch.
-                            byte[] filebytes = new byte[fs.Length];
-                            fs.Read(filebytes, 0, Convert.ToInt32(fs.Length));
-                            fs.Close();
-                            var encodedDataAsBase64String = Convert.ToBase64String(filebytes);
-                            attachment.Attachment = encodedDataAsBase64String;
-                        }
-                        catch (Exception e)
-                        {
-                            Utils.LogDebug("TAG", "message=" + e.Message);
+                            try
+                            {
+                                FileStream fs = new FileStream(attachment.FilePath, FileMode.Open, FileAccess.Read);
+                                // The whole file is loaded into memory. Its length is converted to int
+                                // for Read, so files of 2 GB or more throw there and fall into the
+                                // catch.
+                                byte[] filebytes = new byte[fs.Length];
+                                fs.Read(filebytes, 0, Convert.ToInt32(fs.Length));
+                                fs.Close();
+                                var encodedDataAsBase64String = Convert.ToBase64String(filebytes);
+                                attachment.Attachment = encodedDataAsBase64String;
+                            }
+                            catch (Exception e)
+                            {
+                                Utils.LogDebug("TAG", "message=" + e.Message);
+                            }
                         }
                     }
 

@@ -56,7 +56,8 @@ namespace EvveVik.Android.Fragments
         /// </summary>
         public static bool DISTRIC_MODE_ON = false;
         public static bool TabItemClicked = false;
-        NotifyPermissionResponse districtnotifyPermissions, NotifyPermissions;
+        static NotifyPermissionResponse districtnotifyPermissions;
+        NotifyPermissionResponse NotifyPermissions;
         LinearLayout mainLayout, permissionLayout, districtModeLayout, mainProgressBar;
         List<APUserSchool> loginSchoolList;
         bool onTimeServiceCallFlags = false;
@@ -174,9 +175,8 @@ namespace EvveVik.Android.Fragments
                     districtModeLayout.Visibility = ViewStates.Gone;
 
                 // The last toggle choice is persisted under "DistrictNotify" and restored here.
-                // districtnotifyPermissions is still null at this point, so in district mode
-                // CheckingNotifyPermissions falls through to CallFragment until the district call
-                // fills it in.
+                // districtnotifyPermissions is static, so it still holds the district call's
+                // answer from an earlier visit.
                 ShowDistrictView = UserDetails.GetItem("DistrictNotify", false);
                 if (ShowDistrictView)
                 {

@@ -1,6 +1,11 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using EvveVik.Entity;
+using Newtonsoft.Json;
 using Xunit;
 using static EvveVik.Tests.Jobs.AppSession;
 
@@ -26,6 +31,10 @@ namespace EvveVik.Tests.Jobs
 
         static void Shows(string text, string screen) => Assert.True(screen.Contains(text), "not shown: " + text + "\n" + screen);
 
+        /// <summary>The notification the summary screen sends, as the app keeps it in its preferences.</summary>
+        static NotificationDetails Summary() =>
+            JsonConvert.DeserializeObject<NotificationDetails>(Application.Context.GetSharedPreferences("APSharedPreference", FileCreationMode.Private).GetString("summary", ""));
+
         [Fact]
         public async Task J64_WriteTextEmailAndVoice_EachChecksItsFieldsThenNextOpensSendTo()
         {
@@ -48,6 +57,10 @@ namespace EvveVik.Tests.Jobs
 
             IsOn("NotifySendToActivity", screen);
             Shows("txt_stud [TextView] \"Students\"", screen);
+
+            app.Run("back", "check switch_voice", "tap rl_msg", "check switch_msg", "tap rl_email", "type edit_emailname Riverside High Office", "tap textNext");
+            screen = app.Run("tap layout_staff", "tap tv_send", "swipe swipeToSend", "tap tv_Backtohome", "tab tabCompareColumn 2");
+            Shows("notiName [TextView] \"The school closes at noon.\"", screen);
         }
     
 
@@ -61,6 +74,7 @@ namespace EvveVik.Tests.Jobs
             Shows("[AlertDialog] \"Unavailable\"", screen);
             Shows("Voice messages are unavailable because no caller ID is set.", screen);
             Shows("switch_voice [SwitchCompat]\n", screen);
+            Assert.DoesNotContain("[AlertDialog]", app.Run("button positive"));
         }
 
         [Fact]
@@ -69,7 +83,9 @@ namespace EvveVik.Tests.Jobs
             var folder = Directory.CreateTempSubdirectory("evvevik-attach-").FullName;
             var small = Path.Combine(folder, "agenda.pdf");
             var big = Path.Combine(folder, "photos.zip");
+            var notes = Path.Combine(folder, "notes.txt");
             File.WriteAllBytes(small, new byte[2048]);
+            File.WriteAllText(notes, "Bring a pen.");
             File.WriteAllBytes(big, new byte[11 * 1024 * 1024]);
             await using var app = await Compose();
             app.Run("check switch_email", "tap notify_attach", "tap new_file_attach");
@@ -85,6 +101,10 @@ namespace EvveVik.Tests.Jobs
             Assert.DoesNotContain("photos.zip", screen);
             screen = app.Run("tap dialog_file_ok");
             Assert.DoesNotContain("textTotalSize", screen);
+
+            app.Run("tap notify_attach", "tap new_file_attach", "pick " + notes, "tap dialog_file_ok", "type edit_subject Agenda", "type edit_mesage The agenda is attached.", "tap textNext", "tap layout_staff");
+            app.Run("tap tv_send", "swipe swipeToSend", "tap tv_Backtohome", "tab tabCompareColumn 2", "tap notiName 1");
+            Assert.Equal(new[] { small, notes }.Select(f => Convert.ToBase64String(File.ReadAllBytes(f))), Summary().NotificationDetailsEmailDto.AttachmentDto.Select(a => a.Attachment));
         }
     
 
@@ -209,15 +229,17 @@ namespace EvveVik.Tests.Jobs
             IsOn("GradeLevelActivity", app.Run("back", "tap layout_grade"));
             IsOn("IndividualStudentActivity", app.Run("back", "tap layout_individualstud"));
             IsOn("IndividualStaffActivity", app.Run("back", "tap layout_individualstaff"));
-            var screen = app.Run("back", "tap layout_staff");
+            var screen = app.Run("tap ll_out 1", "tap btn_next", "back", "back", "tap layout_staff");
             IsOn("NotifySummaryActivity", screen);
             Shows("tv_sendtolist [TextView] \"All Staff\"", screen);
+            Assert.Null(Summary().NotificationRecipientsIndividualDto);
         }
 
         [Fact]
         public async Task J72_ChooseGradeLevels_AllOrSomeThenContacts()
         {
             await using var app = await SendTo();
+            app.Run("tap layout_individualstaff", "tap ll_out 1", "tap btn_next", "back", "back");
 
             var screen = app.Run("tap layout_grade");
             Assert.Equal(4, Count(screen, "tv_grade_name"));
@@ -230,6 +252,7 @@ namespace EvveVik.Tests.Jobs
             Shows("tv_sendtoHeading [TextView] \"Grades\"", screen);
             Shows("Grade 9", screen);
             Assert.DoesNotContain("Grade 12", screen);
+            Assert.Null(Summary().NotificationRecipientsIndividualDto);
         }
 
         [Fact]
@@ -279,6 +302,10 @@ namespace EvveVik.Tests.Jobs
             screen = app.Run("tap tv_Next");
             IsOn("NotifySummaryActivity", screen);
             Shows("tv_recipientslist [TextView] \"Contacts\"", screen);
+            app.Run("back", "tap rb_primary", "tap tv_Next");
+            Assert.True(Summary().NotificationRecipientsStudentContactDto[0].OnlyToPrimary);
+            app.Run("back", "tap rb_all", "tap tv_Next");
+            Assert.False(Summary().NotificationRecipientsStudentContactDto[0].OnlyToPrimary);
         }
 
         [Fact]

@@ -90,6 +90,12 @@ namespace EvveVik.Tests.Jobs
             var baseSchool = Data.Schools.Single(s => s.Code == Data.District.BaseSchool).Name;
             Assert.Equal("Your school " + baseSchool + " does not permit notifications from the app.", Text(screen, "tv_permission_descr"));
             Assert.False(Shows(screen, "btnCompare"));
+
+            screen = app.Run("menu menu_dashboard", "menu menu_notification");
+            Assert.Equal("Notifications Not Permitted", Text(screen, "tv_permission_heading"));
+            screen = app.Run("check switch_districtmode", "check switch_districtmode");
+            Assert.Equal("Notifications Not Permitted", Text(screen, "tv_permission_heading"));
+            Assert.False(Shows(screen, "btnCompare"));
         }
 
         [Fact]
@@ -131,10 +137,11 @@ namespace EvveVik.Tests.Jobs
             Assert.Equal(favorite.Subject, Text(screen, "tv_email_subject"));
             Assert.Equal(favorite.Recipients, Text(screen, "tv_sendtolist"));
 
-            app.Run("back", "tab tabCompareColumn 2");
+            app.Run("back", "tap btnCompare", "check switch_msg", "type edit_message Snow day", "tap textNext", "tap layout_individualstaff", "back", "back", "back", "tab tabCompareColumn 2");
             screen = app.Run("tap notiName " + app.ItemNumber("notiName", history.Recipients));
             Assert.StartsWith("NotifySummaryActivity", screen);
             Assert.Equal(history.Text, Text(screen, "tv_textmessagelist"));
+            Assert.Equal("Grades", Text(screen, "tv_sendtoHeading"));
             Assert.Equal(history.Recipients, Text(screen, "tv_sendtolist"));
             Assert.Equal(history.Voice, Text(screen, "tv_voicemesage_id"));
             Assert.Equal(Data.Common.Recordings.Single(r => r.RecordingId.ToString() == history.Voice).FileName, Text(screen, "tv_voicemessagerecordinglist"));

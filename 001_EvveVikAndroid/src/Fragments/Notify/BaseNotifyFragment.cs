@@ -23,7 +23,7 @@ namespace EvveVik.Android.Fragments.Notify
         public NotifyViewModel viewModel { get; set; }
 
         /// <summary>
-        /// Runs the voice, individual and send-to checks in that order, then stores the serialized
+        /// Runs the voice, send-to and individual checks in that order, then stores the serialized
         /// notification under "summary". The result is true when any one check succeeded, so a
         /// failed lookup can still return true if another check passed. Exceptions are logged and
         /// yield false.
@@ -37,8 +37,8 @@ namespace EvveVik.Android.Fragments.Notify
                 // The voice check also stamps EvveVikUserName onto the details, so it must run
                 // before the serialization below.
                 bool voiceCheck = await CheckForVoice(notificationDetails, EvveVikUserName, schoolcode, loggedinSchoolcode);
-                bool individualCheck = await CheckFroIndividual(notificationDetails, schoolcode);
                 bool sendToCheck = await CheckForSendTo(notificationDetails, schoolcode);
+                bool individualCheck = await CheckFroIndividual(notificationDetails, schoolcode);
 
                 // OR, not AND: CheckForVoice and CheckFroIndividual return true when there is
                 // nothing to resolve, so this is true whenever either has no work to do.
@@ -243,6 +243,7 @@ namespace EvveVik.Android.Fragments.Notify
                             gradeLevelDetails = new List<GradeLevelResponse>();
                         }
                         UserDetails.SaveItem("GradeNames", string.Join(", ", gradeLevelDetails.Select(g => g.Name)));
+                        UserDetails.SaveItem("selectedItemInSendToScreen", (int)SendTo.GradeLevel);
                         returnStatus = true;
                     }
                     else if (gradeLevelResult.IsUnauthorized)
