@@ -289,7 +289,7 @@ namespace EvveVik.SchoolApi
             return new BaseSchoolResponse
             {
                 SchoolCode = baseSchool.Code, SchoolName = baseSchool.Name, SchoolId = baseSchool.SchoolId, YearId = baseSchool.YearId,
-                APNotify = true, APNotifyEnabled = true, SendNotifications = true, CallerId = baseSchool.CallerId ?? "", IntSchool = false
+                APNotify = baseSchool.APNotify, APNotifyEnabled = baseSchool.APNotifyEnabled, SendNotifications = baseSchool.SendNotifications, CallerId = baseSchool.CallerId ?? "", IntSchool = false
             };
         }
 
