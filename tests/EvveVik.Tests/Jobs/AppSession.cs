@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
 using EvveVik.SchoolApi;
 using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json;
@@ -74,8 +76,14 @@ namespace EvveVik.Tests.Jobs
         public string OpenSchool(string schoolName = "Riverside High School", string email = Email, string password = Password)
         {
             SignIn(email, password);
-            return Run("tap tv_schoolselection_school_name " + ItemNumber("tv_schoolselection_school_name", schoolName));
+            return PickSchool(schoolName);
         }
+
+        /// <summary>Taps the school with that name on the school list on screen.</summary>
+        public string PickSchool(string schoolName) => Run("tap tv_schoolselection_school_name " + ItemNumber("tv_schoolselection_school_name", schoolName));
+
+        /// <summary>The app's shared preferences (UserDetails), as the app reads and writes them.</summary>
+        public static ISharedPreferences Preferences => Application.Context.GetSharedPreferences("APSharedPreference", FileCreationMode.Private);
 
         /// <summary>The position (from 1) of the view with that id whose text is the given one, in screen order.</summary>
         public int ItemNumber(string id, string text)

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Android.App;
-using Android.Content;
 using EvveVik.Entity;
 using Newtonsoft.Json;
 using Xunit;
@@ -33,7 +31,7 @@ namespace EvveVik.Tests.Jobs
 
         /// <summary>The notification the summary screen sends, as the app keeps it in its preferences.</summary>
         static NotificationDetails Summary() =>
-            JsonConvert.DeserializeObject<NotificationDetails>(Application.Context.GetSharedPreferences("APSharedPreference", FileCreationMode.Private).GetString("summary", ""));
+            JsonConvert.DeserializeObject<NotificationDetails>(Preferences.GetString("summary", ""));
 
         [Fact]
         public async Task J64_WriteTextEmailAndVoice_EachChecksItsFieldsThenNextOpensSendTo()
@@ -132,7 +130,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.SignIn(email, "Admin4!");
             app.Run("type edt_code " + app.LastCode(email), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Riverside Elementary School"));
+            app.PickSchool("Riverside Elementary School");
             app.Run("type et_popup_pass Elementary5!", "tap tv_login", "tap tv_Skip", "menu menu_notification", "tap btnCompare");
 
             var screen = app.Run("check switch_voice", "check switch_textvoice", "tap rl_selectvoice");
@@ -202,7 +200,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.SignIn(email, "Admin4!");
             app.Run("type edt_code " + app.LastCode(email), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Lakeview Middle School"));
+            app.PickSchool("Lakeview Middle School");
 
             var screen = DistrictSchools(app);
             Shows("\"Sign in to a school before you can select it.\"", screen);

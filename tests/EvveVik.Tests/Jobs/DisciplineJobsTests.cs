@@ -31,8 +31,8 @@ namespace EvveVik.Tests.Jobs
             app.SignIn(email, password);
             if (Shows(app.Screen, "edt_code"))
                 app.Run("type edt_code " + app.LastCode(email), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", school), "tap tv_Skip",
-                "menu menu_searchstudent", "type edtFilterValue " + first, "tap searchBtn");
+            app.PickSchool(school);
+            app.Run("tap tv_Skip", "menu menu_searchstudent", "type edtFilterValue " + first, "tap searchBtn");
             app.Run("tap lblName " + app.ItemNumber("lblName", first + " " + last), "tab tabs 5");
             return app;
         }

@@ -52,7 +52,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.SignIn();
 
-            var dialog = app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Oak Valley Academy"));
+            var dialog = app.PickSchool("Oak Valley Academy");
             Assert.Contains("Welcome to Oak Valley Academy", Text(dialog, "tv_alertPopup_Prompt"));
             var screen = app.Run("type et_popup_pass Oakvalley2!", "tap tv_login", "tap tv_Skip");
 
@@ -67,7 +67,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await AppSession.Start();
             app.SignIn();
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Oak Valley Academy"));
+            app.PickSchool("Oak Valley Academy");
 
             Assert.Equal("Password cannot be empty", Text(app.Run("tap tv_login"), "tv_error_message"));
             Assert.Equal("Invalid password for Oak Valley Academy.", Text(app.Run("type et_popup_pass Wrong1!", "tap tv_login"), "tv_error_message"));
@@ -122,7 +122,7 @@ namespace EvveVik.Tests.Jobs
 
             var list = app.Run("tap ll_schoolname");
             Assert.False(Shows(list, "BottomNavigation"));
-            var screen = app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Lakeview Middle School"));
+            var screen = app.PickSchool("Lakeview Middle School");
 
             Assert.Equal("Lakeview Middle School", Text(screen, "school_name"));
             Assert.Contains("menu_more [ItemView] \"More\" checked", screen);
@@ -181,7 +181,8 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.SignIn("sam.patel@riverside.example", "Admin4!");
             app.Run("type edt_code " + app.LastCode("sam.patel@riverside.example"), "tap btn_verify");
-            var screen = app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Lakeview Middle School"), "tap tv_Skip");
+            app.PickSchool("Lakeview Middle School");
+            var screen = app.Run("tap tv_Skip");
 
             Assert.Equal("You do not have access to attendance.", Text(screen, "attendance_no_rights_tv"));
             Assert.Equal("You do not have access to incidents.", Text(screen, "incident_no_rights_tv"));

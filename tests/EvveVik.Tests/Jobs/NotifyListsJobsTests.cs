@@ -29,7 +29,8 @@ namespace EvveVik.Tests.Jobs
             var app = await AppSession.Start();
             app.SignIn(email, password);
             app.Run("type edt_code " + app.LastCode(email), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", schoolName), "tap tv_Skip", "menu menu_notification");
+            app.PickSchool(schoolName);
+            app.Run("tap tv_Skip", "menu menu_notification");
             return app;
         }
 

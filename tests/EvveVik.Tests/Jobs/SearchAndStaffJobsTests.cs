@@ -169,7 +169,7 @@ namespace EvveVik.Tests.Jobs
             const string email = "sam.patel@riverside.example";
             app.SignIn(email, "Admin4!");
             app.Run("type edt_code " + app.LastCode(email), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Lakeview Middle School"));
+            app.PickSchool("Lakeview Middle School");
             app.Run("tap tv_Skip", "menu menu_searchstudent");
 
             var screen = OpenStaff(app, "Ava");

@@ -202,7 +202,8 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.SignIn(TwoFactorEmail, TwoFactorPassword);
             app.Run("tap ll_remember", "type edt_code " + app.LastCode(TwoFactorEmail), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Riverside High School"), "tap tv_Skip");
+            app.PickSchool("Riverside High School");
+            app.Run("tap tv_Skip");
             LogOut(app);
 
             var screen = app.SignIn(TwoFactorEmail, TwoFactorPassword);
@@ -231,27 +232,23 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.OpenSchool();
             Assert.DoesNotContain("tv_Skip", app.Run("tap tv_Skip"));
-            Assert.DoesNotContain("ll_EnableFingerPrint", PickSchool(app, "Lakeview Middle School"));
+            app.Run("tap ll_schoolname");
+            Assert.DoesNotContain("ll_EnableFingerPrint", app.PickSchool("Lakeview Middle School"));
 
             SkipDayPasses();
-            Shows("ll_EnableFingerPrint", PickSchool(app, "Riverside High School"));
+            app.Run("tap ll_schoolname");
+            Shows("ll_EnableFingerPrint", app.PickSchool("Riverside High School"));
             app.Run("check chk_ApplpockPopup", "tap tv_Skip");
             SkipDayPasses();
-            var screen = PickSchool(app, "Lakeview Middle School");
+            app.Run("tap ll_schoolname");
+            var screen = app.PickSchool("Lakeview Middle School");
             Shows("school_name [TextView] \"Lakeview Middle School\"", screen);
             Assert.DoesNotContain("ll_EnableFingerPrint", screen);
         }
 
-        /// <summary>Picks the school from the header's school list.</summary>
-        static string PickSchool(AppSession app, string name)
-        {
-            app.Run("tap ll_schoolname");
-            return app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", name));
-        }
-
         /// <summary>The day a skip postponed the prompt to has come: the stored skip time lies in the past.</summary>
         static void SkipDayPasses() =>
-            StandIn.Device.Preferences("APSharedPreference").Edit().PutString("SkipTime", DateTime.Now.AddMinutes(-1).ToString(CultureInfo.InvariantCulture)).Commit();
+            Preferences.Edit().PutString("SkipTime", DateTime.Now.AddMinutes(-1).ToString(CultureInfo.InvariantCulture)).Commit();
 
         [Fact]
         public async Task J10_LogOutFromMore_ShowsSignInWithTheEmailKept()

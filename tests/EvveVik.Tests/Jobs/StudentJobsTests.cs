@@ -82,7 +82,7 @@ namespace EvveVik.Tests.Jobs
             await using var app = await AppSession.Start();
             app.SignIn("sam.patel@riverside.example", "Admin4!");
             app.Run("type edt_code " + app.LastCode("sam.patel@riverside.example"), "tap btn_verify");
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Lakeview Middle School"));
+            app.PickSchool("Lakeview Middle School");
 
             var screen = app.Run("tap tv_Skip", "menu menu_searchstudent", "type edtFilterValue Reyes", "tap searchBtn", "tap lblName");
 
@@ -279,7 +279,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await AppSession.Start();
             app.SignIn();
-            app.Run("tap tv_schoolselection_school_name " + app.ItemNumber("tv_schoolselection_school_name", "Oak Valley Academy"));
+            app.PickSchool("Oak Valley Academy");
             app.Run("type et_popup_pass Oakvalley2!", "tap tv_login", "tap tv_Skip", "menu menu_searchstudent", "type edtFilterValue Hughes", "tap searchBtn", "tap lblName");
 
             var screen = app.Run("tab tabs 3");
