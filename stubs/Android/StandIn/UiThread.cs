@@ -156,7 +156,6 @@ namespace StandIn
             var boundMillis = (long)(boundSeconds * 1000);
             var start = Now;
             var steadySince = clock.ElapsedMilliseconds;
-            var lastTimers = -1;
             var confirming = false;
             while (Now - start <= boundMillis)
             {
@@ -178,6 +177,8 @@ namespace StandIn
                 var timers = (int)Timer.ActiveCount;
                 if (timers != lastTimers)
                 {
+                    if (timers < lastTimers)
+                        timerFiredAt = clock.ElapsedMilliseconds;
                     lastTimers = timers;
                     steadySince = clock.ElapsedMilliseconds;
                 }
@@ -197,7 +198,14 @@ namespace StandIn
                 var next = NextDue();
                 if (next == null || next.Value - start > boundMillis)
                 {
-                    // A timer that just fired posts its continuation a moment later: look once more before calling it idle.
+                    // A timer that just fired (a throttle) runs its callback on a pool thread, which posts to the UI
+                    // thread a moment later, later still on a loaded machine: wait that long before calling it idle.
+                    if (clock.ElapsedMilliseconds - timerFiredAt < TimerPostMillis)
+                    {
+                        signal.WaitOne(10);
+                        continue;
+                    }
+                    // A continuation may still be on its way: look once more before calling it idle.
                     if (!confirming)
                     {
                         confirming = true;
@@ -219,7 +227,12 @@ namespace StandIn
         /// <summary>How long a timer must stay unchanged before it counts as the runtime's own.</summary>
         public int SettleMillis { get; set; } = 1500;
 
+        /// <summary>How long after a timer fires its callback may still post to the UI thread.</summary>
+        const int TimerPostMillis = 250;
+
         int timerBaseline = (int)Timer.ActiveCount;
+        int lastTimers = -1;
+        long timerFiredAt = -TimerPostMillis;
 
         /// <summary>Takes the current timers as the runtime's own (called when the phone boots).</summary>
         public void ResetTimerBaseline() => timerBaseline = (int)Timer.ActiveCount;
