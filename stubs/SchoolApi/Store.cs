@@ -92,12 +92,16 @@ namespace EvveVik.SchoolApi
         /// <summary>Dates go out as local times, as the app reads them with ToLocalTime.</summary>
         static DateTime Local(DateTime d) => DateTime.SpecifyKind(d.Date, DateTimeKind.Local);
 
-        /// <summary>Reads the date part of "yyyy-MM-dd", "yyyy-MM-dd hh:mm:ss:000", "MMM d, yyyy" or ISO text.</summary>
+        /// <summary>Reads the date part of "yyyy-MM-dd", "yyyy-MM-dd hh:mm:ss:000", "MMM d, yyyy" or ISO text; a UTC text ("...Z") gives its local day.</summary>
         static DateTime ParseDate(string text)
         {
             if (string.IsNullOrWhiteSpace(text))
             {
                 return Today;
+            }
+            if (text.EndsWith("Z") && DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out var moment))
+            {
+                return Local(moment);
             }
             if (text.Length >= 10 && DateTime.TryParseExact(text.Substring(0, 10), "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
             {

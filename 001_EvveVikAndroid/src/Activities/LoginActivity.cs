@@ -15,6 +15,7 @@ using AndroidX.Core.Hardware.Fingerprint;
 using AndroidX.Lifecycle;
 using EvveVik.Android.Classes;
 using EvveVik.Android.Common;
+using EvveVik.Android.Fragments;
 using EvveVik.Android.Models;
 using EvveVik.Android.Models.Parcelables;
 using EvveVik.Android.ViewModels;
@@ -195,8 +196,9 @@ namespace EvveVik.Android.Activities
                 if (UserDetails.ContainsKey(KEY_DISTRICNOTIFY))
                 {
                     // Removed on every start so a value from an earlier session is not carried
-                    // into this one.
+                    // into this one, nor the district header that it turned on.
                     UserDetails.RemoveItem(KEY_DISTRICNOTIFY);
+                    NotifyMainFragment.DISTRIC_MODE_ON = false;
                 }
             }
             catch (Exception e)

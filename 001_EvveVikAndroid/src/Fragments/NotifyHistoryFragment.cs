@@ -523,7 +523,7 @@ namespace EvveVik.Android.Fragments
                             draftAdapter.NotifyItemChanged(position);
                         }
                         Intent i = new Intent(RequireActivity(), typeof(NotifySummaryActivity));
-                        StartActivity(i);
+                        ParentFragment.StartActivityForResult(i, NotifyMainFragment.REQUEST_DRAFT);
                     }
 
                 }

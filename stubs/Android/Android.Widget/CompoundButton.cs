@@ -1,4 +1,4 @@
-// Stand-in for Android.Widget.CompoundButton, CheckBox, Switch and RadioButton (phone stand-in): checked state and CheckedChange.
+// Stand-in for Android.Widget.CompoundButton, CheckBox, Switch, RadioButton and RadioGroup (phone stand-in): checked state and CheckedChange.
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -69,5 +69,23 @@ namespace Android.Widget
 
         /// <summary>A radio button is only checked by a tap, never unchecked.</summary>
         public override void Toggle() { if (!Checked) Checked = true; }
+    }
+
+    /// <summary>Checking one of its radio buttons unchecks the others.</summary>
+    public class RadioGroup : LinearLayout
+    {
+        public RadioGroup(Context context) : base(context) { }
+        public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public override void AddView(View child, int index, ViewGroup.LayoutParams @params)
+        {
+            base.AddView(child, index, @params);
+            if (child is RadioButton button)
+                button.CheckedChange += (s, e) =>
+                {
+                    for (int i = 0; e.IsChecked && i < ChildCount; i++)
+                        if (GetChildAt(i) is RadioButton other && other != button) other.Checked = false;
+                };
+        }
     }
 }

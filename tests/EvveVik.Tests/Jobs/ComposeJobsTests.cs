@@ -295,12 +295,15 @@ namespace EvveVik.Tests.Jobs
             screen = app.Run("button positive", "check switch_contacts", "tap rb_relation");
             Assert.Equal(Data.Common.Relationships.Count, Count(screen, "txt_Notifysetings"));
             Shows("Please select at least one relationship.", app.Run("tap tv_Next"));
-            app.Run("button positive", "tap rb_householdonly", "check chbox_NotifysetingsName " + app.ItemNumber("txt_Notifysetings", "Mother"));
+            // Each trio is one choice: checking a button unchecks the others of its trio.
+            Assert.DoesNotContain("\"Household and non-household\" checked", app.Run("button positive", "tap rb_both", "tap rb_householdonly"));
+            app.Run("check chbox_NotifysetingsName " + app.ItemNumber("txt_Notifysetings", "Mother"));
 
             screen = app.Run("tap tv_Next");
             IsOn("NotifySummaryActivity", screen);
             Shows("tv_recipientslist [TextView] \"Contacts\"", screen);
-            app.Run("back", "tap rb_primary", "tap tv_Next");
+            Assert.DoesNotContain("\"By Relationship\" checked", app.Run("back", "tap rb_primary"));
+            app.Run("tap tv_Next");
             Assert.True(Summary().NotificationRecipientsStudentContactDto[0].OnlyToPrimary);
             app.Run("back", "tap rb_all", "tap tv_Next");
             Assert.False(Summary().NotificationRecipientsStudentContactDto[0].OnlyToPrimary);

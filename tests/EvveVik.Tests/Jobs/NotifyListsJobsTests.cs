@@ -146,6 +146,10 @@ namespace EvveVik.Tests.Jobs
             Assert.Equal(history.Recipients, Text(screen, "tv_sendtolist"));
             Assert.Equal(history.Voice, Text(screen, "tv_voicemesage_id"));
             Assert.Equal(Data.Common.Recordings.Single(r => r.RecordingId.ToString() == history.Voice).FileName, Text(screen, "tv_voicemessagerecordinglist"));
+
+            // The resend is listed on History at once, as a send from compose is.
+            screen = app.Run("tap tv_send", "swipe swipeToSend", "tap tv_Backtohome");
+            Assert.Equal(Seeded('H').Count + 1, Count(screen, "notiName"));
         }
 
         [Fact]

@@ -255,13 +255,17 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await AppSession.Start();
             app.OpenSchool();
-            app.Run("tap tv_Skip");
+            app.Run("tap tv_Skip", "menu menu_notification", "check switch_districtmode");
 
             Shows("\"Are you sure you want to log out?\"", app.Run("menu menu_more", "tap ll_logout"));
             var screen = app.Run("tap tv_logout");
 
             IsOn("LoginActivity", screen);
             Shows("userEditText [EditText] \"" + AppSession.Email + "\"", screen);
+
+            // The district header of the session that ended is not carried into the next one.
+            Shows("school_name [TextView] \"Riverside High School\"", app.Run("type passwordEditText " + AppSession.Password, "tap bottomPart"));
+            Shows("tv_schoolselection_school_name", app.Run("tap ll_schoolname"));
         }
 
         [Fact]
