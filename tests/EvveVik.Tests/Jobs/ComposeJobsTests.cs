@@ -292,7 +292,10 @@ namespace EvveVik.Tests.Jobs
 
             var screen = app.Run("tap layout_stud");
             Shows("Please make a selection.", app.Run("tap tv_Next"));
-            screen = app.Run("button positive", "check switch_contacts", "tap rb_relation");
+            // The choices open on what Next sends before any tap: all contacts, household only.
+            Shows("rb_all [RadioButton] \"All Contacts\" checked", app.Run("button positive", "check switch_contacts"));
+            screen = app.Run("tap rb_relation");
+            Shows("rb_householdonly [RadioButton] \"Household Only\" checked", screen);
             Assert.Equal(Data.Common.Relationships.Count, Count(screen, "txt_Notifysetings"));
             Shows("Please select at least one relationship.", app.Run("tap tv_Next"));
             // Each trio is one choice: checking a button unchecks the others of its trio.
