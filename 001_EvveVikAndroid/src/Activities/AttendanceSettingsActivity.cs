@@ -86,6 +86,8 @@ namespace EvveVik.Android.Activities
 
         private async Task CallUpdateStudentAttendanceSettingAPI()
         {
+            try
+            {
             var response = await viewModel.UpdateAttendaceSetting(prefs.GetString(KEY_SCHOOLCODE, ""), prefs.GetString(KEY_USERGUID, ""), type);
             if (response.IsResponseSuccess)
             {
@@ -111,6 +113,15 @@ namespace EvveVik.Android.Activities
                 // Retry re-sends whatever the response holds, which the switch tap already set
                 // before this failure.
                 Utils.ShowErrorRetryPopup(this, () => UpdateStudentAttendanceSetting(), GetString(Resource.String.ERROR_RETRY_MESSAGE));
+            }
+            }
+            catch (Exception e)
+            {
+                progressBar.Visibility = ViewStates.Gone;
+                withdrawlSwitch.Checked = !withdrawlSwitch.Checked;
+                if (viewModel.AttendanceSettingsResponse != null)
+                    viewModel.AttendanceSettingsResponse.IsViewEntryWithdrawalStatusSelected = withdrawlSwitch.Checked;
+                Utils.LogException(this, e);
             }
         }
 
@@ -354,8 +365,13 @@ namespace EvveVik.Android.Activities
 
         private void Sw_entry_Click(object sender, EventArgs e)
         {
-            // Checked already holds the new value when Click fires. Throws if settings never
-            // loaded, since the response is still null.
+            // Checked already holds the new value when Click fires. If settings never loaded,
+            // the response is still null, so the tap is undone.
+            if (viewModel.AttendanceSettingsResponse == null)
+            {
+                withdrawlSwitch.Checked = !withdrawlSwitch.Checked;
+                return;
+            }
             viewModel.AttendanceSettingsResponse.IsViewEntryWithdrawalStatusSelected = withdrawlSwitch.Checked;
             UpdateStudentAttendanceSetting();
         }
