@@ -13,6 +13,7 @@ using Com.Telerik.Widget.Calendar;
 using Com.Telerik.Widget.Calendar.Decorations;
 using System;
 using System.Collections.Generic;
+using CultureInfo = System.Globalization.CultureInfo;
 using EvveVik.Android.Common;
 
 namespace EvveVik.Android.Activities
@@ -47,7 +48,7 @@ namespace EvveVik.Android.Activities
             base.OnCreate(savedInstanceState);
             // Starts on today; stored as text and parsed back with DateTime.Parse wherever it is
             // used.
-            SelectedDate = DateTime.Now.ToString("yyyy-MM-dd");
+            SelectedDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             Prefs = global::Android.App.Application.Context.GetSharedPreferences(KEY_PREFERENCE, FileCreationMode.Private);
         }
 
@@ -81,8 +82,7 @@ namespace EvveVik.Android.Activities
 
         private void SetDateHeader()
         {
-            // Parsed with the current culture; the yyyy-MM-dd form keeps the parse unambiguous.
-            var date = DateTime.SpecifyKind(DateTime.Parse(SelectedDate), DateTimeKind.Local);
+            var date = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
             Date.Text = date.ToString("dd");
             MonthYear.Text = date.ToString("MMM yyyy");
             Day.Text = date.ToString("dddd");
@@ -139,10 +139,10 @@ namespace EvveVik.Android.Activities
             try
             {
                 CalendarView.AnimateToNext();
-                var myCalendarViewDate = DateTime.Parse(SelectedDate);
+                var myCalendarViewDate = DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture);
                 var nextMonth = myCalendarViewDate.AddMonths(1);
                 CalendarHeaderPickedDate.Text = $"{nextMonth:MMM yyyy}";
-                SelectedDate = $"{nextMonth:yyyy-MM-dd}";
+                SelectedDate = nextMonth.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
@@ -159,9 +159,9 @@ namespace EvveVik.Android.Activities
             try
             {
                 CalendarView.AnimateToPrevious();
-                var myCalendarViewDate = DateTime.Parse(SelectedDate);
+                var myCalendarViewDate = DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture);
                 var prevMonth = myCalendarViewDate.AddMonths(-1);
-                SelectedDate = $"{prevMonth:yyyy-MM-dd}";
+                SelectedDate = prevMonth.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 CalendarHeaderPickedDate.Text = $"{prevMonth:MMM yyyy}";
             }
             catch (Exception ex)
@@ -288,7 +288,7 @@ namespace EvveVik.Android.Activities
                     long newDateLong = (long)item;
                     calendar.TimeInMillis = newDateLong;
                     var dateString = new DateTime(calendar.Get(global::Android.Icu.Util.CalendarField.Year), (calendar.Get(global::Android.Icu.Util.CalendarField.Month) + 1), calendar.Get(global::Android.Icu.Util.CalendarField.DayOfMonth));
-                    activity.SelectedDate = $"{dateString:yyyy-MM-dd}";
+                    activity.SelectedDate = dateString.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                     CompareDates(dateString.Date, DateTime.Now.Date);
                     activity.Date.Text= $"{dateString:dd}";
                     activity.MonthYear.Text = $"{dateString:MMM yyyy}";
@@ -300,7 +300,7 @@ namespace EvveVik.Android.Activities
             }
             else
             {
-                activity.SelectedDate = $"{DateTime.Now:yyyy-MM-dd}";
+                activity.SelectedDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 activity.Date.Text = $"{DateTime.Now:dd}";
                 activity.MonthYear.Text = $"{DateTime.Now:MMM yyyy}";
                 activity.Day.Text = $"{DateTime.Now:dddd}";

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using System.Threading.Tasks;
 using Android.App;
@@ -117,7 +118,7 @@ namespace EvveVik.Android.Activities
                         // The response date overrides the chosen date, so header and later
                         // calendar requests follow the server's day, e.g. a returned 2021-03-05
                         // becomes "2021-03-05".
-                        SelectedDate = baseEntity.Response.Date.ToString("yyyy-MM-dd");
+                        SelectedDate = baseEntity.Response.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                         SetDateHeader();
                         txtIncidentCount.Text = baseEntity.Response.Count.ToString();
                         llIncidenMain.Visibility = ViewStates.Visible;
@@ -144,7 +145,10 @@ namespace EvveVik.Android.Activities
             }
             catch (Exception ex)
             {
+                llIncidenMain.Visibility = ViewStates.Gone;
+                llNoData.Visibility = ViewStates.Gone;
                 Progress.Visibility = ViewStates.Gone;
+                llRetry.Visibility = ViewStates.Visible;
                 Utils.LogException(this, ex);
             }
         }
@@ -159,7 +163,7 @@ namespace EvveVik.Android.Activities
         {
             // DateTime.Parse uses the current culture; the "yyyy-MM-dd" form written above parses
             // the same way in any culture.
-            var selectedDate = DateTime.SpecifyKind(DateTime.Parse(SelectedDate), DateTimeKind.Local);
+            var selectedDate = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
 
             // Header splits the date into "dd", "MMM yyyy" and "dddd", e.g. 05, Mar 2021, Friday.
             this.Date.Text = selectedDate.ToString("dd");

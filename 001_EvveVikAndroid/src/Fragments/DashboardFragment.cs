@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -64,7 +65,7 @@ namespace EvveVik.Android.Fragments
 
         private static readonly string ZERO = "0";
 
-        readonly string todayDate = DateTime.Now.ToString("yyyy-MM-dd");
+        readonly string todayDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
         /// <summary>
         /// Creates new instance of <see cref="DashboardFragment"/>

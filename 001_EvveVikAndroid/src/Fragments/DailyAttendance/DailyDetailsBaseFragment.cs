@@ -61,7 +61,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			// Holds the picked day as "yyyy-MM-dd" text, for example "2024-03-05". The month
 			// arrows and the date header parse it back, so it must stay in a form DateTime.Parse
 			// accepts.
-			SelectedDate = DateTime.Now.ToString(DATE_FORMATE);
+			SelectedDate = DateTime.Now.ToString(DATE_FORMATE, CultureInfo.InvariantCulture);
 		}
 		public void InitCalenderViews()
 		{
@@ -111,7 +111,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			{
 				// SelectedDate carries no time zone, so it is marked Local to stay on the same
 				// calendar day.
-				var date = DateTime.SpecifyKind(DateTime.Parse(SelectedDate), DateTimeKind.Local);
+				var date = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
 				Date.Text = date.ToString(DATE_FORMATE_DAY);
 				MonthYear.Text = date.ToString(DATE_FORMATE_MONTH_YEAR);
 				Day.Text = date.ToString(DATE_FORMATE_WEEK_DAY);
@@ -333,7 +333,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 					// day. The month is 0-based, hence +1.
 					var date = new DateTime(calendar.Get(global::Android.Icu.Util.CalendarField.Year), calendar.Get(global::Android.Icu.Util.CalendarField.Month) + 1,
 						calendar.Get(global::Android.Icu.Util.CalendarField.DayOfMonth));
-					fragment.SelectedDate = string.Format( DailyDetailsBaseFragment.DATE_FORMATE_STRING, date);
+					fragment.SelectedDate = string.Format(CultureInfo.InvariantCulture, DailyDetailsBaseFragment.DATE_FORMATE_STRING, date);
 					// Adds more cell styles and decorators on each selection. AddDayCellStyle adds
 					// to the styles already there.
 					CompareDates(date.Date,DateTime.Now.Date);
@@ -350,7 +350,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			}
 			else
 			{
-				fragment.SelectedDate = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_STRING, DateTime.Now);
+				fragment.SelectedDate = string.Format(CultureInfo.InvariantCulture, DailyDetailsBaseFragment.DATE_FORMATE_STRING, DateTime.Now);
 				fragment.Date.Text = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_DAY_STRING, DateTime.Now);
 				fragment.MonthYear.Text = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_MONTH_YEAR_STRING, DateTime.Now);
 				fragment.Day.Text = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_WEEK_DAY_STRING, DateTime.Now);

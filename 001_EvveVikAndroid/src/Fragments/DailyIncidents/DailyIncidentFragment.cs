@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.OS;
@@ -166,7 +167,7 @@ namespace EvveVik.Android.Fragments.DailyIncidents
         {
             // SelectedDate must parse with DateTime.Parse under the current culture; an
             // unparseable value throws out of this method and none of the callers shown catch it.
-            DateTime dateTime = DateTime.SpecifyKind(DateTime.Parse(SelectedDate), DateTimeKind.Local);
+            DateTime dateTime = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
             Date.Text = dateTime.ToString(DATE_FORMATE_DAY);
             MonthYear.Text = dateTime.ToString(DATE_FORMATE_MONTH_YEAR);
             Day.Text = dateTime.ToString(DATE_FORMATE_WEEK_DAY);
@@ -187,7 +188,7 @@ namespace EvveVik.Android.Fragments.DailyIncidents
                         // The date the server reports replaces SelectedDate, so the header shows
                         // the response's day rather than the requested one. This happens only when
                         // Count is above zero.
-                        SelectedDate = incidentResponse.Response.Date.ToString(DATE_FORMATE);
+                        SelectedDate = incidentResponse.Response.Date.ToString(DATE_FORMATE, CultureInfo.InvariantCulture);
 
                         SetDateHeader();
 
