@@ -124,8 +124,8 @@ namespace EvveVik.Android.Activities
         }
 
         /// <summary>
-        /// Called without await from OnCreate and retry; errors are logged here and leave the
-        /// progress view visible.
+        /// Called without await from OnCreate and retry; errors are logged here and show the
+        /// retry option.
         /// </summary>
         private async Task GetRelatedData()
         {
@@ -155,6 +155,7 @@ namespace EvveVik.Android.Activities
                 catch (Exception ex)
                 {
                     Utils.LogException(this, ex);
+                    ShowLoadError();
                 }
             }
             else
@@ -205,7 +206,17 @@ namespace EvveVik.Android.Activities
             catch (Exception ex)
             {
                 Utils.LogException(this, ex);
+                ShowLoadError();
             }
+        }
+
+        private void ShowLoadError()
+        {
+            progressBar.Visibility = ViewStates.Gone;
+            taptoretrymsg.Text = GetErrorMessage();
+            taptoretry.Visibility = ViewStates.Visible;
+            tapToRetry.Visibility = ViewStates.Visible;
+            relListHeader.Visibility = ViewStates.Gone;
         }
 
         private void ShowNetWorkError()
