@@ -1069,7 +1069,7 @@ namespace EvveVik.Android.Activities.Discipline
 
         private void SearchTeacher(string nameOrId)
         {
-            staffAdapter.FilterList(nameOrId);
+            RunOnUiThread(() => staffAdapter?.FilterList(nameOrId));
         }
 
         private void ShowHideClearButton(bool value)
