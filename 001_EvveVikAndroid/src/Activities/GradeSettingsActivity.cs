@@ -101,7 +101,7 @@ namespace EvveVik.Android.Activities
             }
 
             // The Char3 values are joined in the order of the marking period list, not the order
-            // of the selection. An empty result is read as "no comments" by both callers.
+            // of the selection. An empty result is read as "no comments" by ProgressResponse.
             return string.Join(",", dataList);
         }
 
@@ -184,10 +184,11 @@ namespace EvveVik.Android.Activities
                 {
                     if (position == COMMENT)
                     {
-                        // The comment picker only opens when at least one selected comment period
-                        // resolves to a Char3 label.
-                        if (string.IsNullOrEmpty(GetChar3UsingMpIdComments(viewModel.MarkingPeriodSelection.CommentSelection)))
+                        // The comment picker only opens when at least one comment period is
+                        // available to choose from.
+                        if (GetGradeList(COMMENT).Count == 0)
                             return;
+                        viewModel.MarkingPeriodSelection.CommentSelection ??= new List<int>();
                     }
 
                     GradeAndCommentSelection(position);
