@@ -160,7 +160,7 @@ namespace EvveVik.Android.Activities
                     SchoolSelectionAdapter.OldPosition = -1;
                     SchoolSelectionAdapter.DisableUsertap = false;
                     this.SupportFragmentManager.BeginTransaction()
-                        .Replace(Resource.Id.fv_fragmentContainer, SchoolSelectionFragment.NewInstance(notifyPermissionResponse)).Commit();
+                        .Replace(Resource.Id.fv_fragmentContainer, SchoolSelectionFragment.NewInstance(NotifyPermissionResponse)).Commit();
                     // The tab bar stays hidden until a school is chosen; UpdateFragment makes it
                     // visible again.
                     HideShowBottomView(ViewStates.Gone);
