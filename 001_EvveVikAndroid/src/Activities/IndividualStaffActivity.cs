@@ -310,8 +310,8 @@ namespace EvveVik.Android.Activities
                     // the catch logs.
                     NotificationDetails pushNotificationDetails = JsonConvert.DeserializeObject<NotificationDetails>(prefs.GetString("summary", ""));
                     var selectedStaffs = staffSelection.StaffListItems.Where(x => x.IsSelected).ToList();
-                    StringBuilder staffIds = new StringBuilder();
-                    StringBuilder staffNames = new StringBuilder();
+                    System.Text.StringBuilder staffIds = new System.Text.StringBuilder();
+                    System.Text.StringBuilder staffNames = new System.Text.StringBuilder();
                     // Ids are joined with "," and names with ", ", with no separator after the
                     // last item. For ids 4, 9 and 12 this gives "4,9,12".
                     for (var i = 0; i < selectedStaffs.Count; i++)
