@@ -262,6 +262,7 @@ namespace EvveVik.Android.Activities
                         var schoolInfoResponse = await GetschoolInfo(UserDetails.GetSchoolCode());
                         if (schoolInfoResponse)
                         {
+                            Window.ClearFlags(WindowManagerFlags.NotTouchable);
                             if (IsTwoAFEnabled(validationResponse))
                             {
                                 GotoTwoAFScreen(validationResponse.Response[0].UserGuid, loginRequest.UserName, loginRequest.DeviceName);
@@ -287,6 +288,9 @@ namespace EvveVik.Android.Activities
                             // Turns fingerprint sign-in off and unlocks the email field, so the
                             // next attempt must use the password.
                             ResetLoginItems();
+                            Window.ClearFlags(WindowManagerFlags.NotTouchable);
+                            ll_login.Visibility = ViewStates.Visible;
+                            ll_login_Loader.Visibility = ViewStates.Gone;
 
                             Utils.UnAuthorizedAlert(this);
                         }
@@ -809,6 +813,12 @@ namespace EvveVik.Android.Activities
                     {
                         GotoHomeScreen();
                     }
+                }
+                else
+                {
+                    Window.ClearFlags(WindowManagerFlags.NotTouchable);
+                    ll_login.Visibility = ViewStates.Visible;
+                    ll_login_Loader.Visibility = ViewStates.Gone;
                 }
             }
             else
