@@ -95,6 +95,7 @@ namespace EvveVik.Android.Activities
                 }
                 else
                 {
+                    progressbar.Visibility = ViewStates.Gone;
                     Utils.NetworkMessage(this);
                 }
             }
