@@ -901,10 +901,12 @@ namespace EvveVik.Android.Activities
                     }
                     else if (result.IsUnauthorized)
                     {
+                        isNotificationSent = true;
                         Utils.UnAuthorizedAlert(this);
                     }
                     else
                     {
+                        isNotificationSent = true;
                         // Only the progress panel is hidden here, not the dialog.
                         // UnhandleException's OK button dismisses the send dialog.
                         ll_sendpopup2.Visibility = ViewStates.Gone;
@@ -980,10 +982,12 @@ namespace EvveVik.Android.Activities
                     }
                     else if (result.IsUnauthorized)
                     {
+                        isNotificationSent = true;
                         Utils.UnAuthorizedAlert(this);
                     }
                     else
                     {
+                        isNotificationSent = true;
                         ll_sendpopup2.Visibility = ViewStates.Gone;
                         UnhandleException(result.ResponseMessage.ToString());
                     }
@@ -1080,7 +1084,6 @@ namespace EvveVik.Android.Activities
                 {
                     if (isFromDrafts)
                     {
-                        notificationDetails.IsDraft = false;
                         await notifyInstance.SendDraftAsNotification(notificationDetails, schoolCode);
                     }
                     else
