@@ -63,9 +63,13 @@ namespace EvveVik.Android.Activities.SettingsScreens
         /// </summary>
         private void AdapterItemClick(object sender, int e)
         {
-            // The tapped position is stored before the save, and the failure path reads it back.
-            selectedPosition = e;
+            // The previously selected position is stored before the save, and the failure path reads it back.
             List<NameFormat> nameFormats = SettingsNameFormatAdapter.GetAllData();
+            int previousPosition = nameFormats.FindIndex(x => x.IsSelected);
+            if (previousPosition >= 0)
+            {
+                selectedPosition = previousPosition;
+            }
 
             foreach (var item in nameFormats)
             {
@@ -89,8 +93,8 @@ namespace EvveVik.Android.Activities.SettingsScreens
         }
 
         /// <summary>
-        /// The failure path re-selects selectedPosition, which was already overwritten with the
-        /// tapped row before the save. So the tapped format stays selected rather than the earlier
+        /// The failure path re-selects selectedPosition, which holds the row that was selected
+        /// before the tap. So the earlier format is restored rather than the tapped
         /// one.
         /// </summary>
         public override void UpdateUIAfterAPICall(bool status)
