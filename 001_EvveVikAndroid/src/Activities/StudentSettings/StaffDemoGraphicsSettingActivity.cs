@@ -82,6 +82,7 @@ namespace EvveVik.Android.Activities.StudentSettings
                     // Stores the server list in the view model first, because ProgressResponse
                     // reads the selected count from it.
                     ViewModel.DemoFileList = knowChildRSP.Response;
+                    Main.Visibility = ViewStates.Visible;
                     ProgressResponse();
                 }
                 else if (knowChildRSP.IsUnauthorized)
@@ -100,6 +101,8 @@ namespace EvveVik.Android.Activities.StudentSettings
             catch (Exception ex)
             {
                 EvveVik.Android.Common.Utils.LogException(this, ex);
+                Main.Visibility = ViewStates.Gone;
+                Retry.Visibility = ViewStates.Visible;
             }
         }
         public override void ProgressResponse()
