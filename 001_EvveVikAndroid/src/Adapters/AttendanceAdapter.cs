@@ -49,6 +49,8 @@ namespace EvveVik.Android.Adapters
                 RecyclerView.LayoutManager layoutManager = new LinearLayoutManager(mholder.RecyclerView.Context);
                 mholder.RecyclerView.SetLayoutManager(layoutManager);
                 ItemDecoreLine itemDecor = new ItemDecoreLine(activity, 0);
+                while (mholder.RecyclerView.ItemDecorationCount > 0)
+                    mholder.RecyclerView.RemoveItemDecorationAt(0);
                 mholder.RecyclerView.AddItemDecoration(itemDecor);
 
                 AttendanceNestedAdapter nestedAdapter = new AttendanceNestedAdapter(activity, data.AttendanceDetails);

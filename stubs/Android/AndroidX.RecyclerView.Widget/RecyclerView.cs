@@ -50,6 +50,7 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public void AddItemDecoration(ItemDecoration decor) { decorations.Add(decor); }
+        public void RemoveItemDecorationAt(int index) { decorations.RemoveAt(index); }
 
         /// <summary>Every item is laid out; the list remembers the item scrolled to.</summary>
         public virtual void ScrollToPosition(int position) { ScrolledToPosition = position; }
