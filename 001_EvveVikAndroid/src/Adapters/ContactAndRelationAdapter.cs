@@ -27,6 +27,7 @@ namespace EvveVik.Android.Adapters
         /// </summary>
         int count = 0;
         private readonly IContactAndRelation mainActivity;
+        private readonly HashSet<NotifySettingsHolder> clickHolders = new HashSet<NotifySettingsHolder>();
 
         public ContactAndRelationAdapter(global::Android.App.Activity activity, List<RelationshipResponse> content, IContactAndRelation listner)
         {
@@ -62,22 +63,26 @@ namespace EvveVik.Android.Adapters
                 vh.CheckBox.Tag = nData[position].Name;
                 vh.Layout.Tag = nData[position].Name;
 
-                // Handlers are added on every bind and never removed, so a recycled holder fires
-                // several times for one toggle, sometimes with a tag from an earlier row.
+                // The handler is detached before being attached, so a recycled holder fires once
+                // for one toggle.
+                vh.CheckBox.CheckedChange -= NCheckBox_CheckedChange;
                 vh.CheckBox.CheckedChange += NCheckBox_CheckedChange;
                 // Tapping the row toggles the checkbox, which raises CheckedChange and reaches the
                 // listener that way.
-                vh.Layout.Click += delegate
+                if (clickHolders.Add(vh))
                 {
-                    if (vh.CheckBox.Checked)
+                    vh.Layout.Click += delegate
                     {
-                        vh.CheckBox.Checked = false;
-                    }
-                    else
-                    {
-                        vh.CheckBox.Checked = true;
-                    }
-                };
+                        if (vh.CheckBox.Checked)
+                        {
+                            vh.CheckBox.Checked = false;
+                        }
+                        else
+                        {
+                            vh.CheckBox.Checked = true;
+                        }
+                    };
+                }
                 count++;
             }
             catch (Exception ex)
