@@ -149,6 +149,10 @@ namespace EvveVik.Android.Adapters
 
         private async Task GetEmergencyDetails(Activity _activity, int contactId, RecyclerView recyclerView)
         {
+            LinearLayout progressBar = ll_progressBar;
+            LinearLayout emergencyData = ll_emergencyData;
+            TextView popupHeading = tv_popupHeading;
+            TextView relation = tv_relation;
             try
             {
                 if (Common.Utils.IsConnected(_activity) == true)
@@ -163,8 +167,8 @@ namespace EvveVik.Android.Adapters
 
                     if (result.IsResponseSuccess == true)
                     {
-                        tv_popupHeading.Text = result.Response.GetFullName();
-                        tv_relation.Text = result.Response.Relationship;
+                        popupHeading.Text = result.Response.GetFullName();
+                        relation.Text = result.Response.Relationship;
 
                         List<DemographicsStudentAndContactModel> contentList = new List<DemographicsStudentAndContactModel>();
 
@@ -182,8 +186,8 @@ namespace EvveVik.Android.Adapters
 
 
 
-                        ll_progressBar.Visibility = ViewStates.Gone;
-                        ll_emergencyData.Visibility = ViewStates.Visible;
+                        progressBar.Visibility = ViewStates.Gone;
+                        emergencyData.Visibility = ViewStates.Visible;
 
                     }
                     else
