@@ -59,6 +59,7 @@ namespace EvveVik.Android.Adapters
                     // a label changes the behaviour.
                     if (data[position].FieldName.ToLower().Contains("mobile") || data[position].FieldName.ToLower().Contains("phone"))
                     {
+                        viewHolder.Img1.Visibility = ViewStates.Visible;
                         viewHolder.Img1.SetImageResource(Resource.Drawable.ic_sms_purple);
                         viewHolder.Img2.SetImageResource(Resource.Drawable.ic_phone_purple);
 
@@ -70,17 +71,20 @@ namespace EvveVik.Android.Adapters
                         viewHolder.Img2.SetImageResource(Resource.Drawable.ic_email_purple);
                     }
 
-                    // Handlers are added on every bind, so a rebound holder gains another handler
-                    // each time; they capture the bound position.
-                    viewHolder.Img1.Click += (sender, e) =>
+                    // Handlers are replaced on every bind, so a rebound holder keeps only the
+                    // latest handler; they capture the bound position.
+                    if (viewHolder.SmsClick != null) viewHolder.Img1.Click -= viewHolder.SmsClick;
+                    viewHolder.SmsClick = (sender, e) =>
                     {
                         // Builds an "smsto:" URI with the raw value.
                         Utils.SendSMS(global::Android.Net.Uri.Parse("smsto:" + data[position].FieldValue));
 
                     };
+                    viewHolder.Img1.Click += viewHolder.SmsClick;
 
 
-                    viewHolder.Img2.Click += (sender, e) =>
+                    if (viewHolder.ActionClick != null) viewHolder.Img2.Click -= viewHolder.ActionClick;
+                    viewHolder.ActionClick = (sender, e) =>
                     {
                         // The label test is repeated at click time to choose between calling and
                         // e-mailing.
@@ -100,6 +104,7 @@ namespace EvveVik.Android.Adapters
 
 
                     };
+                    viewHolder.Img2.Click += viewHolder.ActionClick;
                 }
             }
             catch (Exception ex)
@@ -130,6 +135,8 @@ namespace EvveVik.Android.Adapters
             public ImageView Img2 { get; private set; }
             public RelativeLayout ContentArea { get; private set; }
             public LinearLayout NoData { get; private set; }
+            internal EventHandler SmsClick;
+            internal EventHandler ActionClick;
 
             public DemographicsEmergencyHolder(View itemView) : base(itemView)
             {
