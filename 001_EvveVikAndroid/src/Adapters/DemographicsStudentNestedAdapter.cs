@@ -62,6 +62,7 @@ namespace EvveVik.Android.Adapters
                     // A phone row uses both icons: the first sends a text message and the second
                     // places a call.
                     _holder.ImgLayout.Visibility = ViewStates.Visible;
+                    _holder.Img1.Visibility = ViewStates.Visible;
                     _holder.Img1.SetImageResource(Resource.Drawable.message2);
                     _holder.Img2.SetImageResource(Resource.Drawable.calling);
 
@@ -83,13 +84,18 @@ namespace EvveVik.Android.Adapters
                     _holder.ImgLayout.Visibility = ViewStates.Gone;
                 }
 
-                _holder.Img1.Click += delegate
+                if (_holder.Img1Handler != null)
+                    _holder.Img1.Click -= _holder.Img1Handler;
+                _holder.Img1Handler = delegate
                 {
                     // The "smsto:" scheme addresses the message to the number held in FieldValue.
                     Utils.SendSMS(global::Android.Net.Uri.Parse("smsto:" + data[position].FieldValue));
                 };
+                _holder.Img1.Click += _holder.Img1Handler;
 
-                _holder.Img2.Click += delegate
+                if (_holder.Img2Handler != null)
+                    _holder.Img2.Click -= _holder.Img2Handler;
+                _holder.Img2Handler = delegate
                 {
                     try
                     {
@@ -118,6 +124,7 @@ namespace EvveVik.Android.Adapters
                         Utils.LogException(activity, ex);
                     }
                 };
+                _holder.Img2.Click += _holder.Img2Handler;
             }
             catch (Exception ex)
             {
@@ -140,6 +147,8 @@ namespace EvveVik.Android.Adapters
             public LinearLayout ImgLayout { get; private set; }
             public ImageView Img1 { get; private set; }
             public ImageView Img2 { get; private set; }
+            public EventHandler Img1Handler { get; set; }
+            public EventHandler Img2Handler { get; set; }
 
             public DemographicsStudentHolder(View itemView) : base(itemView) 
             {
