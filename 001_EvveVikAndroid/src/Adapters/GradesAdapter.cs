@@ -9,6 +9,7 @@ using EvveVik.Android.Common;
 using EvveVik.Entity.Grades;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace EvveVik.Android.Adapters
 {
@@ -44,12 +45,13 @@ namespace EvveVik.Android.Adapters
                 // Trimmed first so a comment of only whitespace counts as empty and its view is
                 // hidden.
                 string commentString = itemValue.GetFullCommentString().Trim();
-                // Assumes at least two marking-period grades; fewer throws, the catch logs it and
-                // the row keeps whatever a recycled view last showed.
-                item.FirstGradeID.Text = itemValue.MPGrades[0].GetGrade();
-                item.SecondGradeID.Text = itemValue.MPGrades[1].GetGrade();
-                item.FirstMP.Text = itemValue.MPGrades[0].Name;
-                item.SecondMP.Text = itemValue.MPGrades[1].Name;
+                // A missing marking-period grade shows as empty text.
+                var firstGrade = itemValue.MPGrades.ElementAtOrDefault(0);
+                var secondGrade = itemValue.MPGrades.ElementAtOrDefault(1);
+                item.FirstGradeID.Text = firstGrade?.GetGrade() ?? string.Empty;
+                item.SecondGradeID.Text = secondGrade?.GetGrade() ?? string.Empty;
+                item.FirstMP.Text = firstGrade?.Name ?? string.Empty;
+                item.SecondMP.Text = secondGrade?.Name ?? string.Empty;
 
                 if (!string.IsNullOrEmpty(commentString))
                 {
