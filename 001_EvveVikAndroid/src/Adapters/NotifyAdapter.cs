@@ -109,8 +109,8 @@ namespace EvveVik.Android.Adapters
 
         /// <summary>
         /// Holders are recycled, so every view whose visibility depends on the entry must be set on
-        /// each path. Desc is only ever hidden here and never shown again, so a recycled holder can
-        /// keep a hidden description. Any exception is logged and the row is left partly bound.
+        /// each path. Desc is hidden when the entry has no description and shown otherwise.
+        /// Any exception is logged and the row is left partly bound.
         /// </summary>
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
@@ -138,6 +138,10 @@ namespace EvveVik.Android.Adapters
                     if (c.FavDesc == null || c.FavDesc == "")
                     {
                         itemSingleLineHolder.Desc.Visibility = ViewStates.Gone;
+                    }
+                    else
+                    {
+                        itemSingleLineHolder.Desc.Visibility = ViewStates.Visible;
                     }
                     // While an entry is opening, the spinner replaces the arrow and the date.
                     if (c.IsLoader)
@@ -224,6 +228,10 @@ namespace EvveVik.Android.Adapters
                     if (c.FavDesc == null || c.FavDesc == "")
                     {
                         itemHolder.Desc.Visibility = ViewStates.Gone;
+                    }
+                    else
+                    {
+                        itemHolder.Desc.Visibility = ViewStates.Visible;
                     }
                     if (c.IsLoader)
                     {
