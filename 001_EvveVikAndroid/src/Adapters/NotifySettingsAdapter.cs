@@ -121,6 +121,10 @@ namespace EvveVik.Android.Adapters
                     {
                         viewHolderNotifySetting.Name.Text = global::Android.App.Application.Context.Resources.GetString(Resource.String.notset_homephone);
                     }
+                    if (viewHolderNotifySetting.CheckedChangeHandler != null)
+                    {
+                        viewHolderNotifySetting.Switch.CheckedChange -= viewHolderNotifySetting.CheckedChangeHandler;
+                    }
                     // Only "Y" (in any case) turns the switch on; "N", null or any other value
                     // shows it off.
                     if (string.Equals(item.SendNotification, "Y", StringComparison.OrdinalIgnoreCase))
@@ -143,8 +147,8 @@ namespace EvveVik.Android.Adapters
                         viewHolderNotifySetting.Line.Visibility = ViewStates.Visible;
                     }
                     count++;
-                    // Text channels and Student E-Mail are shown greyed and take no taps. Nothing
-                    // here resets these flags, so a recycled holder can keep them on a later row.
+                    // Text channels and Student E-Mail are shown greyed and take no taps. Other
+                    // rows get these flags reset, so a recycled holder does not keep them.
                     if (string.Equals(item.MessageType, "Text", StringComparison.OrdinalIgnoreCase) || string.Equals(item.NotificationTo, "Student E-Mail", StringComparison.OrdinalIgnoreCase))
                     {
                         viewHolderNotifySetting.Switch.Alpha  = 0.5F;
@@ -152,10 +156,16 @@ namespace EvveVik.Android.Adapters
                         viewHolderNotifySetting.Switch.Focusable = false;
                         viewHolderNotifySetting.Switch.FocusableInTouchMode = false;
                     }
+                    else
+                    {
+                        viewHolderNotifySetting.Switch.Alpha = 1F;
+                        viewHolderNotifySetting.Switch.Clickable = true;
+                        viewHolderNotifySetting.Switch.Focusable = true;
+                    }
 
-                    // A new handler is added on every bind and none is removed, so a recycled
-                    // switch can fire several handlers for one toggle.
-                    viewHolderNotifySetting.Switch.CheckedChange += (s, e) =>
+                    // The handler from the previous bind is removed above, so a recycled
+                    // switch fires only one handler for one toggle.
+                    viewHolderNotifySetting.CheckedChangeHandler = (s, e) =>
                     {
                         var checkbox = (Switch)s;
                         var id = (int)checkbox.Tag;
@@ -205,6 +215,7 @@ namespace EvveVik.Android.Adapters
                             }
                         }
                     };
+                    viewHolderNotifySetting.Switch.CheckedChange += viewHolderNotifySetting.CheckedChangeHandler;
                 }
             }
             catch (System.Exception ex)
@@ -240,6 +251,7 @@ namespace EvveVik.Android.Adapters
             public TextView Name { get; private set; }
             public Switch Switch { get; private set; }
             public View Line { get; private set; }
+            public EventHandler<CompoundButton.CheckedChangeEventArgs> CheckedChangeHandler { get; set; }
             public NotifySettingsHolder(View itemView) : base(itemView)
             {
                 Name = itemView.FindViewById<TextView>(Resource.Id.tv_notifysetting_item);
