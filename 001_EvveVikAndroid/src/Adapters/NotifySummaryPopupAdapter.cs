@@ -20,9 +20,23 @@ namespace EvveVik.Android.Adapters
         public class CityViewHolder : ListViewHolder
         {
             public TextView nameView;
+            public int defaultMinHeight;
+            public int defaultMinLines;
+            public int defaultMaxHeight;
+            public int defaultMaxLines;
             public CityViewHolder(View itemView) : base(itemView)
             {
                 nameView = (TextView)itemView.FindViewById(Resource.Id.textViewName);
+                defaultMinHeight = nameView.MinHeight;
+                defaultMinLines = nameView.MinLines;
+                defaultMaxHeight = nameView.MaxHeight;
+                defaultMaxLines = nameView.MaxLines;
+            }
+
+            public void RestoreHeight()
+            {
+                if (defaultMinHeight >= 0) nameView.SetMinHeight(defaultMinHeight); else nameView.SetMinLines(defaultMinLines);
+                if (defaultMaxHeight >= 0) nameView.SetMaxHeight(defaultMaxHeight); else nameView.SetMaxLines(defaultMaxLines);
             }
         }
 
@@ -49,12 +63,14 @@ namespace EvveVik.Android.Adapters
 
             if (!String.IsNullOrEmpty(people.StudentName))
             {
+                cityViewHolder.RestoreHeight();
                 cityViewHolder.nameView.Text = people.StudentName;
             }
             else
             {
                 // An empty name collapses the row to 10 pixels rather than hiding it, so a
                 // placeholder gap remains.
+                cityViewHolder.nameView.Text = string.Empty;
                 cityViewHolder.nameView.SetHeight(10);
             }
         }

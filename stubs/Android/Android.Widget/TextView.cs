@@ -50,7 +50,17 @@ namespace Android.Widget
         public void SetText(int resid) => ChangeText(Context.GetString(resid));
         public void Append(string value) => ChangeText(text + value);
         public void SetTextColor(Android.Graphics.Color color) { }
-        public void SetHeight(int pixels) { LayoutParameters ??= new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, pixels); LayoutParameters.Height = pixels; }
+        public void SetHeight(int pixels) { LayoutParameters ??= new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, pixels); LayoutParameters.Height = pixels; SetMinHeight(pixels); SetMaxHeight(pixels); }
+
+        /// <summary>The height bounds, each in pixels or in lines (the other reads -1), as the phone keeps them.</summary>
+        public int MinHeight { get; private set; } = -1;
+        public int MinLines { get; private set; }
+        public int MaxHeight { get; private set; } = -1;
+        public int MaxLines { get; private set; } = int.MaxValue;
+        public void SetMinHeight(int pixels) { MinHeight = pixels; MinLines = -1; }
+        public void SetMinLines(int lines) { MinLines = lines; MinHeight = -1; }
+        public void SetMaxHeight(int pixels) { MaxHeight = pixels; MaxLines = -1; }
+        public void SetMaxLines(int lines) { MaxLines = lines; MaxHeight = -1; }
         public void SetCompoundDrawablesWithIntrinsicBounds(Android.Graphics.Drawables.Drawable left, Android.Graphics.Drawables.Drawable top, Android.Graphics.Drawables.Drawable right, Android.Graphics.Drawables.Drawable bottom)
         {
         }
