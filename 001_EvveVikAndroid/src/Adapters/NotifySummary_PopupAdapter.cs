@@ -31,11 +31,14 @@ namespace EvveVik.Android.Adapters
             // name.
             if(!string.IsNullOrEmpty(studentInfo.StudentName))
             {
+                viewHolder.nameView.SetMinHeight(0);
+                viewHolder.nameView.SetMaxHeight(int.MaxValue);
                 viewHolder.nameView.Text = studentInfo.StudentName;
             }else
             {
-                // This height stays on the holder when it is recycled, since the branch above
-                // never restores it.
+                // This height stays on the holder when it is recycled, until the branch above
+                // restores it.
+                viewHolder.nameView.Text = string.Empty;
                 viewHolder.nameView.SetHeight(10);
             }
         }
