@@ -49,8 +49,8 @@ namespace EvveVik.Android.Adapters
                 // Stores the position on the row so the shared click handler can read it back.
                 // That value is only valid until the list changes.
                 viewholder.Recording.Tag = position;
-                // The handler is added again on every bind without being removed, so a recycled
-                // row can report one tap several times.
+                // The handler is removed before being added, so a recycled row keeps a single one.
+                viewholder.Recording.Click -= RecordingItemClick;
                 viewholder.Recording.Click += RecordingItemClick;
             }
             catch (System.Exception ex)
