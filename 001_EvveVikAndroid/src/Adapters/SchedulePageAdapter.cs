@@ -13,6 +13,7 @@ namespace EvveVik.Android.Adapters
     public class SchedulePageAdapter : FragmentStateAdapter
     {
         private readonly List<AndroidX.Fragment.App.Fragment> fragmentList;
+        private readonly List<StudentSchedule> scheduleList;
         public readonly List<string> titles;
         private readonly FragmentManager fragmentManage;
 
@@ -20,6 +21,7 @@ namespace EvveVik.Android.Adapters
         {
             titles = new List<string>();
             fragmentList = new List<AndroidX.Fragment.App.Fragment>();
+            scheduleList = new List<StudentSchedule>();
             fragmentManage = _fragmentManage;
         }
 
@@ -35,8 +37,8 @@ namespace EvveVik.Android.Adapters
 
         public override AndroidX.Fragment.App.Fragment CreateFragment(int position)
         {
-            // Returns the same prebuilt instance each time rather than a new fragment.
-            return fragmentList[position];
+            // Returns a new fragment for the schedule at this position each time.
+            return Fragments.DayScheduleFragment.NewInstance(scheduleList[position]);
         }
 
         /// <summary>
@@ -46,6 +48,7 @@ namespace EvveVik.Android.Adapters
         public void AddItem(string title, StudentSchedule studentSchedule)
         {
             fragmentList.Add(Fragments.DayScheduleFragment.NewInstance(studentSchedule));
+            scheduleList.Add(studentSchedule);
             titles.Add(title);
         }
     }
