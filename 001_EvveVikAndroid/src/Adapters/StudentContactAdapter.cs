@@ -60,7 +60,8 @@ namespace EvveVik.Android.Adapters
                 else
                 {
                     // Null and empty child lists both end up here. The nested adapter from an
-                    // earlier bind of a recycled holder stays attached.
+                    // earlier bind of a recycled holder is detached.
+                    vh.RecyclerView.SetAdapter(null);
                     vh.NocardData.Visibility = ViewStates.Visible;
                     vh.Notext.Text = activity.Resources.GetString(Resource.String.txt_demo_no_student_card);
                 }
