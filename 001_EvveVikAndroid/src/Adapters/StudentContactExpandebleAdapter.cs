@@ -17,6 +17,17 @@ namespace EvveVik.Android.Adapters
     {
         private readonly List<DemoStudentAndContactModel> Data;
         private AppCompatActivity activity;
+        private readonly Dictionary<View, EventHandler> clickHandlers = new Dictionary<View, EventHandler>();
+
+        private void SetClick(View view, EventHandler handler)
+        {
+            if (clickHandlers.TryGetValue(view, out EventHandler old))
+            {
+                view.Click -= old;
+            }
+            clickHandlers[view] = handler;
+            view.Click += handler;
+        }
 
         public StudentContactExpandebleAdapter(List<DemoStudentAndContactModel> _Data, AppCompatActivity _activity)
         {
@@ -98,9 +109,8 @@ namespace EvveVik.Android.Adapters
                 {
                     ll_view.Visibility = ViewStates.Gone;
                 }
-                // Click handlers are added on every bind to a recycled view and never removed, so
-                // one tap can act for several earlier contacts.
-                ic_text.Click += (object sender, EventArgs e) =>
+                // Each bind replaces the click handler set on the view by the previous bind.
+                SetClick(ic_text, (object sender, EventArgs e) =>
                 {
                     try
                     {
@@ -110,8 +120,8 @@ namespace EvveVik.Android.Adapters
                     {
                         Utils.LogException(activity, ex);
                     }
-                };
-                ic_demo.Click += (object sender, EventArgs e) =>
+                });
+                SetClick(ic_demo, (object sender, EventArgs e) =>
                 {
                     try
                     {
@@ -136,7 +146,7 @@ namespace EvveVik.Android.Adapters
                     {
                         Utils.LogException(activity, ex);
                     }
-                };
+                });
             }
             catch (Exception ex)
             {
