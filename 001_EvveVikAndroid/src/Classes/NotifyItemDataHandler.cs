@@ -81,7 +81,7 @@ namespace EvveVik.Android.Classes
                             var recordingList = recordingDetailResponse.Response;
                             if (recordingList != null && recordingList.Count > 0)
                             {
-                                notifyprefEditor.PutString("voiceFileName", recordingList.FirstOrDefault(x => x.RecordingId == recordingID).FileName);
+                                notifyprefEditor.PutString("voiceFileName", recordingList.FirstOrDefault(x => x.RecordingId == recordingID)?.FileName);
                             }
                         }
                         else
@@ -125,6 +125,8 @@ namespace EvveVik.Android.Classes
                         if (respError)
                         {
                             respError = false;
+                            TabItemClicked = false;
+                            NotifyMainFragment.TabItemClicked = false;
                             return;
                         }
                     }
@@ -134,6 +136,8 @@ namespace EvveVik.Android.Classes
                         if (respError)
                         {
                             respError = false;
+                            TabItemClicked = false;
+                            NotifyMainFragment.TabItemClicked = false;
                             return;
                         }
                     }
@@ -158,6 +162,8 @@ namespace EvveVik.Android.Classes
                         if (respError)
                         {
                             respError = false;
+                            TabItemClicked = false;
+                            NotifyMainFragment.TabItemClicked = false;
                             return;
                         }
                     }
@@ -361,8 +367,8 @@ namespace EvveVik.Android.Classes
         #region STUDENT AND STAFF
         /// <summary>
         /// Builds the student summary from a comma-separated ID list. On any failure it sets
-        /// respError and returns without committing. The outer catch only logs, so an exception
-        /// thrown here does not set respError.
+        /// respError and returns without committing. The outer catch logs the exception and
+        /// also sets respError.
         /// </summary>
         public async Task PrepareDataForStudents(NotificationDetails notificationDetails, string schoolcode, int type)
         {
@@ -510,6 +516,7 @@ namespace EvveVik.Android.Classes
             }
             catch (Exception ex)
             {
+                respError = true;
                 Utils.LogException(activity, ex);
             }
         }
@@ -604,6 +611,7 @@ namespace EvveVik.Android.Classes
             }
             catch (Exception ex)
             {
+                respError = true;
                 Utils.LogException(activity, ex);
             }
         }
@@ -682,6 +690,7 @@ namespace EvveVik.Android.Classes
             }
             catch (Exception ex)
             {
+                respError = true;
                 Utils.LogException(activity, ex);
             }
         }
@@ -739,6 +748,7 @@ namespace EvveVik.Android.Classes
             }
             catch (Exception ex)
             {
+                respError = true;
                 Utils.LogException(activity, ex);
             }
         }
