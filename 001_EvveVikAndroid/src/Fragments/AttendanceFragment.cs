@@ -195,11 +195,12 @@ namespace EvveVik.Android.Fragments
                 if (viewModel.AttendanceResponse.AttendanceSummary != null)
                 {
                     StudentAttendanceDetails studentAttendance = viewModel.ProcessAttendanceResponse();
-                    // Both branches hide the no-data view; an empty section list leaves the
-                    // previous adapter in place.
+                    // An empty section list shows the no-data view over an empty adapter; otherwise
+                    // the no-data view is hidden.
                     if (studentAttendance.AttendanceSection.Count == 0)
                     {
-                        llNodata.Visibility = ViewStates.Gone;
+                        llNodata.Visibility = ViewStates.Visible;
+                        recyclerView.SetAdapter(new AttendanceAdapter(Activity, studentAttendance));
                     }
                     else
                     {
