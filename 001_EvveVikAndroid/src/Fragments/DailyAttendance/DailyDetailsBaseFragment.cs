@@ -180,13 +180,11 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			try
 			{
 				CalendarView.AnimateToNext();
-				// Steps SelectedDate by one month as well as the view, so the next arrow press
-				// starts from the new month. AddMonths clamps the day, so Jan 31 goes to Feb 29 in
-				// a leap year, or Feb 28.
-				var indexDate = DateTime.Parse(SelectedDate);
+				// Steps the shown month in the pop-up header by one month, so the next arrow press
+				// starts from the new month. SelectedDate keeps the picked day.
+				var indexDate = DateTime.ParseExact(CalendarHeaderPickedDate.Text, DATE_FORMATE_MONTH_YEAR, CultureInfo.CurrentCulture);
 				var nextDate = indexDate.AddMonths(1);
 				CalendarHeaderPickedDate.Text = string.Format(DATE_FORMATE_MONTH_YEAR_STRING, nextDate);
-				SelectedDate = string.Format(DATE_FORMATE_STRING, nextDate);
 			}
 			catch (Exception ex)
 			{
@@ -198,10 +196,9 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			try
 			{
 				CalendarView.AnimateToPrevious();
-				var indexDate = DateTime.Parse(SelectedDate);
-				// Same month step as Next, going back. Mar 31 goes to Feb 28 or 29.
+				var indexDate = DateTime.ParseExact(CalendarHeaderPickedDate.Text, DATE_FORMATE_MONTH_YEAR, CultureInfo.CurrentCulture);
+				// Same month step as Next, going back.
 				var backDate = indexDate.AddMonths(-1);
-				SelectedDate = string.Format(DATE_FORMATE_STRING, backDate);
 				CalendarHeaderPickedDate.Text = string.Format(DATE_FORMATE_MONTH_YEAR_STRING, backDate);
 			}
 			catch (Exception ex)
