@@ -141,10 +141,11 @@ namespace EvveVik.Android.Fragments
                 }
                 else
                 {
-                    // With no connection the retry layout is not shown, and ReloadData has already
-                    // hidden the main layout, so the screen stays blank apart from the network
-                    // message.
+                    // With no connection the swipe spinner is stopped and the retry layout is shown
+                    // alongside the network message.
+                    swipeRefreshLayout.Refreshing = false;
                     llProgress.Visibility = ViewStates.Gone;
+                    llRetry.Visibility = ViewStates.Visible;
                     Common.Utils.NetworkMessage(RequireActivity());
                 }
             }
@@ -255,8 +256,9 @@ namespace EvveVik.Android.Fragments
             try
             {
                 FrameLayout chartWrapper = FragmentView.FindViewById<FrameLayout>(Resource.Id.chartWrapper);
-                // A new chart view is created and added on every load, so each refresh adds
-                // another chart to the same wrapper rather than replacing the existing one.
+                // A new chart view is created on every load and replaces any chart already in the
+                // wrapper.
+                chartWrapper.RemoveAllViews();
                 RadPieChartView radPieChartView = new RadPieChartView(RequireActivity());
 
                 DoughnutSeries doughnutSeries = new DoughnutSeries
@@ -426,6 +428,7 @@ namespace EvveVik.Android.Fragments
             try
             {
                 FrameLayout chartWrapper = FragmentView.FindViewById<FrameLayout>(Resource.Id.chartStudentTallyWrapper);
+                chartWrapper.RemoveAllViews();
                 RadPieChartView radPieChartView = new RadPieChartView(RequireActivity());
 
                 DoughnutSeries doughnutSeries = new DoughnutSeries
