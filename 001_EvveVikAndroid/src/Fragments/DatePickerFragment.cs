@@ -50,11 +50,11 @@ namespace EvveVik.Android.Fragments
                 {
                     // MinDate and MaxDate are milliseconds since 1970-01-01; for example,
                     // 1970-01-02 gives 86,400,000.
-                    dialog.DatePicker.MinDate = (long)(fromDate - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                    dialog.DatePicker.MinDate = (long)(fromDate.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalMilliseconds;
                 }
                 if(toDate.ToString("MMM dd, yyyy") !="Jan 01, 0001")
                 {
-                    dialog.DatePicker.MaxDate = (long)(toDate - new DateTime(1970, 1, 1)).TotalMilliseconds;
+                    dialog.DatePicker.MaxDate = (long)(toDate.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalMilliseconds;
                 }
                 return dialog;
 
