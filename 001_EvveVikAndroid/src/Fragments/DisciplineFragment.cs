@@ -242,8 +242,9 @@ namespace EvveVik.Android.Fragments
                     }
                     if (data.Extras.GetBoolean(NEW_INCIDENT_ADDED))
                     {
-                        // Clears the selection so the next popup opens with nothing checked; this
-                        // relies on adapter having been created by an earlier popup.
+                        // Clears the selection so the next popup opens with nothing checked, when
+                        // an earlier popup has created the adapter.
+                        if (adapter != null)
                         foreach (var item in adapter.GetAllData())
                         {
                             item.IsSelected = false;
