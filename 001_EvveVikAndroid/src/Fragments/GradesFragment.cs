@@ -113,10 +113,11 @@ namespace EvveVik.Android.Fragments
         {
             var hasRight = UserDetails.HasRights("reportCards");
             Utils.LogDebug("TAG", hasRight.ToString()!);
-            // Without the right, pull-to-refresh stays enabled and will still call
+            // Without the right, pull-to-refresh is disabled so it cannot call
             // GetStudentGrades.
             if (!hasRight)
             {
+                swipeRefreshLayout.Enabled = false;
                 fragmenView.FindViewById<LinearLayout>(Resource.Id.permissionLayout).Visibility = ViewStates.Visible;
                 fragmenView.FindViewById<ImageView>(Resource.Id.edit).Visibility = ViewStates.Gone;
                 fragmenView.FindViewById<LinearLayout>(Resource.Id.llGradesAverage).Visibility = ViewStates.Gone;
