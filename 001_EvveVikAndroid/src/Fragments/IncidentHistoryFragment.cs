@@ -74,8 +74,8 @@ namespace EvveVik.Android.Fragments
         {
             try
             {
-                // When offline, only a network message is shown; progress and the refresh spinner
-                // are not touched, so a swipe started while offline keeps spinning.
+                // When offline, a network message is shown and the refresh spinner is stopped;
+                // progress is not touched.
                 if (IsInternetAvailable())
                 {
                     ShowProgress();
@@ -102,7 +102,10 @@ namespace EvveVik.Android.Fragments
                     }
                 }
                 else
+                {
+                    swipeRefreshLayout.Refreshing = false;
                     Utils.NetworkMessage(RequireActivity());
+                }
             }
             catch (System.Exception ex)
             {
