@@ -123,7 +123,7 @@ namespace EvveVik.Android.Fragments.Notify
             }
             catch (Exception ex)
             {
-
+                returnStatus = false;
                 Utils.LogException(RequireActivity(), ex);
             }
             return returnStatus;
