@@ -588,10 +588,10 @@ namespace EvveVik.Android.Fragments
                     mAdapter.UpdateRecyclerview();
                 });
 
-                // This serializes the notifyPermissionResponse field filled from the fragment
-                // arguments in GetArguemnts, not the NotifyPermissionResponse property set in
-                // GetNotifyPermission; the two are separate members.
-                string NotifyPermissionObj = JsonConvert.SerializeObject(notifyPermissionResponse);
+                // This serializes the NotifyPermissionResponse member set in GetNotifyPermission,
+                // not the notifyPermissionResponse field filled from the fragment arguments in
+                // GetArguemnts; the two are separate members.
+                string NotifyPermissionObj = JsonConvert.SerializeObject(NotifyPermissionResponse);
 
                 UserDetails.SaveItem("NotifyPermissionObjUDKey", NotifyPermissionObj);
                 UserDetails.SaveItem("schoolID", tempSchoolID.ToString());
