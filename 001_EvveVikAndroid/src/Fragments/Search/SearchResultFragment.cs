@@ -214,7 +214,8 @@ namespace EvveVik.Android.Fragments.Search
             }
             catch (Exception ex)
             {
-                // The progress indicator is not hidden on this path.
+                // The progress indicator is hidden on this path as well.
+                progressBar.Visibility = ViewStates.Gone;
                 noData.Visibility = ViewStates.Visible;
                 tv_noresult.Text = "No " + searchType + " found";
                 Utils.LogException(RequireActivity(), ex);
