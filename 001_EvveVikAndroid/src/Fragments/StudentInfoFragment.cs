@@ -143,6 +143,8 @@ namespace EvveVik.Android.Fragments
                 // the whole load.
                 noDataView.Visibility = ViewStates.Visible;
                 swipeRefreshLayout.Refreshing = false;
+                ll_progressBar.Visibility = ViewStates.Gone;
+                recyclerView.Visibility = ViewStates.Visible;
                 Utils.LogException(Activity, ex);
                 LoadEmptyData(Activity);
             }
