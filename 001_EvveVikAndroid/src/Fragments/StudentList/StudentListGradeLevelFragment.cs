@@ -93,8 +93,9 @@ namespace EvveVik.Android.Fragments.StudentList
             }
             catch (Exception exception)
             {
-                // An exception is only logged, and Progress is not hidden here.
+                // An exception is logged and the error view is shown, as for a failed response.
                 Utils.LogException(Activity, exception);
+                ErrorView();
             }
         }
 
