@@ -155,6 +155,8 @@ namespace EvveVik.Android.Fragments.StudentTally
             bool isFieldsSuccess = await CallFieldAPI();
             if (isFieldsSuccess)
                 CallStudentTally();
+            else
+                ShowRetryData();
         }
 
         private async Task<bool> CallFieldAPI()
@@ -172,8 +174,8 @@ namespace EvveVik.Android.Fragments.StudentTally
         }
 
         /// <summary>
-        /// Returns true when the caller may continue. A failed, non-unauthorized response still
-        /// returns true, which leaves the field lists as they were before. A successful response
+        /// Returns true when the caller may continue. A failed or unauthorized response returns
+        /// false, which leaves the field lists as they were before. A successful response
         /// with an empty or null list returns false.
         /// </summary>
         private bool ParseFiledsResponse(BaseEntity<List<FieldResponse>> addressFiledsResponse)
@@ -199,13 +201,13 @@ namespace EvveVik.Android.Fragments.StudentTally
                 else if (addressFiledsResponse.IsUnauthorized)
                 {
                     Utils.UnAuthorizedAlert(RequireActivity());
-                    // An unauthorized response returns true after the alert, so the caller goes on
-                    // to request the tally.
-                    return true;
+                    // An unauthorized response returns false after the alert, so the caller does
+                    // not request the tally.
+                    return false;
                 }
                 else
                 {
-                    return true;
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -553,15 +555,14 @@ namespace EvveVik.Android.Fragments.StudentTally
         }
 
         /// <summary>
-        /// This method hides every panel except the main one, so the result is the same as
-        /// ShowMain.
+        /// This method hides every panel except the no-data one.
         /// </summary>
         public void ShowNoData()
         {
             progress.Visibility = ViewStates.Gone;
-            noData.Visibility = ViewStates.Gone;
+            noData.Visibility = ViewStates.Visible;
             retry.Visibility = ViewStates.Gone;
-            main.Visibility = ViewStates.Visible;
+            main.Visibility = ViewStates.Gone;
         }
 
         private void InitViews()
