@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using Android.OS;
 using EvveVik.Entity.Discipline;
 using Java.Interop;
@@ -21,7 +22,7 @@ namespace EvveVik.Android.Models.Parcelables
             {
                 IncidentId = parce.ReadInt(),
                 InfractionDescription = parce.ReadString(),
-                IncidentDate = DateTime.Parse(parce.ReadString()),
+                IncidentDate = DateTime.Parse(parce.ReadString(), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind),
                 IsSubmitted = parce.ReadInt() == 1 ? true : false
             };
         }
@@ -41,8 +42,8 @@ namespace EvveVik.Android.Models.Parcelables
         {
             dest.WriteInt(IncidentItem.IncidentId);
             dest.WriteString(IncidentItem.InfractionDescription);
-            // ToString keeps the time of day but not DateTimeKind.
-            dest.WriteString(IncidentItem.IncidentDate.ToString());
+            // The round-trip format keeps the full time of day and DateTimeKind.
+            dest.WriteString(IncidentItem.IncidentDate.ToString("o", CultureInfo.InvariantCulture));
             dest.WriteInt(IncidentItem.IsSubmitted ? 1 : 0);
         }
 
