@@ -156,7 +156,7 @@ namespace EvveVik.Android.ViewModels
         private void SetInfractionActionsForRequest(AddNewIncidentRequest newIncidentRequest)
         {
             // When the source list is null or empty, ApUserIncidentActions is left unassigned. The
-            // update delete pass calls Find on it, so it needs a non-empty list there.
+            // update delete pass then deletes none of the incident's existing actions.
             if (InfracionActions != null && InfracionActions.Count > 0)
             {
                 var selectedInfractionActions = new List<UserIncidentActions>();
@@ -362,7 +362,7 @@ namespace EvveVik.Android.ViewModels
             // had items.
             foreach (var id in selectedActionIds)
             {
-                if (newIncidentRequest.ApUserIncidentActions.Find(x => x.IncidentActionId == id) == null)
+                if (newIncidentRequest.ApUserIncidentActions != null && newIncidentRequest.ApUserIncidentActions.Find(x => x.IncidentActionId == id) == null)
                 {
                     if (newIncidentRequest.DeletedActionIds == null)
                     {
@@ -375,7 +375,7 @@ namespace EvveVik.Android.ViewModels
 
             foreach (var id in selectedStaffIds)
             {
-                if (newIncidentRequest.ApUserIncidentTeachers.Find(x => x.IncidentTeacherId == id) == null)
+                if (newIncidentRequest.ApUserIncidentTeachers != null && newIncidentRequest.ApUserIncidentTeachers.Find(x => x.IncidentTeacherId == id) == null)
                 {
                     if (newIncidentRequest.DeletedTeacherIds == null)
                     {
@@ -387,7 +387,7 @@ namespace EvveVik.Android.ViewModels
 
             foreach (var id in selectedLocationIds)
             {
-                if (newIncidentRequest.ApUserIncidentLocations.Find(x => x.IncidentLocationId == id) == null)
+                if (newIncidentRequest.ApUserIncidentLocations != null && newIncidentRequest.ApUserIncidentLocations.Find(x => x.IncidentLocationId == id) == null)
                 {
                     if (newIncidentRequest.DeletedLocationIds == null)
                     {
