@@ -10,7 +10,6 @@ using AndroidX.AppCompat.App;
 using Java.Lang;
 using System;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace EvveVik.Android.Activities
@@ -103,7 +102,7 @@ namespace EvveVik.Android.Activities
         /// </summary>
         public override string PrepareResulMessage()
         {
-            StringBuilder stringBuilder = new StringBuilder();
+            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
             try
             {
                 // A null count throws here. The catch then logs the error and returns an empty

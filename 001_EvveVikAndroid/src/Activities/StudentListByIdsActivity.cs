@@ -10,7 +10,6 @@ using AndroidX.AppCompat.App;
 using Java.Lang;
 using System;
 using System.Linq;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace EvveVik.Android.Activities
@@ -100,7 +99,7 @@ namespace EvveVik.Android.Activities
         /// </summary>
         public override string PrepareResulMessage()
         {
-            StringBuilder stringBuilder = new StringBuilder();
+            System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder();
             try
             {
                 stringBuilder.Append(count);
