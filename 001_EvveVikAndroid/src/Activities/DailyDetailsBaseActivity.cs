@@ -131,18 +131,17 @@ namespace EvveVik.Android.Activities
         }
 
         /// <summary>
-        /// Moves the shown month and shifts SelectedDate by one month. AddMonths clamps the day, so
-        /// 2024-01-31 becomes 2024-02-29, and the day stays clamped on later moves.
+        /// Moves the shown month and the pop-up header by one month. SelectedDate keeps the picked
+        /// day.
         /// </summary>
         void myCalendarView_NextChange(object sender, EventArgs e)
         {
             try
             {
                 CalendarView.AnimateToNext();
-                var myCalendarViewDate = DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture);
+                var myCalendarViewDate = DateTime.ParseExact(CalendarHeaderPickedDate.Text, "MMM yyyy", CultureInfo.CurrentCulture);
                 var nextMonth = myCalendarViewDate.AddMonths(1);
                 CalendarHeaderPickedDate.Text = $"{nextMonth:MMM yyyy}";
-                SelectedDate = nextMonth.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
             }
             catch (Exception ex)
             {
@@ -151,17 +150,15 @@ namespace EvveVik.Android.Activities
         }
 
         /// <summary>
-        /// Same as the next-month handler in the other direction, e.g. 2024-03-31 becomes
-        /// 2024-02-29.
+        /// Same as the next-month handler in the other direction.
         /// </summary>
         void myCalendarView_PrevChange(object sender, EventArgs e)
         {
             try
             {
                 CalendarView.AnimateToPrevious();
-                var myCalendarViewDate = DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture);
+                var myCalendarViewDate = DateTime.ParseExact(CalendarHeaderPickedDate.Text, "MMM yyyy", CultureInfo.CurrentCulture);
                 var prevMonth = myCalendarViewDate.AddMonths(-1);
-                SelectedDate = prevMonth.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
                 CalendarHeaderPickedDate.Text = $"{prevMonth:MMM yyyy}";
             }
             catch (Exception ex)
