@@ -222,6 +222,7 @@ namespace EvveVik.Android.Activities
                 // indexes all four rows.
                 viewModel.GradeMarkingPeroidList = response.Response.MarkingPeriods;
                 viewModel.MarkingPeriodSelection = response.Response.MarkingPeriodSelection;
+                Main.Visibility = ViewStates.Visible;
                 ProgressResponse();
             }
             else if (response.IsUnauthorized)

@@ -181,6 +181,7 @@ namespace EvveVik.Android.Activities
                     viewModel.ScheduleRotations = rest.Response.ScheduleRotations;
                     viewModel.CourseLengthNames = rest.Response.CourseLengthNames;
                     viewModel.ScheduleSettingSelection = rest.Response.ScheduleSettingSelection;
+                    Main.Visibility = ViewStates.Visible;
                     ProgressResponse();
                  }
                 else if (rest.IsUnauthorized)
@@ -198,6 +199,8 @@ namespace EvveVik.Android.Activities
             catch (System.Exception e)
             {
                 Utils.LogException(this, e);
+                Main.Visibility = ViewStates.Gone;
+                Retry.Visibility = ViewStates.Visible;
             }
         }
 
