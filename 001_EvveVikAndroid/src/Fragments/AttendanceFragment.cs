@@ -154,8 +154,7 @@ namespace EvveVik.Android.Fragments
 
         void GetStudentAttendance()
         {
-            // When offline only a message is shown; any spinner started by a swipe is not stopped
-            // on this path.
+            // When offline a message is shown and any spinner started by a swipe is stopped.
             if (Utils.IsConnected(RequireActivity()))
             {
                 // The returned task is not awaited; exceptions from the request are not observed
@@ -163,7 +162,10 @@ namespace EvveVik.Android.Fragments
                 CallStudentAttendanceAPI();
             }
             else
+            {
+                swipeRefreshLayout.Refreshing = false;
                 Utils.NetworkMessage(RequireActivity());
+            }
         }
         private async Task CallStudentAttendanceAPI()
         {
