@@ -51,9 +51,10 @@ namespace EvveVik.Android.Adapters
                     // A raw resource id is used here instead of a Resource constant.
                     vh.RecyclerView.SetBackgroundResource(2131165297);
                     vh.RecyclerView.SetAdapter(new DemographicsStudentNestedAdapter(activity, titleList[position].ChildItem));
-                    // Each bind adds another decoration; a recycled holder keeps the ones added
-                    // before.
+                    // Each bind replaces the decorations that a recycled holder had.
                     ItemDecoreLine dividerItem = new ItemDecoreLine(activity, 0);
+                    while (vh.RecyclerView.ItemDecorationCount > 0)
+                        vh.RecyclerView.RemoveItemDecorationAt(0);
                     vh.RecyclerView.AddItemDecoration(dividerItem);
                     vh.NocardData.Visibility = ViewStates.Gone;
                 }
