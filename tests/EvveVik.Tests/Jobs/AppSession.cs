@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using EvveVik.SchoolApi;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Routing;
 using Newtonsoft.Json;
 using Xunit;
 
@@ -46,6 +48,17 @@ namespace EvveVik.Tests.Jobs
             Console.SetOut(session.console);
             session.Screen = StandIn.Phone.Boot(typeof(EvveVik.Android.Resource).Assembly, Path.Combine(AppContext.BaseDirectory, "Resources"), Path.Combine(folder, "phone"));
             return session;
+        }
+
+        /// <summary>The data the running school API stand-in serves, for a test that changes it.</summary>
+        public SchoolData ApiData
+        {
+            get
+            {
+                var handler = ((IEndpointRouteBuilder)host).DataSources.SelectMany(x => x.Endpoints).First().RequestDelegate.Target;
+                var store = handler.GetType().GetField("store").GetValue(handler);
+                return (SchoolData)typeof(Store).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(store);
+            }
         }
 
         /// <summary>Runs one phone command and keeps the screen it shows.</summary>

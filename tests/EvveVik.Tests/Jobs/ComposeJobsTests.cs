@@ -343,5 +343,21 @@ namespace EvveVik.Tests.Jobs
             Assert.DoesNotContain("\"Gym is closed today\"", screen);
             Shows("notiName [TextView] \"Gym is closed today\"", app.Run("tab tabCompareColumn 2", "refresh swiperefresh"));
         }
+
+        [Fact]
+        public async Task J76_SendAContinuedDraftWithoutThePermission_KeepsItADraft()
+        {
+            await using var app = await Compose();
+            app.Run("check switch_msg", "type edit_message Gym is closed today", "tap imgCancel", "tab tabCompareColumn 3");
+            app.ApiData.Schools.First(x => x.Code == "RHS").SendNotifications = false;
+
+            app.Run("tap notiName " + app.ItemNumber("notiName", "Gym is closed today"), "tap textNext", "tap layout_staff", "tap tv_send");
+            var alert = app.Run("swipe swipeToSend");
+
+            Shows("You do not have access to send notifications.", alert);
+            var drafts = app.Run("tap close_again", "tab tabCompareColumn 3", "refresh swiperefresh");
+            Assert.Equal(1, Texts(drafts, "notiName").Count(x => x == "Gym is closed today"));
+            Assert.DoesNotContain("\"Gym is closed today\"", app.Run("tab tabCompareColumn 2", "refresh swiperefresh"));
+        }
     }
 }

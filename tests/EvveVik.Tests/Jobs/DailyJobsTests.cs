@@ -91,6 +91,10 @@ namespace EvveVik.Tests.Jobs
             screen = app.Run("tap calendar_holder", "tap tvDateHeader");
             Assert.DoesNotContain("crash:", screen);
             Assert.DoesNotContain("calendarDisplay", Opened(screen));
+
+            screen = Opened(app.Run("tap calendar_holder", "tap ivLeftArrow", "tap tvDateHeader", "tap tardy", "tap absent"));
+            Assert.Contains("date [TextView] \"" + DateTime.Today.ToString("dd") + "\"", screen);
+            Assert.Contains("absentCount [TextView] \"3.0\"", screen);
         }
 
         [Fact]

@@ -204,6 +204,21 @@ namespace EvveVik.Tests.Jobs
         }
 
         [Fact]
+        public async Task J48_EditWhileTheActionListIsEmpty_KeepsTheIncidentsActions()
+        {
+            await using var app = await Discipline();
+            var incident = Submittal().First(i => !i.Submitted);
+            app.ApiData.Common.Actions.Clear();
+
+            app.Run("tab tabLayout 2", "tap linear2 1", "tap edtAddBtn", "type etComment Seen by the nurse.");
+            Assert.StartsWith("HomeActivity", app.Run("tap tvTxt"));
+
+            var stored = app.ApiData.Incidents.First(i => i.Id == incident.Id);
+            Assert.Equal("Seen by the nurse.", stored.Comments);
+            Assert.Equal(incident.Actions.Count, stored.ActionLines.Count);
+        }
+
+        [Fact]
         public async Task J48_SaveFailsThenRetry_ShowsTheErrorThenSavesTheChange()
         {
             await using var app = await Discipline();

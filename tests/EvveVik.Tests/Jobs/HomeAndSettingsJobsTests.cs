@@ -1,12 +1,10 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Com.Telerik.Widget.Chart.Visualization.PieChart;
 using EvveVik.SchoolApi;
-using Microsoft.AspNetCore.Routing;
 using Xunit;
 using static EvveVik.Tests.Jobs.AppSession;
 
@@ -15,14 +13,8 @@ namespace EvveVik.Tests.Jobs
     public class HomeAndSettingsJobsTests
     {
         /// <summary>Takes the user's account in a school out of the running API stand-in, as the district would.</summary>
-        static void DropAccount(AppSession app, string email, params string[] schoolCodes)
-        {
-            var host = (IEndpointRouteBuilder)typeof(AppSession).GetField("host", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app);
-            var handler = host.DataSources.SelectMany(x => x.Endpoints).First().RequestDelegate.Target;
-            var store = handler.GetType().GetField("store").GetValue(handler);
-            var data = (SchoolData)typeof(Store).GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(store);
-            data.Users.First(x => x.Email == email).Schools.RemoveAll(x => schoolCodes.Contains(x.SchoolCode));
-        }
+        static void DropAccount(AppSession app, string email, params string[] schoolCodes) =>
+            app.ApiData.Users.First(x => x.Email == email).Schools.RemoveAll(x => schoolCodes.Contains(x.SchoolCode));
 
         /// <summary>Today's active students of a school in data.json, as the dashboard counts them.</summary>
         static StudentRow[] Students(string school, bool includeInactive = false) =>
@@ -203,6 +195,17 @@ namespace EvveVik.Tests.Jobs
             Assert.False(Shows(screen, "btn_retry"));
             Assert.Equal(Students("RHS").Length.ToString(), Text(screen, "tSt_studentCount"));
             Assert.Equal(Students("RHS").Length.ToString(), Text(app.Run("refresh swipeRefreshLayout"), "tSt_studentCount"));
+
+            StandIn.Device.NetworkConnected = false;
+            try
+            {
+                Assert.True(Shows(app.Run("refresh swipeRefreshLayout"), "btn_retry"));
+            }
+            finally
+            {
+                StandIn.Device.NetworkConnected = true;
+            }
+            Assert.Equal(Students("RHS").Length.ToString(), Text(app.Run("tap btn_retry"), "tSt_studentCount"));
         }
 
         [Fact]

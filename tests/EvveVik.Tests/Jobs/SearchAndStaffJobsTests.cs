@@ -184,8 +184,8 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await OpenSearch();
             OpenStaff(app, "Nolan");
-            app.Run("tap noTabVisibility");
-            Assert.Contains("lblSubTitle [TextView] \"9\"", app.Screen);
+            Assert.True(AppSession.Shows(app.Unreachable("tap noTabVisibility"), "btn_retry"));
+            Assert.Contains("lblSubTitle [TextView] \"9\"", app.Run("tap btn_retry"));
 
             app.Run("tap lblTitle 1");
             var fields = app.Run("tap txtName " + app.ItemNumber("txtName", "Gender"));

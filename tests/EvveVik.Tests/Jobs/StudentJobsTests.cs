@@ -257,6 +257,12 @@ namespace EvveVik.Tests.Jobs
 
             Assert.Contains("sw_entry [Switch]\n", screen);
             Assert.Contains("[AlertDialog]", screen);
+
+            app.Run("tap txtNo", "back");
+            app.Unreachable("tap edit");
+            screen = app.Run("tap txtNo", "check sw_entry");
+            Assert.DoesNotContain("crash:", screen);
+            Assert.Contains("sw_entry [Switch]\n", screen);
         }
 
         [Fact]
