@@ -154,8 +154,7 @@ namespace EvveVik.Android.Fragments
 
         void GetStudentAttendance()
         {
-            // When offline only a message is shown; any spinner started by a swipe is not stopped
-            // on this path.
+            // When offline a message is shown and any spinner started by a swipe is stopped.
             if (Utils.IsConnected(RequireActivity()))
             {
                 // The returned task is not awaited; exceptions from the request are not observed
@@ -163,7 +162,10 @@ namespace EvveVik.Android.Fragments
                 CallStudentAttendanceAPI();
             }
             else
+            {
+                swipeRefreshLayout.Refreshing = false;
                 Utils.NetworkMessage(RequireActivity());
+            }
         }
         private async Task CallStudentAttendanceAPI()
         {
@@ -195,11 +197,12 @@ namespace EvveVik.Android.Fragments
                 if (viewModel.AttendanceResponse.AttendanceSummary != null)
                 {
                     StudentAttendanceDetails studentAttendance = viewModel.ProcessAttendanceResponse();
-                    // Both branches hide the no-data view; an empty section list leaves the
-                    // previous adapter in place.
+                    // An empty section list shows the no-data view over an empty adapter; otherwise
+                    // the no-data view is hidden.
                     if (studentAttendance.AttendanceSection.Count == 0)
                     {
-                        llNodata.Visibility = ViewStates.Gone;
+                        llNodata.Visibility = ViewStates.Visible;
+                        recyclerView.SetAdapter(new AttendanceAdapter(Activity, studentAttendance));
                     }
                     else
                     {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Globalization;
 using Android.OS;
 using Android.Runtime;
 using Android.Views;
@@ -64,7 +65,7 @@ namespace EvveVik.Android.Fragments
 
         private static readonly string ZERO = "0";
 
-        readonly string todayDate = DateTime.Now.ToString("yyyy-MM-dd");
+        readonly string todayDate = DateTime.Now.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
         /// <summary>
         /// Creates new instance of <see cref="DashboardFragment"/>
@@ -140,10 +141,11 @@ namespace EvveVik.Android.Fragments
                 }
                 else
                 {
-                    // With no connection the retry layout is not shown, and ReloadData has already
-                    // hidden the main layout, so the screen stays blank apart from the network
-                    // message.
+                    // With no connection the swipe spinner is stopped and the retry layout is shown
+                    // alongside the network message.
+                    swipeRefreshLayout.Refreshing = false;
                     llProgress.Visibility = ViewStates.Gone;
+                    llRetry.Visibility = ViewStates.Visible;
                     Common.Utils.NetworkMessage(RequireActivity());
                 }
             }
@@ -254,8 +256,9 @@ namespace EvveVik.Android.Fragments
             try
             {
                 FrameLayout chartWrapper = FragmentView.FindViewById<FrameLayout>(Resource.Id.chartWrapper);
-                // A new chart view is created and added on every load, so each refresh adds
-                // another chart to the same wrapper rather than replacing the existing one.
+                // A new chart view is created on every load and replaces any chart already in the
+                // wrapper.
+                chartWrapper.RemoveAllViews();
                 RadPieChartView radPieChartView = new RadPieChartView(RequireActivity());
 
                 DoughnutSeries doughnutSeries = new DoughnutSeries
@@ -425,6 +428,7 @@ namespace EvveVik.Android.Fragments
             try
             {
                 FrameLayout chartWrapper = FragmentView.FindViewById<FrameLayout>(Resource.Id.chartStudentTallyWrapper);
+                chartWrapper.RemoveAllViews();
                 RadPieChartView radPieChartView = new RadPieChartView(RequireActivity());
 
                 DoughnutSeries doughnutSeries = new DoughnutSeries

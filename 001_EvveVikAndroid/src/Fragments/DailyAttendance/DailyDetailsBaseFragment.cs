@@ -61,7 +61,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			// Holds the picked day as "yyyy-MM-dd" text, for example "2024-03-05". The month
 			// arrows and the date header parse it back, so it must stay in a form DateTime.Parse
 			// accepts.
-			SelectedDate = DateTime.Now.ToString(DATE_FORMATE);
+			SelectedDate = DateTime.Now.ToString(DATE_FORMATE, CultureInfo.InvariantCulture);
 		}
 		public void InitCalenderViews()
 		{
@@ -111,7 +111,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			{
 				// SelectedDate carries no time zone, so it is marked Local to stay on the same
 				// calendar day.
-				var date = DateTime.SpecifyKind(DateTime.Parse(SelectedDate), DateTimeKind.Local);
+				var date = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
 				Date.Text = date.ToString(DATE_FORMATE_DAY);
 				MonthYear.Text = date.ToString(DATE_FORMATE_MONTH_YEAR);
 				Day.Text = date.ToString(DATE_FORMATE_WEEK_DAY);
@@ -180,13 +180,11 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			try
 			{
 				CalendarView.AnimateToNext();
-				// Steps SelectedDate by one month as well as the view, so the next arrow press
-				// starts from the new month. AddMonths clamps the day, so Jan 31 goes to Feb 29 in
-				// a leap year, or Feb 28.
-				var indexDate = DateTime.Parse(SelectedDate);
+				// Steps the shown month in the pop-up header by one month, so the next arrow press
+				// starts from the new month. SelectedDate keeps the picked day.
+				var indexDate = DateTime.ParseExact(CalendarHeaderPickedDate.Text, DATE_FORMATE_MONTH_YEAR, CultureInfo.CurrentCulture);
 				var nextDate = indexDate.AddMonths(1);
 				CalendarHeaderPickedDate.Text = string.Format(DATE_FORMATE_MONTH_YEAR_STRING, nextDate);
-				SelectedDate = string.Format(DATE_FORMATE_STRING, nextDate);
 			}
 			catch (Exception ex)
 			{
@@ -198,10 +196,9 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			try
 			{
 				CalendarView.AnimateToPrevious();
-				var indexDate = DateTime.Parse(SelectedDate);
-				// Same month step as Next, going back. Mar 31 goes to Feb 28 or 29.
+				var indexDate = DateTime.ParseExact(CalendarHeaderPickedDate.Text, DATE_FORMATE_MONTH_YEAR, CultureInfo.CurrentCulture);
+				// Same month step as Next, going back.
 				var backDate = indexDate.AddMonths(-1);
-				SelectedDate = string.Format(DATE_FORMATE_STRING, backDate);
 				CalendarHeaderPickedDate.Text = string.Format(DATE_FORMATE_MONTH_YEAR_STRING, backDate);
 			}
 			catch (Exception ex)
@@ -333,7 +330,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 					// day. The month is 0-based, hence +1.
 					var date = new DateTime(calendar.Get(global::Android.Icu.Util.CalendarField.Year), calendar.Get(global::Android.Icu.Util.CalendarField.Month) + 1,
 						calendar.Get(global::Android.Icu.Util.CalendarField.DayOfMonth));
-					fragment.SelectedDate = string.Format( DailyDetailsBaseFragment.DATE_FORMATE_STRING, date);
+					fragment.SelectedDate = string.Format(CultureInfo.InvariantCulture, DailyDetailsBaseFragment.DATE_FORMATE_STRING, date);
 					// Adds more cell styles and decorators on each selection. AddDayCellStyle adds
 					// to the styles already there.
 					CompareDates(date.Date,DateTime.Now.Date);
@@ -350,7 +347,7 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 			}
 			else
 			{
-				fragment.SelectedDate = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_STRING, DateTime.Now);
+				fragment.SelectedDate = string.Format(CultureInfo.InvariantCulture, DailyDetailsBaseFragment.DATE_FORMATE_STRING, DateTime.Now);
 				fragment.Date.Text = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_DAY_STRING, DateTime.Now);
 				fragment.MonthYear.Text = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_MONTH_YEAR_STRING, DateTime.Now);
 				fragment.Day.Text = string.Format(DailyDetailsBaseFragment.DATE_FORMATE_WEEK_DAY_STRING, DateTime.Now);
