@@ -48,8 +48,7 @@ namespace EvveVik.Android.Adapters
                 vh.RecyclerView.SetLayoutManager(mLayoutManagerl);
                 if (titleList[position].ChildItem != null && titleList[position].ChildItem.Count > 0)
                 {
-                    // A raw resource id is used here instead of a Resource constant.
-                    vh.RecyclerView.SetBackgroundResource(2131165297);
+                    vh.RecyclerView.SetBackgroundResource(Resource.Drawable.bg_white_round);
                     vh.RecyclerView.SetAdapter(new DemographicsStudentNestedAdapter(activity, titleList[position].ChildItem));
                     // Each bind replaces the decorations that a recycled holder had.
                     ItemDecoreLine dividerItem = new ItemDecoreLine(activity, 0);
