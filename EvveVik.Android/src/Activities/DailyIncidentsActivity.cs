@@ -161,8 +161,8 @@ namespace EvveVik.Android.Activities
          
         void SetDateHeader()
         {
-            // DateTime.Parse uses the current culture; the "yyyy-MM-dd" form written above parses
-            // the same way in any culture.
+            // SelectedDate is written and parsed in the invariant culture, so the header reads the
+            // same day under any device calendar.
             var selectedDate = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
 
             // Header splits the date into "dd", "MMM yyyy" and "dddd", e.g. 05, Mar 2021, Friday.

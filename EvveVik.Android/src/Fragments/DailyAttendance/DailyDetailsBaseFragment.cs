@@ -58,9 +58,9 @@ namespace EvveVik.Android.Fragments.DailyAttendance
 		public override void OnCreate(Bundle savedInstanceState)
 		{
 			base.OnCreate(savedInstanceState);
-			// Holds the picked day as "yyyy-MM-dd" text, for example "2024-03-05". The month
-			// arrows and the date header parse it back, so it must stay in a form DateTime.Parse
-			// accepts.
+			// Holds the picked day as "yyyy-MM-dd" text in the invariant culture, for example
+			// "2024-03-05". The date header parses it back, so it must stay in a form
+			// DateTime.Parse accepts.
 			SelectedDate = DateTime.Now.ToString(DATE_FORMATE, CultureInfo.InvariantCulture);
 		}
 		public void InitCalenderViews()

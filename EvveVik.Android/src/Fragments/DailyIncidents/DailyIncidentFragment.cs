@@ -165,7 +165,7 @@ namespace EvveVik.Android.Fragments.DailyIncidents
         }
         private void SetDateHeader()
         {
-            // SelectedDate must parse with DateTime.Parse under the current culture; an
+            // SelectedDate must parse with DateTime.Parse under the invariant culture; an
             // unparseable value throws out of this method and none of the callers shown catch it.
             DateTime dateTime = DateTime.SpecifyKind(DateTime.Parse(SelectedDate, CultureInfo.InvariantCulture), DateTimeKind.Local);
             Date.Text = dateTime.ToString(DATE_FORMATE_DAY);
