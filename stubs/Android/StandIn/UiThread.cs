@@ -148,8 +148,9 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Runs the queue until the app is idle: nothing due, no HTTP request in flight, no pending timer of the app
-        /// (such as Task.Delay), and no delayed work within the bound. Returns false when the bound was reached first.
+        /// Runs the queue until the app is idle: nothing due, no HTTP request in flight, no work of the app on the thread
+        /// pool, no pending timer of the app (such as Task.Delay), and no delayed work within the bound. Returns false
+        /// when the bound was reached first.
         /// </summary>
         public bool RunUntilIdle(double boundSeconds)
         {
@@ -174,6 +175,24 @@ namespace StandIn
                     steadySince = clock.ElapsedMilliseconds;
                     continue;
                 }
+                // Work the app handed to the pool (Task.Run) that is queued or still running has not started its
+                // request or posted its result yet; a thread that stays busy past the settle time is the runtime's.
+                ThreadPool.GetMaxThreads(out var maxWorkers, out _);
+                ThreadPool.GetAvailableThreads(out var freeWorkers, out _);
+                var busy = maxWorkers - freeWorkers;
+                if (busy != lastBusy)
+                {
+                    lastBusy = busy;
+                    busySince = clock.ElapsedMilliseconds;
+                }
+                if (ThreadPool.PendingWorkItemCount > 0 || (busy > busyBaseline && clock.ElapsedMilliseconds - busySince < SettleMillis))
+                {
+                    confirming = false;
+                    signal.WaitOne(10);
+                    steadySince = clock.ElapsedMilliseconds;
+                    continue;
+                }
+                busyBaseline = busy;
                 var timers = (int)Timer.ActiveCount;
                 if (timers != lastTimers)
                 {
@@ -230,6 +249,9 @@ namespace StandIn
         /// <summary>How long after a timer fires its callback may still post to the UI thread.</summary>
         const int TimerPostMillis = 250;
 
+        int busyBaseline = int.MaxValue;
+        int lastBusy = -1;
+        long busySince;
         int timerBaseline = (int)Timer.ActiveCount;
         int lastTimers = -1;
         long timerFiredAt = -TimerPostMillis;
