@@ -168,13 +168,6 @@ namespace StandIn
                     steadySince = clock.ElapsedMilliseconds;
                     continue;
                 }
-                if (HttpTracker.InFlight > 0 || HttpTracker.MillisSinceLastStop < AnswerMillis)
-                {
-                    confirming = false;
-                    signal.WaitOne(10);
-                    steadySince = clock.ElapsedMilliseconds;
-                    continue;
-                }
                 // Work the app handed to the pool (Task.Run) that is queued or still running has not started its
                 // request or posted its result yet; a thread that stays busy past the settle time is the runtime's.
                 ThreadPool.GetMaxThreads(out var maxWorkers, out _);
@@ -185,7 +178,8 @@ namespace StandIn
                     lastBusy = busy;
                     busySince = clock.ElapsedMilliseconds;
                 }
-                if (ThreadPool.PendingWorkItemCount > 0 || (busy > busyBaseline && clock.ElapsedMilliseconds - busySince < SettleMillis))
+                if (HttpTracker.InFlight > 0 || HttpTracker.MillisSinceLastStop < AnswerMillis || ThreadPool.PendingWorkItemCount > 0
+                    || (busy > busyBaseline && clock.ElapsedMilliseconds - busySince < SettleMillis))
                 {
                     confirming = false;
                     signal.WaitOne(10);
