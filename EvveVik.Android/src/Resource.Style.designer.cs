@@ -18,6 +18,8 @@ namespace EvveVik.Android
 			
 			public const int Cus_Progress = 2131755012;
 			
+			public const int DatePickerDialogTheme = 2131755283;
+			
 			public const int MyAlertDialogTheme = 2131755013;
 			
 			public const int MyDialogTheme = 2131755014;

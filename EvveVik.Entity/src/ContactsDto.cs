@@ -64,14 +64,8 @@ namespace EvveVik.Entity
                     }
                     else if (string.Equals(item.Name, "city", StringComparison.OrdinalIgnoreCase) && item.Name.Length > 0)
                     {
-                        if (location == item.Id)
-                        {
-                            // The city text is added only when City holds the last-part Id, which
-                            // means no ZIP or State entry exists.
-                            addressline += item.Value;
-                        }
-                        // The flag is set even when the city text is skipped, so a later State
-                        // entry is still preceded by a comma.
+                        addressline += item.Value;
+                        // A later State entry is preceded by a comma.
                         city = 1;
                     }
                     else if (string.Equals(item.Name, "state", StringComparison.OrdinalIgnoreCase) && item.Name.Length > 0)

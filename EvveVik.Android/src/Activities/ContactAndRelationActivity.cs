@@ -42,9 +42,9 @@ namespace EvveVik.Android.Activities
         private RelativeLayout ll_relation;
         private BaseEntity<List<RelationshipResponse>> relatioshipResponse;
         /// <summary>
-        /// Static, so it is shared by every instance of this screen; OnStart replaces it with an
-        /// empty list, so ticked relationships do not survive the screen being stopped and started
-        /// again.
+        /// Static, so it is shared by every instance of this screen; OnCreate replaces it with an
+        /// empty list, so a new screen starts with nothing ticked, while a return from the summary
+        /// keeps the ticked relationships.
         /// </summary>
         private static List<string> RelationList { get; set; }
 
@@ -81,6 +81,9 @@ namespace EvveVik.Android.Activities
                 household = true;
                 nonHousehold = false;
                 byRelation = false;
+                // Must run before any checkbox callback or Next click, since both use this list
+                // without a null check.
+                RelationList = new List<string>();
                 RecyclerView.LayoutManager mLayoutManager = new LinearLayoutManager(this);
                 rc_contacts.SetLayoutManager(mLayoutManager);
 
@@ -130,9 +133,6 @@ namespace EvveVik.Android.Activities
                 {
                     prefs = Application.Context.GetSharedPreferences(KEY_PREFERENCE, FileCreationMode.Private);
                 }
-                // Must run before any checkbox callback or Next click, since both use this list
-                // without a null check.
-                RelationList = new List<string>();
             }
             catch (Exception Ex)
             {

@@ -42,7 +42,7 @@ namespace EvveVik.Android.Fragments
                 }
                 // DatePickerDialog takes a 0-based month, so a DateTime month of 3 (March) is
                 // passed as 2.
-                DatePickerDialog dialog = new DatePickerDialog(Activity, 2131755283, this, currently.Year, currently.Month - 1, currently.Day);
+                DatePickerDialog dialog = new DatePickerDialog(Activity, Resource.Style.DatePickerDialogTheme, this, currently.Year, currently.Month - 1, currently.Day);
                 
                 // A bound left at default(DateTime) formats as "Jan 01, 0001", so that side of the
                 // range stays open.

@@ -201,7 +201,14 @@ namespace EvveVik.Android.Fragments
                     DISTRIC_MODE_ON = false;
                 }
 
-                CheckingNotifyPermissions();
+                // District mode restored before any district lookup has answered asks for it now.
+                if (ShowDistrictView && Reusables.IsDistrictServiceCall)
+                {
+                    mainLayout.Visibility = ViewStates.Gone;
+                    _ = CallDistrictPermissionServiceAsync();
+                }
+                else
+                    CheckingNotifyPermissions();
 
                 // Registered last; if any earlier lookup throws, the listener is never attached,
                 // and the catch below only logs the exception.
@@ -242,16 +249,14 @@ namespace EvveVik.Android.Fragments
                         schoolName.SetCompoundDrawablesWithIntrinsicBounds(null, null, null, null);
                         DISTRIC_MODE_ON = true;
                         // The remote district lookup runs only when
-                        // Reusables.IsDistrictServiceCall is set, and the flag is cleared after
-                        // the call is started. Later toggles reuse the cached
+                        // Reusables.IsDistrictServiceCall is set, and the flag is cleared once the
+                        // lookup has answered. Later toggles reuse the cached
                         // districtnotifyPermissions.
                         if (Reusables.IsDistrictServiceCall)
                         {
                             // Fire-and-forget: the returned task is discarded. The progress bar
-                            // shown above stays visible until the async call finishes or fails,
-                            // and the flag below is cleared before the call completes.
+                            // shown above stays visible until the async call finishes or fails.
                             _ = CallDistrictPermissionServiceAsync();
-                            Reusables.IsDistrictServiceCall = false;
                         }
                         else
                         {
@@ -466,6 +471,7 @@ namespace EvveVik.Android.Fragments
                                     UserDetails.SaveItem("baseSchoolYearID", result.Response.YearId.ToString());
 
                                     permissions = districtnotifyPermissions;
+                                    Reusables.IsDistrictServiceCall = false;
                                     CheckingNotifyPermissions();
                                 }
                                 else
@@ -487,6 +493,7 @@ namespace EvveVik.Android.Fragments
                                 mainProgressBar.Visibility = ViewStates.Gone;
                                 Reusables.NoSchlFound = true;
                                 permissions = districtnotifyPermissions;
+                                Reusables.IsDistrictServiceCall = false;
                                 CheckingNotifyPermissions();
                             }
                         }
@@ -498,6 +505,7 @@ namespace EvveVik.Android.Fragments
                             evveVikDBBL.DeleteAllDistrictNotifySettings();
 
                             permissions = districtnotifyPermissions;
+                            Reusables.IsDistrictServiceCall = false;
                             CheckingNotifyPermissions();
                         }
                     }

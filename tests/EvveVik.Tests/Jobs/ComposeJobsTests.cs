@@ -305,6 +305,9 @@ namespace EvveVik.Tests.Jobs
             screen = app.Run("tap tv_Next");
             IsOn("NotifySummaryActivity", screen);
             Shows("tv_recipientslist [TextView] \"Contacts\"", screen);
+            // Back from the summary the ticked relationship still counts: Next goes on and sends it.
+            IsOn("NotifySummaryActivity", app.Run("back", "tap tv_Next"));
+            Assert.Contains("Mother", Summary().NotificationRecipientsStudentContactDto[0].Relationships);
             Assert.DoesNotContain("\"By Relationship\" checked", app.Run("back", "tap rb_primary"));
             app.Run("tap tv_Next");
             Assert.True(Summary().NotificationRecipientsStudentContactDto[0].OnlyToPrimary);

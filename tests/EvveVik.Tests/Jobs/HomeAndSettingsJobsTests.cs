@@ -304,7 +304,12 @@ namespace EvveVik.Tests.Jobs
             await using var app = await StartOnDashboard();
             app.Run("menu menu_more", "tap rl_settings", "tap llSettingsGradelevel", "tap txtGradeLevelName 1");
 
-            var single = app.Unreachable("tap txtGradeLevelName 2");
+            // A tap that selects the last grade is undone as that tap.
+            var last = app.Unreachable("tap txtGradeLevelName 1");
+            Assert.Equal("3 Grades Selected", Text(last, "txtSelected"));
+            Assert.Contains("Unable to update the grade levels. Please try again.", last);
+
+            var single = app.Unreachable("button negative", "tap txtGradeLevelName 2");
             Assert.Equal("3 Grades Selected", Text(single, "txtSelected"));
             Assert.Contains("Unable to update the grade levels. Please try again.", single);
 

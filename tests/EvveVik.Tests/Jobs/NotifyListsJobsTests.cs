@@ -100,6 +100,18 @@ namespace EvveVik.Tests.Jobs
         }
 
         [Fact]
+        public async Task J57_DistrictLookupFails_TheNextVisitAsksAgain()
+        {
+            await using var app = await NotifyAs("jordan.lee@riverside.example", "Secure2!", "Riverside High School");
+            app.Unreachable("check switch_districtmode");
+
+            var screen = app.Run("button positive", "menu menu_dashboard", "menu menu_notification");
+            Assert.Equal("DISTRICT", Text(screen, "school_name"));
+            Assert.Equal("Notifications Not Permitted", Text(screen, "tv_permission_heading"));
+            Assert.False(Shows(screen, "btnCompare"));
+        }
+
+        [Fact]
         public async Task J58_ViewHistoryAndDrafts_ListsThemNewestFirst()
         {
             await using var app = await Notify();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -92,6 +93,25 @@ namespace EvveVik.Tests.Jobs
             Assert.Contains("searchResultCount [TextView] \"1 students found\"", screen);
             Assert.Contains("lblName [TextView] \"Emma Ortiz\"", screen);
             Assert.Contains("lblFilterValue [TextView] \"2009-06-08\"", screen);
+        }
+
+        [Fact]
+        public async Task J25_SearchByBirthDateOnAFrenchPhone_SendsTheDate()
+        {
+            await using var app = await OpenSearch();
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+            try
+            {
+                PickField(app, "Birth Date");
+                var screen = app.Run("tap edtFilterValue", "date 2009-06-08", "tap searchBtn");
+                Assert.Contains("searchResultCount [TextView] \"1 students found\"", screen);
+                Assert.Contains("lblName [TextView] \"Emma Ortiz\"", screen);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -68,6 +68,7 @@ namespace EvveVik.Android.Activities.Settings
         private void AdapterItemClick(object sender, int e)
         {
             selectedPosition = e;
+            tempData = null;
             GradeLevelDTO gradeLevel = ViewModel.UserAppSettingDetailsDTO.GradeLevels[e];
 
             if (gradeLevel.IsSelected)
@@ -96,8 +97,8 @@ namespace EvveVik.Android.Activities.Settings
                 string message = Resources.GetString(Resource.String.setting_select_one);
                 string title = Resources.GetString(Resource.String.setting_deselect_grades);
                 Common.Utils.AlertMessageWithTitle(this, title, message);
-                // With nothing selected the label is empty, so this reaches the single-row branch
-                // and flips the remembered row back on.
+                // A single tap cleared tempData, so this reaches the single-row branch and flips
+                // the remembered row back on.
                 UpdateUIAfterAPICall(false);                
                 return;
             }
@@ -114,9 +115,9 @@ namespace EvveVik.Android.Activities.Settings
         {
             if (!status)
             {
-                // The label reads "All" after a select-all, so a failure here is undone as a
-                // select-all rather than as a single tap.
-                if (txtSelected.Text.StartsWith("All"))
+                // tempData is kept only by a select-all (a single tap clears it), so a failure
+                // here is undone as a select-all rather than as a single tap.
+                if (tempData != null)
                 {
                     foreach (var data in ViewModel.UserAppSettingDetailsDTO.GradeLevels)
                     {
@@ -157,8 +158,8 @@ namespace EvveVik.Android.Activities.Settings
         {
             int count = gradeLevelAdapter.GetSelectedGradeCount();
 
-            // With every row selected the label reads "All", and UpdateUIAfterAPICall relies on
-            // that prefix. If the list is empty, 0 equals 0, so it also reads "All".
+            // With every row selected the label reads "All". If the list is empty, 0 equals 0, so
+            // it also reads "All".
             if(count == gradeLevelAdapter.ItemCount)
             {
                 txtSelected.Text = "All " + Resources.GetString(Resource.String.setting_num_of_grades);

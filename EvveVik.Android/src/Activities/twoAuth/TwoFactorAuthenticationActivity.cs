@@ -236,11 +236,11 @@ namespace EvveVik.Android.Activities.twoAuth
                             // SAVED_DATE_FORMAT.
                             if (isRememerMe)
                             {
-                                UserDetails.SaveItem(EvveVik.Android.Common.Constants.KEY_2AF_TIMESTAMP, DateTime.Now.ToString(SAVED_DATE_FORMAT, CultureInfo.InstalledUICulture));
+                                UserDetails.SaveItem(EvveVik.Android.Common.Constants.KEY_2AF_TIMESTAMP, DateTime.Now.ToString(SAVED_DATE_FORMAT, CultureInfo.InvariantCulture));
 
-                                // The value is written with InstalledUICulture and read with
-                                // InvariantCulture; with this numeric pattern both give the same
-                                // digits, e.g. "05-03-2024 14:07:09".
+                                // The value is written and read with InvariantCulture, so the
+                                // device's calendar and time separator do not change it, e.g.
+                                // "05-03-2024 14:07:09".
                                 DateTime dateTimeVal = DateTime.ParseExact(UserDetails.GetItem(EvveVik.Android.Common.Constants.KEY_2AF_TIMESTAMP), SAVED_DATE_FORMAT,
                                                CultureInfo.InvariantCulture);
                                 Console.WriteLine("saved Date="+dateTimeVal.ToString(SAVED_DATE_FORMAT, CultureInfo.InstalledUICulture));

@@ -354,7 +354,7 @@ namespace EvveVik.Android.Fragments.Search
 						// parsed here, and it is parsed with the invariant culture. The criteria
 						// form uses a 12-hour "hh" and a literal ":000"; for example "Mar 5, 2010"
 						// becomes "2010-03-05 12:00:00:000", because midnight shows as 12.
-						Value = DateTime.ParseExact(edtFilterValue.Text.Trim(), DATE_FORMATE, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd hh:mm:ss:000");
+						Value = DateTime.ParseExact(edtFilterValue.Text.Trim(), DATE_FORMATE, CultureInfo.InvariantCulture).ToString("yyyy-MM-dd hh:mm:ss:000", CultureInfo.InvariantCulture);
 					}
 					else
 					{
@@ -617,14 +617,13 @@ namespace EvveVik.Android.Fragments.Search
 				}
 				else
 				{
-					// The existing text is parsed with the current culture, not DATE_FORMATE, so a
-					// locale that cannot read "MMM d, yyyy" throws and no picker opens.
-					selectedDate = Convert.ToDateTime(et.Text);
+					// The existing text was written in the invariant culture, and is read back in it.
+					selectedDate = Convert.ToDateTime(et.Text, CultureInfo.InvariantCulture);
 				}
 				DatePickerFragment.NewInstance(delegate (DateTime time)
 				{
 
-					et.Text = time.ToString(DATE_FORMATE);
+					et.Text = time.ToString(DATE_FORMATE, CultureInfo.InvariantCulture);
 				}, minTime, maxTime, selectedDate).Show(FragmentManager, DatePickerFragment.TAG);
 			}
 			catch (Exception ex) { Utils.LogException(RequireActivity(), ex); }
