@@ -156,7 +156,7 @@ namespace EvveVik.Tests.Jobs
         {
             await using var app = await Compose();
 
-            var screen = app.Run("check switch_msg", "type edit_message Buses run late", "tap imgCancel", "tab tabCompareColumn 3");
+            var screen = app.Run("check switch_msg", "type edit_message Buses run late", "tap imgCancel", "tab tabCompareColumn 3", "refresh swiperefresh");
             IsOn("HomeActivity", screen);
             Shows("notiName [TextView] \"Buses run late\"", screen);
             var drafts = Count(screen, "notiName");
@@ -337,7 +337,7 @@ namespace EvveVik.Tests.Jobs
         public async Task J76_SendAContinuedDraft_SendsThatDraft()
         {
             await using var app = await Compose();
-            app.Run("check switch_msg", "type edit_message Gym is closed today", "tap imgCancel", "tab tabCompareColumn 3");
+            app.Run("check switch_msg", "type edit_message Gym is closed today", "tap imgCancel", "tab tabCompareColumn 3", "refresh swiperefresh");
 
             app.Run("tap notiName " + app.ItemNumber("notiName", "Gym is closed today"), "tap textNext", "tap layout_staff", "tap tv_send");
             Shows("sendnotifysuccess [TextView] \"Notification sent.\"", app.Run("swipe swipeToSend"));
@@ -351,7 +351,7 @@ namespace EvveVik.Tests.Jobs
         public async Task J76_SendAContinuedDraftWithoutThePermission_KeepsItADraft()
         {
             await using var app = await Compose();
-            app.Run("check switch_msg", "type edit_message Gym is closed today", "tap imgCancel", "tab tabCompareColumn 3");
+            app.Run("check switch_msg", "type edit_message Gym is closed today", "tap imgCancel", "tab tabCompareColumn 3", "refresh swiperefresh");
             app.ApiData.Schools.First(x => x.Code == "RHS").SendNotifications = false;
 
             app.Run("tap notiName " + app.ItemNumber("notiName", "Gym is closed today"), "tap textNext", "tap layout_staff", "tap tv_send");
